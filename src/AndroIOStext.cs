@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class AndroIOStext : MonoBehaviour {
+    public List<string> iOStext = new List<string>();
+	// Use this for initialization
+	void Start () {
+        // Runs only on the iOS player. Other platforms keep the Text's own content.
+        if(Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            Text myText = GetComponent<Text>();
+            string collector = string.Empty;
+            foreach (string item in iOStext)
+            {
+                // Lines are joined with newlines. For example, ["A","B"] gives "A\nB". An empty
+                // list blanks the text.
+                if(collector !=string.Empty)
+                {
+                    collector += "\n";
+                }
+                collector += item;
+            }
+            myText.text = collector;
+        }
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class BattleStageSet : MonoBehaviour
+{
+
+    public GameObject dustEffect;
+	// Use this for initialization
+	void Start ()
+    {
+	
+	}
+}

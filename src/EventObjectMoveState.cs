@@ -1,0 +1,9 @@
+/// <summary>
+/// Wait is 0 and therefore the default state of new fields.
+/// </summary>
+public enum EventObjectMoveState
+{
+    Wait,
+    Move,
+    Chase
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Corruption is fixed at 0; World and Fraction follow.
+/// </summary>
+public enum InfoType
+{
+    Corruption = 0,
+    World,
+    Fraction
+}

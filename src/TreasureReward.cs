@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class TreasureReward : MonoBehaviour
+{
+    public int coinReward;
+    public int tokenReward;
+    public bool taken;
+    private Camera thisCamera;
+    public bool autoGive;
+
+    void Start()
+    {
+        if (autoGive)
+        {
+            GiveReward();
+        }
+    }
+
+    public void GiveReward()
+    {
+        if (taken)
+            return;
+
+        taken = true;
+
+        thisCamera = Instantiate(WorldManager.Instance.DlgCam, transform);
+
+        GetComponent<Animator>().Play("open");
+
+        Debug.Log("You will have a reward here at " + Time.time);
+    }
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WorldErrorWindow : MonoBehaviour {
+
+	public Text theText;
+	public Image theEmoji;
+	public Image theBG;
+	public List<messageData> MessageTypes;
+	SoundPlayer sPlayer;
+
+
+	public void WorldMessage(string mText, MessageTypeWin mType)
+	{
+		sPlayer = GetComponent<SoundPlayer>();
+		theText.text = mText;
+		// INFO uses style 0 and GOOD style 2. Every other type uses style 1 and plays no sound.
+		int r = 1;
+        switch (mType)
+		{
+			case MessageTypeWin.INFO:
+				sPlayer.aSound("info");
+				r = 0;
+				break;
+			case MessageTypeWin.GOOD:
+				sPlayer.aSound("info_good");
+				r = 2;
+				break;
+		}
+		// If the style index is missing from MessageTypes, the previous colours and emoji stay.
+		if(r < MessageTypes.Count)
+		{
+			theText.color = MessageTypes[r].textColor;
+			theBG.color = MessageTypes[r].bgColor;
+			theEmoji.sprite = MessageTypes[r].theEmoji;
+		}
+
+		if (sPlayer !=null) GetComponent<Animator>().Play("start");
+	}
+
+}
+
+[System.Serializable]
+public class messageData
+{
+	public Color bgColor;
+	public Color textColor;
+	public Sprite theEmoji;
+}

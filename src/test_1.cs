@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// No logic; attaching it changes nothing.
+/// </summary>
+public class test_1 : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
