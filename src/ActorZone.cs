@@ -3,10 +3,6 @@ using UnityEngine;
 /// <summary>
 /// Tags a zone with a name and one of three kinds.
 /// </summary>
-public enum actorZoneType
-{
-    enter, activeZone, trigger
-}
 public class ActorZone : MonoBehaviour {
     public string           zName;
     public actorZoneType    zType;

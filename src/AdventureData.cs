@@ -464,19 +464,19 @@ public class AdventureData {
 
 	public bool CheckLM(LMType lm) {
 		if (lmType == LMType.Fly) {
-			if (lm == LMType.Fly || lm == LMType.Ground) {
+			if (lm == LMType.Fly || lm == LMType.Land) {
 				return true;
 			}
 			return false;
 		}
 		if (lmType == LMType.Hover) {
-			if (lm == LMType.Ground || lm == LMType.Water) {
+			if (lm == LMType.Land || lm == LMType.Water) {
 				return true;
 			}
 			return false;
 		}
-		if (lmType == LMType.Ground) {
-			if (lm == LMType.Ground || lm == LMType.Hover) {
+		if (lmType == LMType.Land) {
+			if (lm == LMType.Land || lm == LMType.Hover) {
 				return true;
 			}
 			return false;
@@ -492,19 +492,19 @@ public class AdventureData {
 
 	public bool CheckLMGround(LMType lmType, LMType ground) {
 		if (lmType == LMType.Fly) {
-			if (ground == LMType.Fly || ground == LMType.Ground) {
+			if (ground == LMType.Fly || ground == LMType.Land) {
 				return true;
 			}
 			return false;
 		}
 		if (lmType == LMType.Hover) {
-			if (ground == LMType.Ground || ground == LMType.Water) {
+			if (ground == LMType.Land || ground == LMType.Water) {
 				return true;
 			}
 			return false;
 		}
-		if (lmType == LMType.Ground) {
-			if (ground == LMType.Ground || ground == LMType.Hover) {
+		if (lmType == LMType.Land) {
+			if (ground == LMType.Land || ground == LMType.Hover) {
 				return true;
 			}
 			return false;

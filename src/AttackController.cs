@@ -316,29 +316,29 @@ public class AttackController : MonoBehaviour
         // weapon. The stat bonus is half the stat, rounded down.
         switch (currentAction.dmgType)
         {
-            case HeroDataModel.DMG_TYPE.STR_BASED:
+            case DMG_TYPE.STR_BASED:
                 trueDamage = currentAction.Damage * hero.Weapon.weapon.Damage + (Mathf.Floor(hero.STR_Cur / 2)) +
                              hero.Hero.damage * (currentAction.Damage / 10);
                 break;
-            case HeroDataModel.DMG_TYPE.DEX_BASED:
+            case DMG_TYPE.DEX_BASED:
                 trueDamage = currentAction.Damage * hero.Weapon.weapon.Damage + (Mathf.Floor(hero.DEX_Cur / 2)) +
                              hero.Hero.damage * (currentAction.Damage / 10);
                 break;
             // Example: Damage 20, level 3, TECH 10, MND 6 gives 20*1.5 + floor(TECH/2 + MND/4) =
             // 30 + 6 = 36, plus hero.Hero.damage times Damage/10.
-            case HeroDataModel.DMG_TYPE.MAG_BASED:
+            case DMG_TYPE.MAG_BASED:
                 trueDamage = currentAction.Damage * (0.75f + 0.25f * mmlevel) +
                              (Mathf.Floor(hero.TECH_Cur / 2 + hero.MND_Cur / 4)) + hero.Hero.damage * (currentAction.Damage / 10);
                 break;
-            case HeroDataModel.DMG_TYPE.TECH_BASED:
+            case DMG_TYPE.TECH_BASED:
                 trueDamage = currentAction.Damage * (0.75f + 0.25f * devlevel) +
                              (Mathf.Floor(hero.TECH_Cur / 2 + hero.MND_Cur / 4)) + hero.Hero.damage * (currentAction.Damage / 10);
                 break;
-            case HeroDataModel.DMG_TYPE.MND_BASED:
+            case DMG_TYPE.MND_BASED:
                 trueDamage = currentAction.Damage * hero.Weapon.weapon.Damage + (Mathf.Floor(hero.MND_Cur / 2)) +
                              hero.Hero.damage * (currentAction.Damage / 10);
                 break;
-            case HeroDataModel.DMG_TYPE.PER_BASED:
+            case DMG_TYPE.PER_BASED:
                 trueDamage = currentAction.Damage * hero.Weapon.weapon.Damage + (Mathf.Floor(hero.PER_Cur / 2)) +
                              hero.Hero.damage * (currentAction.Damage / 10);
                 break;
@@ -617,10 +617,10 @@ public class AttackController : MonoBehaviour
     /// arrives. MoveTowards lands exactly on the target, so the equality test ends the caller's
     /// loop. For example, projSpeed 5 covers 10 units a second. With projSpeed 0 it never arrives.
     /// </summary>
-    protected bool ProjectileAttacks(Vector3 target)
+    protected bool ProjectileAttacks(Vector3? target)
     {
-        Vector3 finish = target;
-        Vector3 ns = Vector3.MoveTowards(effectsPROJ.transform.position, target, 2 * projSpeed * Time.deltaTime);
+        Vector3 finish = target.Value;
+        Vector3 ns = Vector3.MoveTowards(effectsPROJ.transform.position, finish, 2 * projSpeed * Time.deltaTime);
         effectsPROJ.transform.position = ns;
         return finish != ns;
     }

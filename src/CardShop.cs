@@ -96,7 +96,7 @@ public class CardShop : MonoBehaviour
     {
         string toReturn = string.Empty;
         toReturn = LastMadeChar.name + " wants to join our forces! ";
-		if (LastMadeChar.cGender == CGender.male) {
+		if (LastMadeChar.cGender == Gender.M) {
 			toReturn+="He";
 		}
 		else
@@ -121,7 +121,7 @@ public class CardShop : MonoBehaviour
                 toReturn = toReturn + " is a genius character with high stats! Yay!";
                 break;
         }
-        if (LastMadeChar.cGender == CGender.male)
+        if (LastMadeChar.cGender == Gender.M)
         {
             toReturn = toReturn + " He";
         }
@@ -144,7 +144,7 @@ public class CardShop : MonoBehaviour
                 toReturn = toReturn + " is smart";
                 break;
         }
-        if (LastMadeChar.cGender == CGender.male)
+        if (LastMadeChar.cGender == Gender.M)
         {
             toReturn = toReturn + " and his element is ";
         }

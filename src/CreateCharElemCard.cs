@@ -1,18 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum theElement
-{
-    Nope,
-    Fire,
-    Aqua,
-    Electro,
-    Photo,
-    Wind,
-    Earth,
-    Bio
-}
-
 /// <summary>
 /// A card showing one element's description, strategy and teacher names, tinted with mainColor.
 /// </summary>

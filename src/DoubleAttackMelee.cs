@@ -63,9 +63,9 @@ public class DoubleAttackMelee : AttackController
         while (hero.progressActionID != "idle")
             yield return null;
 
-        // Only WALK and JUMP movers walk back to the startPosition captured in InitAttack. Other
+        // Only WALK and LEAP movers walk back to the startPosition captured in InitAttack. Other
         // movement types stay where they are.
-        if (hero.MovementType == MovementType.WALK || hero.MovementType == MovementType.JUMP)
+        if (hero.MovementType == MovementType.WALK || hero.MovementType == MovementType.LEAP)
             yield return StartCoroutine(
                 walkController.ReturnToStartPosition(startPosition, hero.WalkSpeed, hero.JumpHeight));
 

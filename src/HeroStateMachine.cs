@@ -272,7 +272,7 @@ public class HeroStateMachine : MonoBehaviour {
 
 		//physical attack? 
 		
-		if (BSM.PerformList[0].choosenAttack.attType == BaseAttack.attackType.PHYSICAL){
+		if (BSM.PerformList[0].choosenAttack.attType == BaseAttack.attackType.MELEE){
 			
 			// Stops short by weaponLength times koeff_enemy: length 1.5 with the target to the
 			// right puts the attacker 3 units left of it.

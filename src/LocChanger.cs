@@ -5,7 +5,7 @@ using I2.Loc;
 
 public class LocChanger : MonoBehaviour {
 
-    public Localization theLoc;
+    public Fungus.Localization theLoc;
     public LocModule theModule;
     public List<LocModule> modulePrefabs = new List<LocModule>();
 

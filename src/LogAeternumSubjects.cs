@@ -21,7 +21,7 @@ public class LogAeternumSubjects : UILogBase {
 
         for (int i = 0; i < items.Length; i++)
         {
-            if (items[i].type == AeternumType.Event)
+            if (items[i].type == AeternumType.Aexecuters)
             {
                 GameObject go = Instantiate(UILogController.Instance.uiLogItemPref);
                 go.GetComponent<RectTransform>().SetParent(rectListItems, false);

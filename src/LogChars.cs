@@ -21,7 +21,7 @@ public class LogChars : UILogBase
 
         for (int i = 0; i < items.Length; i++)
         {
-            if (items[i].type == CharType.Hero)
+            if (items[i].type == CharType.Ally)
             {
                 GameObject go = Instantiate(UILogController.Instance.uiLogItemPref);
                 go.GetComponent<RectTransform>().SetParent(rectListItems, false);

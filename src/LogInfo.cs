@@ -21,7 +21,7 @@ public class LogInfo : UILogBase
 
         for (int i = 0; i < items.Length; i++)
         {
-            if (items[i].infoType == InfoType.General)
+            if (items[i].infoType == InfoType.Corruption)
             {
                 GameObject go = Instantiate(UILogController.Instance.uiLogItemPref);
                 go.GetComponent<RectTransform>().SetParent(rectListItems, false);

@@ -21,7 +21,7 @@ public class LogKeyItems : UILogBase
 
         for (int i = 0; i < items.Length; i++)
         {
-            if (items[i].type == KeyItemType.General)
+            if (items[i].type == KeyItemType.Quest)
             {
                 GameObject go = Instantiate(UILogController.Instance.uiLogItemPref);
                 go.GetComponent<RectTransform>().SetParent(rectListItems, false);

@@ -63,7 +63,7 @@ public class MagicSwordStrike : AttackController
         }
         // Only plate-moving or walking fighters walk back. Other movement types stay where
         // MoveToTarget left them.
-        if (this.hero.MovementType == MovementType.BY_PLATE || this.hero.MovementType == MovementType.WALK)
+        if (this.hero.MovementType == MovementType.LEAP || this.hero.MovementType == MovementType.WALK)
         {
             yield return StartCoroutine(this.walkController.ReturnToStartPosition(this.startPosition, this.hero.WalkSpeed, this.hero.JumpHeight));
         }

@@ -39,14 +39,14 @@ public class PlayerFile : MonoBehaviour
 
     public void GenderButtonPressed()
     {
-        if (cGender == Gender.Male)
+        if (cGender == Gender.M)
         {
-            cGender = Gender.Female;
+            cGender = Gender.F;
             genderText.text = "FEMALE";
         }
         else
         {
-            cGender = Gender.Male;
+            cGender = Gender.M;
             genderText.text = "MALE";
         }
     }

@@ -9,10 +9,10 @@ public class RinInvManager : MonoBehaviour
 {
     public Transform the_content;
 
-    public List<CharQuickSlot> CharList = new List<CharQuickSlot>();
+    public List<QuickCharSlot> CharList = new List<QuickCharSlot>();
     public Text char_count;
     public Text current_page;
-    public CharQuickSlot CharPrefab;
+    public QuickCharSlot CharPrefab;
     public Character current_char;
 
     public static RinInvManager Instance;
@@ -84,21 +84,21 @@ public class RinInvManager : MonoBehaviour
         int chosenList = ((c_page - 1) * 9);
         int i = chosenList;
 
-        foreach (CharQuickSlot element in CharList)
+        foreach (QuickCharSlot element in CharList)
         {
-            element.InstalChar(null);
+            element.CharInstal(null);
         }
 
-        foreach (CharQuickSlot element in CharList)
+        foreach (QuickCharSlot element in CharList)
         {
 
             if (i < RinTeamManager.Instance.charAvailable.Count)
             {
-                element.InstalChar(RinTeamManager.Instance.charAvailable[i]);
+                element.CharInstal(RinTeamManager.Instance.charAvailable[i]);
             }
             else
             {
-                element.InstalChar(null);
+                element.CharInstal(null);
             }
             i++;
         }

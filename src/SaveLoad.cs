@@ -526,7 +526,7 @@ class AllCharData
 		Missions = SaveLoad.Instance.Missions;
 
 		allPlayerChars.Clear();
-		savedCharacter tmpChar;
+		Character tmpChar;
 		savedCharacter TMP;
 		foreach (Character temp in eMachine.Instance.charSlots_Player)
 		{

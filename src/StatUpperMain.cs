@@ -76,7 +76,7 @@ public class StatUpperMain : MonoBehaviour
         if (paramX == CharacterParams.Tech) { xChar.pData.tech += val; }
         if (paramX == CharacterParams.Charizma) { xChar.pData.charizma += val; }
         if (paramX == CharacterParams.Luck) { xChar.pData.luck += val; }
-        if (paramX == CharacterParams.HP) { xChar.pData.HP_Base += 10 * val; }
+        if (paramX == CharacterParams.Hp) { xChar.pData.HP_Base += 10 * val; }
         if (paramX == CharacterParams.Ep) { xChar.pData.EP_Base += 5 * val; }
         if (paramX == CharacterParams.Speed) { xChar.pData.speed += val; }
 

@@ -108,7 +108,7 @@ public class WalkController : MonoBehaviour
         MakeDust();
     }
 
-    public IEnumerator RotateTowardsTargetCoroutine(GameObject target, GameObject executer)
+    public IEnumerator RotateTowardsTargetCoroutine(GameObject target, GameObject executer, float delay = 0f)
     {
         while (RotateTowardsTarget(target, executer))
         {

@@ -15,11 +15,11 @@ public class WorldErrorWindow : MonoBehaviour {
 	{
 		sPlayer = GetComponent<SoundPlayer>();
 		theText.text = mText;
-		// INFO uses style 0 and GOOD style 2. Every other type uses style 1 and plays no sound.
+		// ERROR uses style 0 and GOOD style 2. Every other type uses style 1 and plays no sound.
 		int r = 1;
         switch (mType)
 		{
-			case MessageTypeWin.INFO:
+			case MessageTypeWin.ERROR:
 				sPlayer.aSound("info");
 				r = 0;
 				break;

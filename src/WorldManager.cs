@@ -4,12 +4,6 @@ using Fungus;
 using UnityEngine.UI;
 
 /// <summary>
-/// NEW_GAME is the starting value of currentGameMode; BATTLE and EVENT_BATTLE both set
-/// currentGameMode to BATTLE.
-/// </summary>
-public enum GameMode {GRIND_ZONE, P_ROOM, SHIP_DECK, SCENE, BATTLE, TIME_PASS, NEW_GAME, EVENT_BATTLE}
-
-/// <summary>
 /// Named list of story counters, read and changed by ID through the Snum methods below.
 /// </summary>
 [System.Serializable]
@@ -128,7 +122,7 @@ public class WorldManager : MonoBehaviour {
         // The old scene is destroyed before a new one is made, so only one currentScene exists.
         if (currentScene != null) { Destroy(currentScene.gameObject); }
         // In STATE0 the first core event runs instead of the deck, and no crew is placed.
-        if (SaveLoad.StoryState == StoryState.STATE0)
+        if (SaveLoad.StoryState == StoryPhase.STEAM_NEWBIE)
         {
             eCoreEventList[0].CreateThisEvent();
         }

@@ -2,12 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public enum Gender { M, F }
-public enum AeternumType { Talisman, Health_Talisman, Mana_Focus, Tear_Of_Life, Shard, Aethernatrix }
 public enum Quest_Category { MainQuest, Tutorial, Living, Hunt }
-public enum QuestState { Inactive, Active, Compete }
-public enum LoreType { Lore, Journal, Encyclopedia }
-public enum InfoType { HeroLore, Info, Tips, OpRecord }
-public enum KeyItemType { Key, Coin, Artifact, Letter, Gem }
 
 /// <summary>
 /// Flat serializable snapshot of a Character. The plain stat fields mirror the Character's own

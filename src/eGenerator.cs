@@ -368,11 +368,11 @@ public class eGenerator : MonoBehaviour
     public string MakeRandomName(Gender cGender)
     {
         string toReturn = "Noone";
-        if (cGender == Gender.Male)
+        if (cGender == Gender.M)
         {
             toReturn = manNames[Random.Range(0, manNames.Length)] + " " + uSurnames[Random.Range(0, uSurnames.Length)];
         }
-        else if (cGender == Gender.Female)
+        else if (cGender == Gender.F)
         {
             toReturn = femNames[Random.Range(0, femNames.Length)] + " " + uSurnames[Random.Range(0, uSurnames.Length)];
         }
