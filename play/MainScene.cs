@@ -1,0 +1,122 @@
+// Builds the main scene as the engine would load it: managers, UI panels and prefabs, with their Inspector fields.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class MainScene
+{
+    public static void Build()
+    {
+        GameObject root = Ui.Obj("Main", null, false);
+        Transform r = root.transform;
+        Transform prefabs = Ui.Obj("Prefabs", r, false).transform;
+
+        KOI koi = Ui.Add<KOI>("KOI", r);
+        SaveLoad save = Ui.Add<SaveLoad>("SaveLoad", r);
+        GD_MECHANIZM gd = Ui.Add<GD_MECHANIZM>("GD_MECHANIZM", r);
+        gd.newData = Resources.Load<PersonalData>("Rin/Null/new_pdata");
+        gd.nullChar = Resources.Load<Character>("Rin/Null/null_char");
+        gd.nullNPC = Resources.Load<NPC_Data>("Rin/Null/null_npc");
+        gd.null_weapon = Resources.Load<Weapon>("Rin/Null/null_weapon");
+        gd.null_device = Resources.Load<Device>("Rin/Null/null_device");
+        gd.null_magic = Resources.Load<Magic>("Rin/Null/null_magic");
+        save.GD_m = gd;
+        koi.eSaveLoad = save;
+        koi.gdMechanizm = gd;
+
+        eMachine machine = Ui.Add<eMachine>("eMachine", r);
+        machine.ClearPData = gd.newData;
+        machine.ClearCharacter = gd.nullChar;
+
+        MusicController music = Ui.Add<MusicController>("MusicController", r);
+        music.newGame = Resources.Load<AudioClip>("Music/new_game");
+        music.shipMusic = Resources.Load<AudioClip>("Music/ship");
+        Ui.Add<SoundController>("SoundController", r);
+        Ui.Add<NewSettings>("NewSettings", r);
+
+        LocChanger loc = Ui.Add<LocChanger>("LocChanger", r);
+        loc.theLoc = loc.gameObject.AddComponent<Fungus.Localization>();
+        loc.theLoc.localizationFile = "Loc/Story";
+        foreach (GameObject module in Resources.LoadAll<GameObject>("Loc/Modules"))
+            loc.modulePrefabs.Add(module.GetComponent<LocModule>());
+        koi.theLocChanger = loc;
+
+        WorldManager world = Ui.Add<WorldManager>("WorldManager", r);
+        world.pName = world.gameObject.AddComponent<Fungus.CustomTag>();
+        world.pName.tagStartSymbol = "{PlayerName}";
+        Ui.Add<BattleManager>("BattleManager", r);
+
+        RinTeamManager team = Ui.Add<RinTeamManager>("RinTeamManager", r);
+        team.charCount = Ui.Field<Text>(team, "charCount");
+        team.roster_panel = Ui.Obj("roster_panel", team.transform).transform;
+        team.UltimateCharSlotPrefab = Ui.Add<UltimateCharSlot>("UltimateCharSlot", prefabs);
+        for (int i = 1; i <= 3; i++)
+        {
+            InTeamSlot slot = Ui.Add<InTeamSlot>("TeamSlot" + i, team.transform);
+            slot.linkedUCS = Ui.Add<UltimateCharSlot>("Card", slot.transform);
+            slot.linkedUCS.IsInTeamSlot = true;
+            slot.linkedUCS.linkedITS = slot;
+            team.in_team_slots.Add(slot);
+        }
+        team.SkillOpenAtRelation = new List<int> { 0, 20, 40, 60, 80 };
+
+        GrindZone grind = Ui.Add<GrindZone>("GrindZone", r, false);
+        grind.RinTeam = team;
+        grind.EMCH = machine;
+        grind.GrindButton = Ui.Field<Button>(grind, "GrindButton");
+        grind.empty_team_slot = Ui.Child(grind, "empty_team_slot");
+        for (int i = 1; i <= 3; i++)
+        {
+            GrindTeamSlot slot = Ui.Add<GrindTeamSlot>("GrindTeamSlot" + i, grind.transform);
+            slot.charIcon = Ui.Add<Image>("charIcon", slot.transform);
+            grind.CurrentTeam.Add(slot);
+        }
+        team.theGZ = grind;
+        koi.gZone = grind;
+
+        NewPrivateRoom room = Ui.Add<NewPrivateRoom>("PrivateRoom", r, false);
+        koi.NewRoom = room;
+        SleepingMode sleeper = Ui.Add<SleepingMode>("SleepingMode", r, false);
+        sleeper.skipForAdv = Ui.Field<Button>(sleeper, "skipForAdv");
+        sleeper.skipForSp = Ui.Field<Button>(sleeper, "skipForSp");
+        sleeper.wakeUp = Ui.Field<Button>(sleeper, "wakeUp");
+        sleeper.currentTime = Ui.Field<Text>(sleeper, "currentTime");
+        sleeper.timeUntilAwake = Ui.Field<Text>(sleeper, "timeUntilAwake");
+        koi.Sleeper = sleeper;
+
+        BuildMenu(r, save);
+        root.SetActive(true);
+    }
+
+    static void BuildMenu(Transform r, SaveLoad save)
+    {
+        BeginMenu menu = Ui.Add<BeginMenu>("BeginMenu", r);
+        Transform m = menu.transform;
+        menu.saveData = save;
+        menu.welcomeMessage = Ui.Text("welcomeMessage", m);
+        menu.NewGameBtn = Ui.Button("NewGame", m, menu.NewGameButton, "New game");
+        menu.ContinueBtn = Ui.Button("Continue", m, menu.ContinueButton, "Continue");
+        menu.SettingsWin = Ui.Obj("SettingsWin", m, false);
+
+        menu.WinNewGameOld = Ui.Obj("WinNewGameOld", m, false);
+        Ui.Text("Question", menu.WinNewGameOld.transform, "Start a new game? The saved game will be lost.");
+        Ui.Button("Yes", menu.WinNewGameOld.transform, menu.NewGameAnyway, "Yes");
+        Ui.Button("No", menu.WinNewGameOld.transform, () => menu.WinNewGameOld.SetActive(false), "No");
+
+        menu.CharCreation = Ui.Obj("CharCreation", m, false);
+        Transform c = menu.CharCreation.transform;
+        menu.CharCreation.AddComponent<Animator>();
+        InputField name = Ui.Input("NameInput", c, s => menu.NameEntered());
+        menu.newName = name.textComponent;
+        menu.Elements = new List<Button>();
+        foreach (string element in new[] { "Fire", "Ice", "Electro", "Ether" })
+        {
+            Button b = null;
+            b = Ui.Button(element, c, () => menu.ElemClick(b), element);
+            menu.Elements.Add(b);
+        }
+        menu.DoneButton = Ui.Button("Done", c, menu.ApplyProfile, "Done");
+        menu.DoneButton.interactable = false;
+        menu.NewGameIntro = Ui.Add<IntroLoader>("NewGameIntro", m);
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+/// <summary>
+/// One action offered by an AbilityItem.
+/// </summary>
+[Serializable]
+public class ActionItem
+{
+    public HeroDataModel.Action action;
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One resource row on the crafting screen: its name and "owned/needed".
+/// </summary>
+public class CraftResourse : MonoBehaviour
+{
+    public Text resName;
+    public Text resNum;
+    public int resID;
+
+    public void UpdateSlot(int resId)
+    {
+        resID = resId;
+        resName.text = eMachine.Instance.trashItemNames[resId];
+        resNum.text = SaveLoad.Instance.allResourcesSaved[resId] + "/" + CraftWeapons.Instance.AllResCount[resId];
+    }
+}

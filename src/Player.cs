@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// The hero on the world map. Instance is set only by Init, which also starts the adventure data.
+/// </summary>
+public class Player : MonoBehaviour
+{
+    public AdventureData adventureData = new AdventureData();
+
+    public static Player Instance;
+
+    public void Init()
+    {
+        Instance = this;
+        adventureData.CallStart(this);
+    }
+
+    void Update()
+    {
+        // The hero does not react to input until Init has started the adventure data.
+        if (Instance == this)
+        {
+            adventureData.CallUpdate();
+        }
+    }
+}

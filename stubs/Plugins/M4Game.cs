@@ -1,0 +1,7 @@
+// Stands in for the M4Game namespace that src only imports.
+namespace M4Game
+{
+    internal static class NamespacePlaceholder
+    {
+    }
+}
