@@ -25,6 +25,8 @@ public class Session
         switch (scene.ToLowerInvariant())
         {
             case "main": MainScene.Build(); break;
+            case "map":
+            case "autobattle": Console.Error.WriteLine("The " + scene + " scene is not built yet."); break;
             default: throw new ArgumentException("No scene named " + scene + " (main, map, autobattle).");
         }
     }
