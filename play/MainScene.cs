@@ -43,7 +43,7 @@ public static class MainScene
 
         WorldManager world = Ui.Add<WorldManager>("WorldManager", r);
         world.pName = world.gameObject.AddComponent<Fungus.CustomTag>();
-        world.pName.tagStartSymbol = "{PlayerName}";
+        world.pName.tagStartSymbol = "{pname}";
         Ui.Add<BattleManager>("BattleManager", r);
 
         RinTeamManager team = Ui.Add<RinTeamManager>("RinTeamManager", r);
@@ -84,8 +84,56 @@ public static class MainScene
         sleeper.timeUntilAwake = Ui.Field<Text>(sleeper, "timeUntilAwake");
         koi.Sleeper = sleeper;
 
+        eGenerator gen = Ui.Add<eGenerator>("eGenerator", r);
+        gen.rinDefault = Resources.Load<Character>("Rin/CharPrefs/rin");
+        gen.QuestWeapons.Add(Resources.Load<Weapon>("Rin/InvPrefabs/Weapons/rusty_sword"));
+        gen.nullWeapon = gd.null_weapon;
+        gen.nullDevice = gd.null_device;
+        gen.nullMagic = gd.null_magic;
+        gen.newCharData = gd.newData;
+        gen.manNames = new[] { "Arno", "Bren", "Caius", "Doran", "Evran" };
+        gen.femNames = new[] { "Ayla", "Brisa", "Cora", "Dena", "Elin" };
+        gen.uSurnames = new[] { "Vale", "Storm", "Reed", "Ash", "Hollow" };
+
+        Fungus.SayDialog say = Ui.Add<Fungus.SayDialog>("SayDialog", r);
+        say.nameText = Ui.Text("NameText", say.transform);
+        say.storyText = Ui.Text("StoryText", say.transform);
+        world.WorldDialog = say;
+        Transform events = Ui.Obj("Events", world.transform).transform;
+        world.coreEventList.Add(Object.Instantiate(Resources.Load<GameObject>("Events/FirstDay"), events).GetComponent<SceneEvent>());
+
+        BuildPlayerFile(r, world.pName);
         BuildMenu(r, save);
         root.SetActive(true);
+    }
+
+    /// <summary>The crew register: name, gender and element card, the only place that ends NewGame.</summary>
+    static void BuildPlayerFile(Transform r, Fungus.CustomTag nameTag)
+    {
+        PlayerFile file = Ui.Add<PlayerFile>("PlayerFile", r, false);
+        Transform f = file.transform;
+        file.fungTag = nameTag;
+        file.nameInput = Ui.Input("RegisterName", f, s => file.NameEntered());
+        file.genderText = Ui.Text("genderText", f, "MALE");
+        Ui.Button("Gender", f, file.GenderButtonPressed, "Gender");
+        string[] colors = { "#E0482B", "#3FA7E0", "#E0D23F", "#9844FF" };
+        theElement[] elements = { theElement.FIRE, theElement.ICE, theElement.ELECTRO, theElement.ETHER };
+        for (int i = 0; i < elements.Length; i++)
+        {
+            CreateCharElemCard card = Ui.Add<CreateCharElemCard>(elements[i] + "Card", f);
+            card.card_element = elements[i];
+            ColorUtility.TryParseHtmlString(colors[i], out card.mainColor);
+            card.description = elements[i] + " element";
+            card.description_Text = Ui.Text("description_Text", card.transform);
+            card.strategy_Text = Ui.Text("strategy_Text", card.transform);
+            card.teach_Text = Ui.Text("teach_Text", card.transform);
+            card.gameObject.AddComponent<Image>();
+            card.gameObject.AddComponent<Button>().onClick.AddListener(() => file.currentElement = card);
+            file.elemCardList.Add(card);
+        }
+        file.currentElement = file.elemCardList[0];
+        file.DoneButton = Ui.Button("RegisterDone", f, file.DonePressed, "Sign");
+        file.DoneButton.interactable = false;
     }
 
     static void BuildMenu(Transform r, SaveLoad save)
@@ -117,6 +165,8 @@ public static class MainScene
         }
         menu.DoneButton = Ui.Button("Done", c, menu.ApplyProfile, "Done");
         menu.DoneButton.interactable = false;
-        menu.NewGameIntro = Ui.Add<IntroLoader>("NewGameIntro", m);
+        menu.NewGameIntro = Ui.Add<IntroLoader>("NewGameIntro", r, false);
+        menu.NewGameIntro.menu = menu;
+        Ui.Text("IntroText", menu.NewGameIntro.transform, "A new voyage begins...");
     }
 }

@@ -519,7 +519,6 @@ class AllCharData
 		purchaseHistory = SaveLoad.Instance.purchaseHistory;
 
 		allCraftResources = SaveLoad.Instance.allResourcesSaved;
-		blueprints = SaveLoad.Instance.Blueprints;
 		sleepTime = SleepingMode.NewDate;
 		isSleeping = SleepingMode.isSleeping;
 
@@ -692,7 +691,6 @@ class AllCharData
 		SaveLoad.Instance.CurrentLocation = CurrentLocation;
 
 		SaveLoad.Instance.allResourcesSaved = allCraftResources;
-		SaveLoad.Instance.Blueprints = blueprints;
 		SaveLoad.Instance.purchaseHistory = purchaseHistory;
 
 		SleepingMode.isSleeping = isSleeping;
@@ -780,7 +778,7 @@ class AllCharData
 
 		SaveLoad.Instance.sTurtorial = sTurtorial;
 		NewSettings.Instance.SetCurrentQ(SaveLoad.QualityX);
-		RinTeamManager.Instance.ComplexUpdate();
+		RinTeamManager.Instance.ComplexUpdate(true);
 		if (SaveLoad.Instance.gameLanguage != null)
 		{
 			KOI.Instance.theLocChanger.ChangeAllLoc(SaveLoad.Instance.gameLanguage);

@@ -496,7 +496,7 @@ namespace Fungus
             string targetName = (string)command["call"];
             string methodName = (string)command["method"];
             JArray args = command["args"] as JArray ?? new JArray();
-            GameObject target = string.IsNullOrEmpty(targetName) || targetName == gameObject.name ? gameObject : GameObject.Find(targetName);
+            GameObject target = string.IsNullOrEmpty(targetName) || targetName == gameObject.name ? gameObject : FindInScene(targetName);
             if (target == null)
             {
                 Engine.Report(new InvalidOperationException("Flowchart " + gameObject.name + ": no GameObject named " + targetName + " for " + methodName));
@@ -584,11 +584,26 @@ namespace Fungus
             }
         }
 
+        /// <summary>Fungus's commands hold their targets directly, so an inactive object is found too.</summary>
+        private static GameObject FindInScene(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            foreach (GameObject root in Engine.Roots())
+            {
+                if (go != null) break;
+                foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+                {
+                    if (t.name == name) { go = t.gameObject; break; }
+                }
+            }
+            return go;
+        }
+
         private static object FindObject(string name, Type type)
         {
             if (type == typeof(GameObject) || type == typeof(UnityEngine.Object) || typeof(Component).IsAssignableFrom(type))
             {
-                GameObject go = GameObject.Find(name);
+                GameObject go = FindInScene(name);
                 if (go == null)
                 {
                     go = Resources.Load<GameObject>(name);
