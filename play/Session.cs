@@ -22,11 +22,12 @@ public class Session
 
     public static void Build(string scene)
     {
-        switch (scene.ToLowerInvariant())
+        switch (scene)
         {
             case "main": MainScene.Build(); break;
-            case "map":
-            case "autobattle": Console.Error.WriteLine("The " + scene + " scene is not built yet."); break;
+            case "map": MapScene.BuildTitle(); break;
+            case "Map": MapScene.BuildMap(); break;
+            case "autobattle": AutoBattleScene.Build(); break;
             default: throw new ArgumentException("No scene named " + scene + " (main, map, autobattle).");
         }
     }

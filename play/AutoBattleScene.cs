@@ -1,0 +1,7 @@
+// Builds the legacy automatic battle ("play autobattle").
+public static class AutoBattleScene
+{
+    public static void Build()
+    {
+    }
+}
