@@ -44,10 +44,11 @@ public static class MainScene
         WorldManager world = Ui.Add<WorldManager>("WorldManager", r);
         world.pName = world.gameObject.AddComponent<Fungus.CustomTag>();
         world.pName.tagStartSymbol = "{pname}";
-        Ui.Add<BattleManager>("BattleManager", r);
+        koi.bManager = Ui.Add<BattleManager>("BattleManager", r);
 
         RinTeamManager team = Ui.Add<RinTeamManager>("RinTeamManager", r);
-        team.charCount = Ui.Field<Text>(team, "charCount");
+        team.CrewSetupNew = Ui.Obj("CrewSetupNew", team.transform, false);
+        team.charCount = Ui.Text("charCount", team.CrewSetupNew.transform);
         team.roster_panel = Ui.Obj("roster_panel", team.transform).transform;
         team.UltimateCharSlotPrefab = Ui.Add<UltimateCharSlot>("UltimateCharSlot", prefabs);
         for (int i = 1; i <= 3; i++)
@@ -95,6 +96,8 @@ public static class MainScene
         gen.femNames = new[] { "Ayla", "Brisa", "Cora", "Dena", "Elin" };
         gen.uSurnames = new[] { "Vale", "Storm", "Reed", "Ash", "Hollow" };
 
+        BuildWorldUi(r, world, koi);
+
         Fungus.SayDialog say = Ui.Add<Fungus.SayDialog>("SayDialog", r);
         say.nameText = Ui.Text("NameText", say.transform);
         say.storyText = Ui.Text("StoryText", say.transform);
@@ -102,9 +105,88 @@ public static class MainScene
         Transform events = Ui.Obj("Events", world.transform).transform;
         world.coreEventList.Add(Object.Instantiate(Resources.Load<GameObject>("Events/FirstDay"), events).GetComponent<SceneEvent>());
 
+        world.eCoreEventList.Add(Object.Instantiate(Resources.Load<GameObject>("Events/DeckIntro"), events).GetComponent<SceneEvent>());
+        BuildDeck(r);
+
         BuildPlayerFile(r, world.pName);
         BuildMenu(r, save);
         root.SetActive(true);
+    }
+
+    /// <summary>The story's stage furniture: speaker label, talk window, messages, transition, dialogue history.</summary>
+    static void BuildWorldUi(Transform r, WorldManager world, KOI koi)
+    {
+        world.ReturnTo = GameMode.SCENE;
+        world.ActorName = Ui.Text("ActorName", world.transform);
+        world.ActorPortrait = Ui.Add<Image>("ActorPortrait", world.transform);
+        world.statusMessages = Ui.Text("statusMessages", world.transform);
+        world.AllPanesCanvas = Ui.Obj("AllPanesCanvas", r).transform;
+        world.HighlightPrefab = Resources.Load<GameObject>("Prefabs/Highlight");
+        world.npcMark = Resources.Load<GameObject>("Prefabs/NpcMark");
+        world.DlgCam = Resources.Load<GameObject>("Prefabs/DlgCam").GetComponent<Camera>();
+
+        NpcWinRelations talk = Ui.Add<NpcWinRelations>("TalkWindow", world.transform, false);
+        talk.charName = Ui.Text("charName", talk.transform);
+        talk.pickedCharacterIcon = Ui.Add<Image>("pickedCharacterIcon", talk.transform);
+        talk.currentRelationValue = Ui.Text("currentRelationValue", talk.transform);
+        Ui.Button("Talk", talk.transform, world.ConfirmChat, "Talk");
+        Ui.Button("NotNow", talk.transform, world.CancelConfirmationWin, "Not now");
+        world.npcWindow = talk;
+
+        WorldErrorWindow message = Ui.Add<WorldErrorWindow>("WorldMessage", world.transform);
+        message.gameObject.AddComponent<SoundPlayer>();
+        message.gameObject.AddComponent<Animator>();
+        message.theText = Ui.Text("theText", message.transform);
+        message.theBG = message.gameObject.AddComponent<Image>();
+        message.theEmoji = Ui.Add<Image>("theEmoji", message.transform);
+        world.WorldMessageWindow = message;
+
+        BattleTransition transition = Ui.Add<BattleTransition>("WorldTransition", r, false);
+        Animator splash = transition.gameObject.AddComponent<Animator>();
+        splash.AddClipEvent("splash", 0.5f, "LoadCurrentWhatever");
+        splash.AddClipEvent("splash", 1f, "EndLoading");
+        transition.gZone = koi.gZone;
+        transition.battler = koi.bManager;
+        world.WorldTransition = transition;
+
+        AdvScreenPlus ads = Ui.Add<AdvScreenPlus>("AdsWin", r, false);
+        ads.gameObject.AddComponent<Animator>();
+        ads.hintText = Ui.Text("hintText", ads.transform);
+        Ui.Button("CloseAds", ads.transform, ads.CloseThis, "Close");
+        koi.AdsWin = ads;
+
+        LogShower log = Ui.Add<LogShower>("LogShower", r);
+        log.LogPanel = Ui.Obj("LogPanel", log.transform, false);
+        log.ShowLogText = Ui.Text("ShowLogText", log.LogPanel.transform);
+        log.Fader = Ui.Obj("Fader", log.transform, false);
+        Ui.Button("History", log.transform, log.ShowHideLog, "History");
+        Ui.Add<SceneMoveController>("SceneMoveController", r);
+    }
+
+    /// <summary>The ship deck's cutscene stage: 18 places, the deck actors and the deck's flowchart.</summary>
+    static void BuildDeck(Transform r)
+    {
+        ShipScenesManager deck = Ui.Add<ShipScenesManager>("ShipScenesManager", r, false);
+        for (int i = 0; i < 18; i++)
+        {
+            deck.ActorPlaces.Add(Ui.Obj("Place" + i, deck.transform).transform);
+            deck.ActorPlaces[i].localPosition = new Vector3(i, 0, 0);
+        }
+        deck.protagonist = Resources.Load<GameObject>("Actors/Deck/Protagonist");
+        deck.pirate_M = Resources.Load<GameObject>("Actors/Deck/PirateM");
+        deck.pirate_F = Resources.Load<GameObject>("Actors/Deck/PirateF");
+        deck.mass_people = Resources.Load<GameObject>("Actors/Deck/MassPeople");
+        deck.select_prefab = Resources.Load<GameObject>("Prefabs/SelectTalker");
+        deck.beginFlow = Ui.Add<Fungus.Flowchart>("DeckFlow", deck.transform);
+        deck.beginFlow.storyPath = "Stories/Deck";
+        deck.cutScenes = Ui.Add<Fungus.SayDialog>("CutScenes", deck.transform);
+        deck.npcTalk = Ui.Add<Fungus.SayDialog>("NpcTalk", deck.transform, false);
+        foreach (Fungus.SayDialog d in new[] { deck.cutScenes, deck.npcTalk })
+        {
+            d.nameText = Ui.Text("NameText", d.transform);
+            d.storyText = Ui.Text("StoryText", d.transform);
+        }
+        deck.xCam = Ui.Add<Camera>("DeckCam", deck.transform).gameObject.AddComponent<CamFramer>();
     }
 
     /// <summary>The crew register: name, gender and element card, the only place that ends NewGame.</summary>

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -15,9 +16,22 @@ public class Session
     public Session(string scene)
     {
         Engine.Reset();
+        ResetGameStatics();
         SceneManager.Builder = Build;
         Build(scene);
         Engine.Step();
+    }
+
+    /// <summary>Each start is a fresh process for the game: its static fields go back to their initial values.</summary>
+    static void ResetGameStatics()
+    {
+        foreach (Type t in typeof(SaveLoad).Assembly.GetTypes())
+        {
+            if (t.ContainsGenericParameters) continue;
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+        }
     }
 
     public static void Build(string scene)
@@ -77,6 +91,7 @@ public class Session
         {
             if (c is InputField f) lines.Add(pad + "[" + t.name + ": " + f.text + "]");
             else if (c is Button b) lines.Add(pad + "<" + t.name + ">" + (b.interactable ? "" : " (disabled)"));
+            else if (c is Collider && t.GetComponent<ClickableObject>() != null) lines.Add(pad + "(" + t.name + ")");
             else if (c is Toggle g) lines.Add(pad + "<" + t.name + ": " + (g.isOn ? "on" : "off") + ">");
             else if (c is Text x && x.enabled && !string.IsNullOrEmpty(x.text) && t.GetComponentInParent<InputField>() == null)
                 lines.Add(pad + t.name + ": " + x.text);
@@ -124,9 +139,12 @@ public class Session
             foreach (IPointerClickHandler h in handlers) h.OnPointerClick(data);
             return "";
         }
+        // A tap on a world object: the pointer goes down over its screen point and comes up a frame later.
+        if (Camera.main != null) Input.Tap(Camera.main.WorldToScreenPoint(go.transform.position));
         go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+        if (Camera.main != null) Engine.Step();
         return "";
     }
 

@@ -50,9 +50,9 @@ public class AdvScreenPlus : MonoBehaviour
 
     public string RandomMessage()
     {
-        int melt = UnityEngine.Random.Range(0, LocModule.Lm.db.adMessage.Count - 1);
+        int melt = UnityEngine.Random.Range(0, LocModule.Lm.db.adMessage.Count);
         
-        if (melt >= 0)
+        if (melt < LocModule.Lm.db.adMessage.Count)
         {
             return LocModule.Lm.db.adMessage[melt];
         }

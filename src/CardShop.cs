@@ -248,7 +248,7 @@ public class CardShop : MonoBehaviour
 		card_anim.Play ("PirateCardGot");
 		int stars = CountStars1 ();
         // cloneBase must hold at least one template.
-        LastMadeChar = eGenerator.Instance.GenNewChar(cloneBase[Random.Range(0,cloneBase.Length)], stars);
+        LastMadeChar = eGenerator.Instance.GenNewChar(cloneBase[Random.Range(0,cloneBase.Length)], stars + 1);
         c_name.text = LastMadeChar.name;
 		show_element.sprite = iconMaster.Instance.GetIconByElement (LastMadeChar.cElement);
 		show_stat.sprite = iconMaster.Instance.GetIconByStat(LastMadeChar.cStat);

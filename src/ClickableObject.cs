@@ -38,8 +38,8 @@ public class ClickableObject : MonoBehaviour
     }
 
     /// <summary>
-    /// Actors (NPC, Crew, InTeam) become the selected actor: one with NPC data (a crew member)
-    /// opens the talk confirmation window, any other that can speak starts its dialogue at once.
+    /// Actors (NPC, Crew, InTeam) that can speak become the selected actor and open the talk
+    /// confirmation window, which refuses an actor without NPC data (not a crew member).
     /// Exit leaves the scene, ExitPlus changes to nextScene, ToDeck and ToRoom travel there,
     /// Reward opens the chest, SeachItem runs the search block while search is allowed, GrindZone
     /// opens the grind map. The other types do nothing on a tap.
@@ -57,16 +57,13 @@ public class ClickableObject : MonoBehaviour
             case clickableType.Crew:
             case clickableType.InTeam:
                 Actor actor = GetComponent<Actor>();
+                if (!actor.canSpeak)
+                {
+                    return;
+                }
                 wm.selectedActor = actor;
                 wm.SelectActor(actor);
-                if (actor.npcData != null)
-                {
-                    wm.ShowConfirmationWindow();
-                }
-                else if (actor.canSpeak && actor.currentFlowchart != null)
-                {
-                    wm.StartDialog(actor, true);
-                }
+                wm.ShowConfirmationWindow();
                 break;
             case clickableType.Exit:
                 wm.currentScene.ExitThis();

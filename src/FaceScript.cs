@@ -84,7 +84,7 @@ public class FaceScript : MonoBehaviour
             return;
         }
 
-        int setID = Random.Range(0, FaceOptions.Count-1);
+        int setID = Random.Range(0, FaceOptions.Count);
 
         theChar.FaceID = setID;
         SetTheFace();

@@ -98,7 +98,7 @@ public class LogAeternumSubjects : UILogBase {
 
     public override void SelectItem(string name)
     {
-        base.SelectItem(tag);
+        base.SelectItem(name);
 
         // The name must match an entry, because the result is used without a null check.
         AEternum item = GameDataContainer.Instance.GetAEternum(name);

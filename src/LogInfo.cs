@@ -98,7 +98,7 @@ public class LogInfo : UILogBase
 
     public override void SelectItem(string name)
     {
-        base.SelectItem(tag);
+        base.SelectItem(name);
 
         // The name must match an entry, because the result is used without a null check.
         Info item = GameDataContainer.Instance.GetInfo(name);

@@ -98,7 +98,7 @@ public class LogKeyItems : UILogBase
 
     public override void SelectItem(string name)
     {
-        base.SelectItem(tag);
+        base.SelectItem(name);
 
         // The name must match a key item, because the result is used without a null check.
         KeyItem item = GameDataContainer.Instance.GetKeyItem(name);

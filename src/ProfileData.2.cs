@@ -16,6 +16,11 @@ public class ProfileData : MonoBehaviour {
 	private string pathData;
 	string verFile = "0.1.1.2";
 
+	// Only the Map scene holds a Player; elsewhere ProfileData just keeps the global variables.
+	private void Awake() {
+		if (FindObjectOfType<Player>() != null) Never();
+	}
+
 	private void Never() {
 		Instance = this;
 		Object.FindObjectOfType<CharacterContainer>().Init();
@@ -280,7 +285,7 @@ public class ProfileData : MonoBehaviour {
 		saveItem.date = DateTime.Now.ToString();
 		saveItem.corruption = 0;
 		saveItem.gameType = "";
-		currentSave.globalVars.SaveVars();
+		saveItem.globalVars.SaveVars();
 		Transform player = Player.Instance.transform;
 		saveItem.playerData.playerPos.Set(player.position);
 		saveItem.playerData.playerRot.Set(player.eulerAngles);

@@ -160,7 +160,7 @@ public class WorldManager : MonoBehaviour {
                 int dice0 = UnityEngine.Random.Range(0, 10);
                 if (dice0 <= CrewChance)
                 {
-                    int i = UnityEngine.Random.Range(0, availCrew.Count - 1);
+                    int i = UnityEngine.Random.Range(0, availCrew.Count);
                     availCrew[i].npc.CreateCrewMemberFromNPC(aZone);
                     // Removed so one character is placed in at most one zone.
                     availCrew.Remove(availCrew[i]);

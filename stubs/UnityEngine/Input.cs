@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input and KeyCode: nothing is pressed unless Input.PressKey (non-Unity) was called.
+// Stand-in for Unity's Input and KeyCode: nothing is pressed unless Input.PressKey or Input.Tap (non-Unity) was called.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -188,6 +188,13 @@ namespace UnityEngine
         public static void PressKey(KeyCode key)
         {
             pending.Add(key);
+        }
+
+        // Non-Unity: a tap at that screen point: the mouse moves there and Mouse0 is pressed as by PressKey.
+        public static void Tap(Vector3 screenPoint)
+        {
+            mousePosition = screenPoint;
+            PressKey(KeyCode.Mouse0);
         }
 
         // Prepares the frame's key state the first time it is asked for in a frame.

@@ -1,0 +1,125 @@
+using UnityEngine;
+using Xunit;
+
+public class StoryTests
+{
+    /// <summary>A new game up to the first event's say dialog, the crew register signed.</summary>
+    public static Session FirstEvent()
+    {
+        Session s = new Session("main");
+        foreach (string c in new[] { "click NewGame", "click Ice", "type NameInput Ayla", "click Done", "wait 4",
+            "click SayDialog", "type RegisterName Ayla", "click RegisterDone" })
+            s.Do(c);
+        return s;
+    }
+
+    [Fact]
+    public void TheFirstEventTellsItsLinesOneClickAtATimeAndPaysTheAdvance()
+    {
+        using (new GameDir())
+        {
+            Session s = FirstEvent();
+            Assert.Contains("StoryText: Sign the crew register first.", s.Screen());
+            Assert.Contains("+     StoryText: You have my trust: 2.", s.Do("click SayDialog"));
+            Assert.True(WorldManager.Instance.currentScene.OtherCameras[0].gameObject.activeSelf == false);
+            s.Do("click SayDialog");
+            Assert.True(WorldManager.Instance.currentScene.OtherCameras[0].gameObject.activeSelf);
+            s.Do("click SayDialog");
+            s.Do("click SayDialog");
+            Assert.Contains("<Take the advance>", s.Screen());
+            s.Do("click Take the advance");
+            Assert.Equal(5100, SaveLoad.Coins);
+            Assert.Contains("theText: Money recieved: 100", s.Screen());
+            s.Do("click SayDialog");
+            s.Do("click Exit");
+            s.Do("wait 2");
+            Assert.True(WorldManager.Instance.currentScene == null);
+            Assert.Equal(GameMode.P_ROOM, WorldManager.currentGameMode);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void TheBosunTalksAfterTheConfirmationAndTheHistoryKeepsHisLines()
+    {
+        using (new GameDir())
+        {
+            Session s = FirstEvent();
+            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog" })
+                s.Do(c);
+            s.Do("click Captain(Clone)");
+            Assert.DoesNotContain("<Talk>", s.Screen());
+            s.Do("click Bosun(Clone)");
+            Assert.Contains("currentRelationValue: 12", s.Screen());
+            s.Do("click Talk");
+            Assert.Contains("StoryText: New hands sleep below deck.", s.Screen());
+            Assert.False(WorldManager.Instance.currentScene.MainCamera.gameObject.activeSelf);
+            s.Do("click SayDialog");
+            s.Do("click SayDialog");
+            Assert.True(WorldManager.Instance.currentScene.MainCamera.gameObject.activeSelf);
+            s.Do("click History");
+            Assert.Equal("<color=#ff7373>Bosun Harl: </color>New hands sleep below deck. Keep your blade oiled.\n"
+                + "<color=#35bf4d>Ayla: </color>Aye, bosun.\n"
+                + "<color=#ff7373>Bosun Harl: </color>And stay out of the captain's way.\n", LogShower.TextLog);
+            Assert.Contains("ShowLogText: <color=#ff7373>Bosun Harl: </color>New hands", s.Screen());
+        }
+    }
+
+    [Fact]
+    public void TheEventsFlagAndCounterAreInTheNextSave()
+    {
+        using (new GameDir())
+        {
+            Session s = FirstEvent();
+            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog", "click Exit", "wait 2" })
+                s.Do(c);
+            new Session("main");
+            Assert.True(WorldManager.Instance.CheckGlobalStrigger("met_captain"));
+            Assert.Equal(2, WorldManager.Instance.GetGlobalSnum("trust"));
+        }
+    }
+
+    [Fact]
+    public void CountersStopAtZeroAndFlagsAreASet()
+    {
+        using (new GameDir())
+        {
+            new Session("main");
+            WorldManager w = WorldManager.Instance;
+            w.ChangeGlobalSnum("trust", 2, false);
+            w.ChangeGlobalSnum("trust", -5, false);
+            Assert.Equal(0, w.GetGlobalSnum("trust"));
+            w.AddGlobalStrigger("met_captain");
+            w.AddGlobalStrigger("met_captain");
+            Assert.Single(SaveLoad.Instance.sTriggers);
+            w.RemoveGlobalStrigger("met_captain");
+            Assert.False(w.CheckGlobalStrigger("met_captain"));
+        }
+    }
+}
+
+public class DeckTests
+{
+    [Fact]
+    public void TheDeckCutsceneSpawnsItsActorsAndEndsOnTheBattleResult()
+    {
+        using (new GameDir())
+        {
+            Session s = new Session("main");
+            eGenerator.Instance.CreateFirstCharacter();
+            RinTeamManager.Instance.AddTeamCharacter((Character)eMachine.Instance.charSlots_Player[0]);
+            WorldManager.Instance.EnterTheDeck();
+            s.Do("wait 1");
+            Assert.Contains("StoryText: Hand over the cargo and nobody drowns!", s.Screen());
+            Assert.Equal("Rin(Clone)", WorldManager.Instance.TheCrew[0].name);
+            Assert.Equal(GameMode.SHIP_DECK, WorldManager.Instance.ReturnTo);
+            s.Do("click SayDialog");
+            s.Do("wait 1");
+            Assert.NotEqual(Vector3.zero, ShipScenesManager.Instance.GetCharacterByName("rin").transform.localPosition);
+            eMachine.Instance.lastBattleWon = true;
+            s.Do("click SayDialog");
+            Assert.Contains("StoryText: They run! The deck is ours.", s.Screen());
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+}
