@@ -21,6 +21,7 @@ public static class MainScene
         gd.null_device = Resources.Load<Device>("Rin/Null/null_device");
         gd.null_magic = Resources.Load<Magic>("Rin/Null/null_magic");
         save.GD_m = gd;
+        save.allResourcesSaved = new List<int> { 0, 0, 0, 0, 0 };
         koi.eSaveLoad = save;
         koi.gdMechanizm = gd;
 
@@ -77,6 +78,7 @@ public static class MainScene
 
         NewPrivateRoom room = Ui.Add<NewPrivateRoom>("PrivateRoom", r, false);
         koi.NewRoom = room;
+        BuildGameMenu(r, koi, room, prefabs);
         SleepingMode sleeper = Ui.Add<SleepingMode>("SleepingMode", r, false);
         sleeper.skipForAdv = Ui.Field<Button>(sleeper, "skipForAdv");
         sleeper.skipForSp = Ui.Field<Button>(sleeper, "skipForSp");
@@ -111,6 +113,44 @@ public static class MainScene
         BuildPlayerFile(r, world.pName);
         BuildMenu(r, save);
         root.SetActive(true);
+    }
+
+    /// <summary>The in-game menu the room opens, with its panels: the crew and the quest log.</summary>
+    static void BuildGameMenu(Transform r, KOI koi, NewPrivateRoom room, Transform prefabs)
+    {
+        UltimateMenuController menu = Ui.Add<UltimateMenuController>("GameMenu", r, false);
+        Transform m = menu.transform;
+        menu.gameObject.AddComponent<Animator>();
+        menu.ToggleButton = Ui.Button("Menu", room.transform, menu.ToggleUltimateMenu, "Menu").gameObject.AddComponent<Animator>();
+        menu.HintBorder = Ui.Text("HintBorder", m);
+        menu.Hints = new List<string> { "Talk to your crew: their trust opens new skills.", "Sleep restores your energy." };
+        Ui.Button("Close", m, menu.CloseThisInstantly, "Close");
+        Ui.Button("Crew", m, () => menu.RunCrew(), "Crew");
+        menu.CrewMenu = Ui.Obj("CrewMenu", m, false);
+        koi.ultimateMenu = menu;
+
+        QuestManager quests = Object.Instantiate(Resources.Load<GameObject>("Prefabs/QuestManager"), m).GetComponent<QuestManager>();
+        quests.gameObject.SetActive(false);
+        Ui.Button("Quests", m, quests.LoadThis, "Quests");
+        quests.QuestRoot = Ui.Obj("QuestRoot", quests.transform).transform;
+        quests.QuestCountText = Ui.Text("QuestCountText", quests.transform);
+        quests.QuestPrefab = QuestRow("QuestRow", prefabs);
+        quests.WhereToShow = QuestRow("QuestDetails", quests.transform);
+        quests.WhereToShow.description_text = Ui.Text("Description", quests.WhereToShow.transform);
+        quests.WhereToShow.owner_text = Ui.Text("Owner", quests.WhereToShow.transform);
+        koi.quests = quests;
+        menu.allPanels = new List<GameObject> { menu.CrewMenu, quests.gameObject };
+    }
+
+    static NewQuestItem QuestRow(string name, Transform parent)
+    {
+        NewQuestItem row = Ui.Add<NewQuestItem>(name, parent);
+        row.name_text = Ui.Text("Name", row.transform);
+        row.num_text = Ui.Text("Progress", row.transform);
+        row.q_status = Ui.Text("Done", row.transform, "done").gameObject;
+        row.gameObject.AddComponent<Image>();
+        row.gameObject.AddComponent<Button>().onClick.AddListener(row.ShowThisItem);
+        return row;
     }
 
     /// <summary>The story's stage furniture: speaker label, talk window, messages, transition, dialogue history.</summary>

@@ -71,7 +71,7 @@ public static partial class MapScene
         model.AddComponent<Animator>();
         SlayerMap slayer = model.AddComponent<SlayerMap>();
         slayer.thePlayer = player;
-        FogController fog = world.GetComponentInChildren<FogController>();
+        FogController fog = world.GetComponentInChildren<FogController>(true);
         fog.player = player.transform;
         fog.layer = 1 << Fog;
         fog.terrainLayer = 1 << Ground;
@@ -119,7 +119,8 @@ public static partial class MapScene
         Ui.Button("Listen", stranger.eventWin.transform, stranger.CallYes, "Listen to her");
         stranger.onYes.AddListener(() => story.ExecuteBlock("Stranger"));
 
-        BuildTown(r, hud, prefabs, town, world.GetComponentInChildren<Trader>());
+        BuildBag(hud, prefabs);
+        BuildTown(r, hud, prefabs, town, world.GetComponentInChildren<Trader>(true));
         BuildLogbook(hud, prefabs);
 
         // Last, so that its Awake (the Map mode's start-up) finds every other object in place.
@@ -167,6 +168,7 @@ public static partial class MapScene
         slot.index = index;
         slot.autoSaveSlot = autoSave;
         slot.image = slot.gameObject.AddComponent<Image>();
+        if (!autoSave) Ui.Text("Label", slot.transform, name);
         slot.textPlaceDate = Ui.Field<Text>(slot, "textPlaceDate");
         slot.textCorruption = Ui.Field<Text>(slot, "textCorruption");
         slot.textGameType = Ui.Field<Text>(slot, "textGameType");

@@ -19,7 +19,7 @@ public static partial class MapScene
             InvButtonSelectType select = tab.gameObject.AddComponent<InvButtonSelectType>();
             select.itemType = (ItemType)i;
             tab.onClick.AddListener(select.Action);
-            bag.textButton[i] = tab.GetComponentInChildren<Text>();
+            bag.textButton[i] = tab.GetComponentInChildren<Text>(true);
         }
         bag.emptyIcon = Resources.Load<Sprite>("Icons/empty");
         bag.emptyDragIcon = Ui.Add<Image>("Dragged", prefabs).gameObject;
@@ -111,7 +111,7 @@ public static partial class MapScene
         for (int i = 0; i < types.Length; i++)
         {
             ItemType type = types[i];
-            trade.textButton[i] = Ui.Button("Trade" + type, t, () => trade.SelectType(type), type.ToString()).GetComponentInChildren<Text>();
+            trade.textButton[i] = Ui.Button("Trade" + type, t, () => trade.SelectType(type), type.ToString()).GetComponentInChildren<Text>(true);
         }
         trade.textMoney = Ui.Field<Text>(trade, "textMoney");
         trade.rectItem = (RectTransform)Ui.Obj("Wares", t).transform;

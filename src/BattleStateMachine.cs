@@ -76,7 +76,10 @@ public class BattleStateMachine : MonoBehaviour
                 }
                 else {
                     hangold.GetComponent<HeroStateMachine>().cur_cooldown = hangold.GetComponent<HeroStateMachine>().max_cooldown - 1;
+                    if (hangold.GetComponent<HeroStateMachine>().currentState != HeroStateMachine.TurnState.DOWN)
+                        hangold.GetComponent<HeroStateMachine>().currentState = HeroStateMachine.TurnState.PROCESS;
                     PerformList.RemoveAt(0);
+                    battle_States = PerformAction.WAIT;
                 }
                 break;
             case (PerformAction.PERFORM_ACTION):

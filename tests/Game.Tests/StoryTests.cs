@@ -56,6 +56,7 @@ public class StoryTests
             Assert.False(WorldManager.Instance.currentScene.MainCamera.gameObject.activeSelf);
             s.Do("click SayDialog");
             s.Do("click SayDialog");
+            s.Do("click SayDialog");
             Assert.True(WorldManager.Instance.currentScene.MainCamera.gameObject.activeSelf);
             s.Do("click History");
             Assert.Equal("<color=#ff7373>Bosun Harl: </color>New hands sleep below deck. Keep your blade oiled.\n"
