@@ -79,13 +79,8 @@ public static class MainScene
         NewPrivateRoom room = Ui.Add<NewPrivateRoom>("PrivateRoom", r, false);
         koi.NewRoom = room;
         BuildGameMenu(r, koi, room, prefabs);
-        SleepingMode sleeper = Ui.Add<SleepingMode>("SleepingMode", r, false);
-        sleeper.skipForAdv = Ui.Field<Button>(sleeper, "skipForAdv");
-        sleeper.skipForSp = Ui.Field<Button>(sleeper, "skipForSp");
-        sleeper.wakeUp = Ui.Field<Button>(sleeper, "wakeUp");
-        sleeper.currentTime = Ui.Field<Text>(sleeper, "currentTime");
-        sleeper.timeUntilAwake = Ui.Field<Text>(sleeper, "timeUntilAwake");
-        koi.Sleeper = sleeper;
+        BuildSleep(r, koi);
+        BuildTownBase(room.transform, koi);
 
         eGenerator gen = Ui.Add<eGenerator>("eGenerator", r);
         gen.rinDefault = Resources.Load<Character>("Rin/CharPrefs/rin");
@@ -113,6 +108,70 @@ public static class MainScene
         BuildPlayerFile(r, world.pName);
         BuildMenu(r, save);
         root.SetActive(true);
+    }
+
+    /// <summary>The hub shown with the room: money and energy, the cabin, going out, the town's talk.</summary>
+    static void BuildTownBase(Transform room, KOI koi)
+    {
+        RinTownBase hub = Ui.Add<RinTownBase>("TownBase", room);
+        Transform h = hub.transform;
+        hub.MoneyText = Ui.Text("MoneyText", h);
+        hub.EnegryText = Ui.Text("EnegryText", h);
+        hub.grindActivator = koi.gZone;
+        hub.townMenu = Ui.Obj("townMenu", h);
+        hub.thingsPanel = Ui.Obj("thingsPanel", h);
+        hub.actionsPanel = Ui.Obj("actionsPanel", h);
+        hub.questSection = Ui.Obj("questSection", h);
+        Ui.Button("Cabin", hub.actionsPanel.transform, hub.RoomEnter, "Cabin");
+        Ui.Button("Grind", hub.actionsPanel.transform, hub.LoadGrind, "Go grinding");
+        Ui.Button("Gossip", hub.questSection.transform, hub.R_EventDLG, "Listen to the docks");
+
+        hub.pRoom = Ui.Add<PrivateRoom>("Room", h, false);
+        hub.pRoom.anim = hub.pRoom.gameObject.AddComponent<Animator>();
+        hub.pRoom.coreMenu = hub.pRoom.gameObject.AddComponent<CorePanelMenu>();
+        hub.pRoom.anim.AddClipEvent("LeaveShip2", 0.5f, "HideThis");
+        hub.pRoom.anim.AddClipEvent("LeaveShip3", 0.5f, "HideThis");
+        hub.pRoomPanels = Ui.Obj("RoomPanels", hub.pRoom.transform);
+        Ui.Button("LeaveCabin", hub.pRoomPanels.transform, hub.LeaveRoomB, "Leave the cabin");
+        Ui.Button("Bed", hub.pRoomPanels.transform, koi.SleepWin.LaunchSleeper, "Sleep");
+
+        TownManager town = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Town"), h).GetComponent<TownManager>();
+        town.flowchart = town.gameObject.AddComponent<Fungus.Flowchart>();
+        town.flowchart.storyPath = "Stories/Town";
+        town.sayDialog = hub.dlg = Ui.Add<Fungus.SayDialog>("TownDialog", h);
+        hub.dlg.gameObject.AddComponent<Animator>();
+        hub.dlg.nameText = Ui.Text("NameText", hub.dlg.transform);
+        hub.dlg.storyText = Ui.Text("StoryText", hub.dlg.transform);
+        hub.townManager = town;
+        koi.rBase = hub;
+        koi.iTown = Ui.Add<InnerTown>("InnerTown", h);
+        Gender_Changer gender = Ui.Add<Gender_Changer>("Gender", h, false);
+        gender.gameObject.AddComponent<Image>();
+        gender.tManager = town;
+        gender.gameObject.SetActive(true);
+    }
+
+    /// <summary>The sleep question and the sleep screen with its countdown.</summary>
+    static void BuildSleep(Transform r, KOI koi)
+    {
+        SleepingMode sleeper = Ui.Add<SleepingMode>("SleepingMode", r, false);
+        sleeper.currentTime = Ui.Field<Text>(sleeper, "currentTime");
+        sleeper.timeUntilAwake = Ui.Field<Text>(sleeper, "timeUntilAwake");
+        sleeper.skipForAdv = Ui.Button("WatchAd", sleeper.transform, sleeper.WatchAdvToSkip, "Watch an ad to wake up");
+        sleeper.skipForSp = Ui.Button("SkipForTokens", sleeper.transform, null, "Wake up for tokens");
+        sleeper.wakeUp = Ui.Button("WakeUp", sleeper.transform, sleeper.WakeUp, "Wake up");
+        sleeper.noSleepW = Ui.Add<NoSleepWin>("NoSleepWin", sleeper.transform, false);
+        koi.Sleeper = sleeper;
+
+        SleepWindow ask = Ui.Add<SleepWindow>("SleepWindow", r, false);
+        ask.anim = ask.gameObject.AddComponent<Animator>();
+        ask.sleeper = sleeper;
+        Ui.Text("Question", ask.transform, "Sleep until morning?");
+        Ui.Button("Yes", ask.transform, sleeper.SleepOrNot, "Sleep");
+        Ui.Button("No", ask.transform, ask.CancelSleep, "Not now");
+        sleeper.yesSleepW = ask;
+        koi.SleepWin = ask;
+        Ui.Add<AdManager>("AdManager", r);
     }
 
     /// <summary>The in-game menu the room opens, with its panels: the crew and the quest log.</summary>

@@ -15,6 +15,17 @@ public sealed class GameDir : IDisposable
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path);
     }
 
+    /// <summary>Starts the game once and writes a save of a named player, after setup changed the state.</summary>
+    public static void SaveAGame(Action setup = null)
+    {
+        new Session("main");
+        SaveLoad.charName = "Ayla";
+        SaveLoad.NewGame = false;
+        if (setup != null) setup();
+        SaveLoad.Instance.ForceSave();
+        SaveLoad.Instance.ForceSave();
+    }
+
     public void Dispose()
     {
         Directory.Delete(Path, true);

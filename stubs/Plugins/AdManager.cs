@@ -1,3 +1,4 @@
+// Stand-in for the game's ads wrapper (AdManager) and the ad service behind it.
 using System;
 using UnityEngine;
 

@@ -1,0 +1,133 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The Map mode's windows: the bag, trade, hero info, the logbook and the old card shop.</summary>
+public class MapMoreTests
+{
+    [Fact]
+    public void DraggingEquipsOnlyIntoAFittingSlotAndOffAgain()
+    {
+        using (new GameDir())
+        {
+            Session s = MapTests.Map();
+            s.Do("click OpenBag");
+            string shown = s.Do("drag DragIcon slotWeapon");
+            Assert.Contains("+             slotName: Hunting bow", shown);
+            Assert.Contains("+             name: Iron sword", shown);
+            Assert.Equal("Hunting bow", CharacterContainer.Instance.GetCharacterByTag("WorldSlayer").weaponGame.name);
+
+            s.Do("click TabDevices");
+            Assert.Equal("", s.Do("drag DragIcon slotWeapon"));
+            shown = s.Do("drag DragIcon slotDevMag");
+            Assert.Contains("+             slotName: Grapple hook", shown);
+            shown = s.Do("drag slotDevMag BagList");
+            Assert.Contains("-             slotName: Grapple hook", shown);
+            Assert.Null(CharacterContainer.Instance.GetCharacterByTag("WorldSlayer").deviceGame);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void TheTraderSellsAndBuysBackButNotBeyondTheMoney()
+    {
+        using (new GameDir())
+        {
+            Session s = MapTests.Map();
+            s.Do("click SpotEast");
+            s.Do("wait 4");
+            s.Do("click TownButton");
+            s.Do("click Buy");
+            s.Do("click Ware(Clone)");
+            s.Do("click Ware(Clone)");
+            Assert.Contains("textCost: Cost : 114", s.Screen());
+            s.Do("click Deal");
+            s.Do("click Yes");
+            Assert.Contains("textMoney: Money : 186", s.Screen());
+            Assert.Equal(2, ProfileData.Instance.GetInventory().listWeapon.Count(w => w.tag == "iron_sword"));
+            s.Do("click Ware(Clone)");
+            s.Do("click Ware(Clone)");
+            Assert.Contains("textCost: Cost : 950", s.Screen());
+            Assert.Contains("<Deal> (disabled)", s.Screen());
+            s.Do("click TradeClose");
+
+            s.Do("click Sell");
+            s.Do("click Ware(Clone)");
+            s.Do("click Ware(Clone)");
+            s.Do("click Deal");
+            s.Do("click Yes");
+            Assert.Equal(236, ProfileData.Instance.currentSave.money);
+            Assert.Contains(ProfileData.Instance.currentSave.traders.GetTrader("merchant").listWeapons, w => w.tag == "hunting_bow");
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void TheStrangerUnlocksMirasPastAndASlotKeepsIt()
+    {
+        using (new GameDir())
+        {
+            Session s = MapTests.Map();
+            s.Do("click SpotNorth");
+            s.Do("wait 4");
+            s.Do("click Listen");
+            s.Do("wait 0.5");
+            Assert.Contains("Her sister carried the iron sword.", CharInfoManager.Instance.GetCharInfoData("Mira").allDescription);
+            Assert.Equal(QuestState.Done, ProfileData.Instance.GetQuestState("stranger"));
+            Assert.True(ProfileData.Instance.globalVars.vars.GetVar("met_stranger").vBool);
+            ProfileData.Instance.SaveData(0);
+
+            MapTests.Map();
+            Assert.False(CharInfoManager.Instance.GetCharInfoData("Mira").infoData[1].isOpen);
+            ProfileData.Instance.LoadData(0);
+            Assert.Contains("Her sister carried the iron sword.", CharInfoManager.Instance.GetCharInfoData("Mira").allDescription);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void TheLogbookPagesListTheirEntriesAndShowTheClickedOne()
+    {
+        using (new GameDir())
+        {
+            Session s = MapTests.Map();
+            s.Do("click OpenLog");
+            string[] pages = { "LogChars", "LogInfo", "LogKeyItems", "LogAeternum" };
+            string[] shown = { "Captain of a pirate crew.", "The shore west of the meadow.", "Opens the harbour gate.", "A servant of the Aeternum." };
+            for (int i = 0; i < pages.Length; i++)
+            {
+                s.Do("click " + pages[i]);
+                if (i == 1) Assert.Contains("-               itemText: Corruption", s.Do("click Sub2"));
+                Assert.Contains("+           textDescription: " + shown[i], s.Do("click Entry(Clone)"));
+            }
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void ThePirateCardShopDrawsAndHiresForCoins()
+    {
+        using (new GameDir())
+        {
+            Session s = MapTests.Map();
+            s.Do("click SpotEast");
+            s.Do("wait 4");
+            s.Do("click TownButton");
+            s.Do("click PirateCards");
+            int coins = SaveLoad.Coins;
+            s.Do("click BuyCard");
+            Assert.Equal(coins - 1000, SaveLoad.Coins);
+            CardShop shop = Object.FindObjectOfType<CardShop>();
+            Assert.Equal(shop.Starz.Count(star => star.activeSelf), shop.LastMadeChar.starz);
+            Assert.Contains("+       charCount: Characters: 1/30", s.Do("click Hire"));
+            string hired = shop.LastMadeChar.name;
+            s.Do("click BuyCard");
+            s.Do("click Decline");
+            Assert.Equal(coins - 1500, SaveLoad.Coins);
+            s.Do("click ShopBack");
+            s.Do("click OldRoster");
+            Assert.Contains("char_name: " + hired, s.Screen());
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+}
