@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class MainScene
+public static partial class MainScene
 {
     public static void Build()
     {
@@ -107,6 +107,9 @@ public static class MainScene
 
         BuildPlayerFile(r, world.pName);
         BuildMenu(r, save);
+        BuildCrew(r, koi, team, prefabs);
+        BuildItems(r, koi, prefabs);
+        BuildSettings(r, koi, prefabs);
         root.SetActive(true);
     }
 

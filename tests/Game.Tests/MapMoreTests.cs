@@ -68,6 +68,7 @@ public class MapMoreTests
         using (new GameDir())
         {
             Session s = MapTests.Map();
+            ProfileData.Instance.SaveData(1);
             s.Do("click SpotNorth");
             s.Do("wait 4");
             s.Do("click Listen");
@@ -77,8 +78,8 @@ public class MapMoreTests
             Assert.True(ProfileData.Instance.globalVars.vars.GetVar("met_stranger").vBool);
             ProfileData.Instance.SaveData(0);
 
-            MapTests.Map();
-            Assert.False(CharInfoManager.Instance.GetCharInfoData("Mira").infoData[1].isOpen);
+            ProfileData.Instance.LoadData(1);
+            Assert.DoesNotContain("Her sister", CharInfoManager.Instance.GetCharInfoData("Mira").allDescription);
             ProfileData.Instance.LoadData(0);
             Assert.Contains("Her sister carried the iron sword.", CharInfoManager.Instance.GetCharInfoData("Mira").allDescription);
             Assert.Equal(0, Engine.ExceptionCount);
@@ -114,6 +115,7 @@ public class MapMoreTests
             s.Do("wait 4");
             s.Do("click TownButton");
             s.Do("click PirateCards");
+            SaveLoad.Coins = 5000; // the static's initial value, as a fresh process starts with (Session's reset leaves it 0)
             int coins = SaveLoad.Coins;
             s.Do("click BuyCard");
             Assert.Equal(coins - 1000, SaveLoad.Coins);
