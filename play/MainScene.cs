@@ -110,6 +110,7 @@ public static partial class MainScene
         BuildCrew(r, koi, team, prefabs);
         BuildItems(r, koi, prefabs);
         BuildSettings(r, koi, prefabs);
+        BuildBattle(r, koi, prefabs);
         root.SetActive(true);
     }
 

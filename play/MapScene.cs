@@ -80,14 +80,13 @@ public static partial class MapScene
         Ui.Obj("SpotEast", r).transform.position = new Vector3(5f, 0f, -5f);
         Ui.Obj("SpotHill", r).transform.position = new Vector3(7f, 2f, 7f);
         Ui.Obj("SpotLake", r).transform.position = new Vector3(-6f, 0f, 7f);
-        Ui.Obj("SpotNorth", r).transform.position = new Vector3(-5f, 0f, 3f);
+        Ui.Obj("SpotRoad", r).transform.position = new Vector3(-1f, 0f, 1f);
 
         Transform hud = Ui.Obj("HUD", r).transform;
         UIGame game = Ui.Add<UIGame>("Purse", hud);
         game.textMoney = Ui.Text("Money", game.transform);
         game.textCorruption = Ui.Text("Corruption", game.transform);
         AdventureUIManager regionUi = Ui.Add<AdventureUIManager>("RegionPanel", hud);
-        regionUi.regionData = new AdventureUIManager.RegionUI();
         regionUi.regionData.textRegionName = Ui.Text("Region", regionUi.transform);
         regionUi.regionData.textRegionInfo = Ui.Text("RegionInfo", regionUi.transform);
         Ui.Text("Hint", hud).gameObject.AddComponent<m_updater>();

@@ -22,16 +22,30 @@ public class Session
         Engine.Step();
     }
 
-    /// <summary>Each start is a fresh process for the game: its static fields go back to their initial values.</summary>
+    static Dictionary<FieldInfo, object> initialStatics;
+
+    /// <summary>Each start is a fresh process for the game: its static fields go back to the values they started with.</summary>
     static void ResetGameStatics()
     {
-        foreach (Type t in typeof(SaveLoad).Assembly.GetTypes())
+        if (initialStatics == null)
         {
-            if (t.ContainsGenericParameters) continue;
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+            initialStatics = new Dictionary<FieldInfo, object>();
+            foreach (Type t in typeof(SaveLoad).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = Copy(f.GetValue(null));
+            }
+            return;
         }
+        foreach (KeyValuePair<FieldInfo, object> f in initialStatics) f.Key.SetValue(null, Copy(f.Value));
+    }
+
+    static object Copy(object value)
+    {
+        if (value is Array a) return a.Clone();
+        if (value is System.Collections.IList || value is System.Collections.IDictionary) return Activator.CreateInstance(value.GetType(), value);
+        return value;
     }
 
     public static void Build(string scene)

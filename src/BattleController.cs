@@ -25,6 +25,14 @@ public class BattleController : MonoSingleton<BattleController>
     /// </summary>
     public bool DeathAction;
     public Transform stageCentre;
+    /// <summary>
+    /// Shown over the stage after a won battle (its Awake flies it in).
+    /// </summary>
+    public VictoryWinAppear victoryWin;
+    /// <summary>
+    /// Player turns begun in this battle; the n-th one runs combat tutorial step n (CombatMenu).
+    /// </summary>
+    public int playerTurns;
 
     public List<HeroPosition> playerPositions = new List<HeroPosition>();
     public List<HeroPosition> enemyPositions = new List<HeroPosition>();
@@ -61,6 +69,7 @@ public class BattleController : MonoSingleton<BattleController>
             DRABENEX = eMachine.Instance;
         }
         battleOver = false;
+        playerTurns = 0;
         HideHUDs();
         for (int i = 0; i < team.Count && i < playerPositions.Count; i++)
         {
@@ -202,6 +211,13 @@ public class BattleController : MonoSingleton<BattleController>
             xp.battleController = this;
             xp.GiveXpToAllInBattle();
             xp.CountLootForAll(defeatedHeroes);
+            int money = xp.CountLootMoney(defeatedHeroes);
+            SaveLoad.Instance.AddCoins(money);
+            RecieverWindow window = WorldManager.Instance.currentRecieverWindow;
+            window.AddResourses(money, 0, 0);
+            window.coins_got.text = money.ToString();
+            window.hint_botton_text.text = XpReport();
+            KOI.Instance.bManager.CreatedEffects.Add(Instantiate(victoryWin, transform).gameObject);
             if (WorldManager.Instance.ReturnTo == GameMode.GRIND_ZONE && GrindZoneManager.Instance != null)
             {
                 GrindZoneManager.Instance.ProgressCurrent();
@@ -209,6 +225,20 @@ public class BattleController : MonoSingleton<BattleController>
         }
         yield return new WaitForSeconds(4f);
         WorldManager.Instance.WorldTransition.StartLoading();
+    }
+
+    /// <summary>
+    /// One line per crew member: the XP of this battle and the rank it reached.
+    /// </summary>
+    private string XpReport()
+    {
+        string report = string.Empty;
+        foreach (HeroController hc in playerHeroes)
+        {
+            PersonalData p = hc.hero.Hero.pData;
+            report += hc.hero.Hero.name + ": +" + p.xpLastBattle + " XP, rank " + p.rank + (p.rank > p.prevRank ? " (rank up!)" : "") + "\n";
+        }
+        return report.TrimEnd();
     }
 
     /// <summary>

@@ -224,7 +224,9 @@ public class BattleHero : MonoBehaviour
     /// </summary>
     public void TakeDamage(float damage, DMG_TYPE type)
     {
-        HP_Cur -= Mathf.Max(0f, damage - DEF_Cur);
+        float dealt = Mathf.Max(0f, damage - DEF_Cur);
+        HP_Cur -= dealt;
+        ShowHit("-" + Mathf.CeilToInt(dealt) + " HP");
         CheckDeath();
     }
 
@@ -234,6 +236,7 @@ public class BattleHero : MonoBehaviour
     public void Healing(float amount)
     {
         HP_Cur = Mathf.Min(HP_Cur + amount, BaseParam(CharacterParams.Hp));
+        ShowHit("+" + Mathf.CeilToInt(amount) + " HP");
     }
 
     /// <summary>
@@ -241,6 +244,7 @@ public class BattleHero : MonoBehaviour
     /// </summary>
     public void Dodging()
     {
+        ShowHit("MISS");
         if (eMachine.Instance.missEffect != null)
         {
             GameObject miss = ObjectPoolController.Instantiate(eMachine.Instance.missEffect);
@@ -285,11 +289,29 @@ public class BattleHero : MonoBehaviour
     }
 
     /// <summary>
-    /// Animation-event receiver: records the marker the playing animation reached.
+    /// Animation-event receiver: records the marker the playing animation reached. At "idle" the
+    /// action's animation is over and AnimID goes back to 0 (the idle pose), so the same action
+    /// can play again on the next turn.
     /// </summary>
     public void SetProgress(string actionID)
     {
         progressActionID = actionID;
+        if (actionID == "idle")
+        {
+            anim.SetInteger("AnimID", 0);
+        }
+    }
+
+    /// <summary>
+    /// What the last hit did to this fighter, on its HUD.
+    /// </summary>
+    private void ShowHit(string text)
+    {
+        HeroController hc = GetComponent<HeroController>();
+        if (hc != null && hc.hud != null)
+        {
+            hc.hud.ShowHit(text);
+        }
     }
 
     /// <summary>

@@ -8,10 +8,12 @@ public class BuffItem : MonoBehaviour
 {
     public BuffController buff_reff;
     public Image icon;
+    public Text buffName;
 
     public void SetBuff(BuffController buff)
     {
         buff_reff = buff;
         icon.sprite = buff.GetBuff().icon;
+        buffName.text = buff.GetBuff().name;
     }
 }

@@ -51,13 +51,19 @@ public class CombatMenu : MonoSingleton<CombatMenu>
     }
 
     /// <summary>
-    /// Opens the controls and 3D taps for the player's choice.
+    /// Opens the controls and 3D taps for the player's choice. While a combat tutorial runs, a
+    /// player turn then runs the tutorial step numbered like the turn (0 for the first).
     /// </summary>
     public void DeactivateRaycastBlocker()
     {
         choosing = true;
         raycastBlocker.SetActive(false);
         WorldManager.Block3dRaycasts = false;
+        HeroController hc = BattleController.Instance.currentActiveHero;
+        if (hc.IsHero() && CombatTutorial.Inst != null)
+        {
+            CombatTutorial.Inst.CheckTutorStateNumber(BattleController.Instance.playerTurns++, hc.hud);
+        }
     }
 
     public void SelectPlayerHero(int index)

@@ -10,7 +10,6 @@ public class EventObject : MonoBehaviour
 {
     public LMType lmType;
     public EventObjectType eventObjectType;
-    public EventObjectMoveState moveState;
     public MovementLimitEO movementLimit;
     public string regionTag;
 
@@ -45,7 +44,6 @@ public class EventObject : MonoBehaviour
 
         if (distance <= radius)
         {
-            moveState = EventObjectMoveState.Wait;
             adventureData.BeginEncounterEvent();
             eventWin.SetActive(true);
             return;
@@ -54,12 +52,7 @@ public class EventObject : MonoBehaviour
         bool inLimit = movementLimit == MovementLimitEO.World || adventureData.currentRegion == regionTag;
         if (adventureData.canBeChased && distance <= chaseRadius && inLimit)
         {
-            moveState = EventObjectMoveState.Chase;
             transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
-        }
-        else
-        {
-            moveState = EventObjectMoveState.Wait;
         }
     }
 

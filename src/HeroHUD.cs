@@ -21,6 +21,12 @@ public class HeroHUD : MonoBehaviour
     public Text heroName;
     public Image hpBar;
     public Image epBar;
+    public Text hpValue;
+    public Text epValue;
+    /// <summary>
+    /// The last hit on the fighter: damage, healing or a miss.
+    /// </summary>
+    public Text hitText;
     public GameObject selectedHighlight;
     public GameObject targetMark;
 
@@ -33,6 +39,7 @@ public class HeroHUD : MonoBehaviour
         heroName.text = hc.hero.Hero.name;
         ShowSelectedHighlight(false);
         targetMark.SetActive(false);
+        hitText.text = string.Empty;
         gameObject.SetActive(true);
         buffItems.SetBuffsIcon(hc.buffs);
     }
@@ -46,6 +53,13 @@ public class HeroHUD : MonoBehaviour
         BattleHero bh = hero.hero;
         hpBar.fillAmount = Mathf.Clamp01(bh.HP_Cur / bh.Hero.HPBase);
         epBar.fillAmount = Mathf.Clamp01(bh.EP_Cur / bh.Hero.EPBase);
+        hpValue.text = "HP " + Mathf.CeilToInt(bh.HP_Cur) + "/" + bh.Hero.HPBase;
+        epValue.text = "EP " + Mathf.FloorToInt(bh.EP_Cur) + "/" + bh.Hero.EPBase;
+    }
+
+    public void ShowHit(string text)
+    {
+        hitText.text = text;
     }
 
     /// <summary>

@@ -104,7 +104,7 @@ public class PayManager : MonoBehaviour
                 }
             }
         }
-        return result;
+        return result || otherPurchases.Contains(newItem);
     }
 
     public int GetPurchaseDataFromStore(string itemCode)

@@ -655,8 +655,6 @@ class AllCharData
 
 		SaveLoad.Instance.gameLanguage = GameLanguage;
 
-		SaveLoad.GamePhaseVersion = GamePhaseVersion;
-
 		SaveLoad.StoryState = StoryState;
 
 		SaveLoad.NewGame = NewGame;

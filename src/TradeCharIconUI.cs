@@ -7,11 +7,9 @@ using UnityEngine.UI;
 public class TradeCharIconUI : MonoBehaviour
 {
     public Image icon;
-    public CharClass charClass;
 
     public void Init(CharClass charClass, Sprite icon)
     {
-        this.charClass = charClass;
         this.icon.sprite = icon;
     }
 }

@@ -21,8 +21,6 @@ public class TutorialWin : MonoBehaviour {
         TutorialWin xHint = Instantiate(
             this, WorldManager.Instance.AllPanesCanvas);
 
-        AllTutorWins.Add(xHint);
-
         if (blocksRaycast)
             WorldManager.Block3dRaycasts = true;
     }

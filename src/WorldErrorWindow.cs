@@ -20,11 +20,11 @@ public class WorldErrorWindow : MonoBehaviour {
         switch (mType)
 		{
 			case MessageTypeWin.ERROR:
-				sPlayer.aSound("info");
+				if (sPlayer != null) sPlayer.aSound("info");
 				r = 0;
 				break;
 			case MessageTypeWin.GOOD:
-				sPlayer.aSound("info_good");
+				if (sPlayer != null) sPlayer.aSound("info_good");
 				r = 2;
 				break;
 		}

@@ -9,7 +9,8 @@ namespace I2.Loc
     /// <summary>
     /// Reads Resources/I2Languages (a text asset holding JSON:
     /// {"languages": ["English", ...], "terms": {"Term": {"English": "..."}}}). Without it no
-    /// language is known. The current language starts as the first one listed.
+    /// language is known. The current language starts as the first one listed; setting it
+    /// relocalizes every live Localize label, as I2's LocalizeAll does.
     /// </summary>
     public static class LocalizationManager
     {
@@ -33,6 +34,10 @@ namespace I2.Loc
                 if (!string.IsNullOrEmpty(name))
                 {
                     currentLanguage = name;
+                    foreach (Localize label in UnityEngine.Object.FindObjectsOfType<Localize>())
+                    {
+                        label.OnLocalize();
+                    }
                 }
             }
         }

@@ -69,7 +69,7 @@ public class MapMoreTests
         {
             Session s = MapTests.Map();
             ProfileData.Instance.SaveData(1);
-            s.Do("click SpotNorth");
+            s.Do("click SpotRoad");
             s.Do("wait 4");
             s.Do("click Listen");
             s.Do("wait 0.5");
@@ -115,7 +115,6 @@ public class MapMoreTests
             s.Do("wait 4");
             s.Do("click TownButton");
             s.Do("click PirateCards");
-            SaveLoad.Coins = 5000; // the static's initial value, as a fresh process starts with (Session's reset leaves it 0)
             int coins = SaveLoad.Coins;
             s.Do("click BuyCard");
             Assert.Equal(coins - 1000, SaveLoad.Coins);

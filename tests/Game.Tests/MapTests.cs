@@ -34,6 +34,7 @@ public class MapTests
             Assert.Equal("iron_sword", save.inventory.listWeapon.Find(w => w.isEquipped).tag);
             Assert.Equal(3, save.inventory.listConsumable[0].count);
             Assert.Equal("merchant", save.traders.listTraders[0].tag);
+            Assert.Equal("met_stranger", save.globalVars.listVars[0].name);
             Assert.Equal("0.1.1.2", PlayerPrefs.GetString("VersionFile"));
             Assert.Equal(0, Engine.ExceptionCount);
         }
@@ -75,7 +76,7 @@ public class MapTests
             s.Do("click SpotLake");
             s.Do("wait 6");
             Assert.Equal(PlayerMoveState.Stop, Player.Instance.adventureData.moveState);
-            Assert.InRange(Hero.z, 0f, 5f);
+            Assert.InRange(Hero.z, 4.5f, 5f);
         }
     }
 

@@ -1,3 +1,4 @@
+// Stand-in for the game's billing wrapper (InappSystem) and the store service behind it.
 using System;
 using UnityEngine;
 
