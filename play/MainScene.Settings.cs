@@ -43,7 +43,7 @@ public static partial class MainScene
         Button open = Ui.Button("Settings", menu.transform, () => menu.ShowPanel(panel), "Settings");
         open.onClick.AddListener(hint.CreateHint);
 
-        BuildShops(r, koi, machine, prefabs);
+        BuildShops(r, koi, prefabs);
 
         EarlyAccessWin notice = Ui.Add<EarlyAccessWin>("EarlyAccessWin", r, false);
         Ui.Text("EarlyAccessText", notice.transform, "What's new: this update brings new settings and languages.");
@@ -132,8 +132,8 @@ public static partial class MainScene
         return rig;
     }
 
-    /// <summary>The real-money shop (emulator store, billing stand-in, nothing bought), the token window and the ad break's button.</summary>
-    static void BuildShops(Transform r, KOI koi, eMachine machine, Transform prefabs)
+    /// <summary>The real-money shop (emulator store, billing stand-in, nothing bought) and the ad break's button.</summary>
+    static void BuildShops(Transform r, KOI koi, Transform prefabs)
     {
         PayManager pay = Ui.Add<PayManager>("PayManager", r);
         pay.currentStore = StoreTypes.EMULATOR;
@@ -158,23 +158,7 @@ public static partial class MainScene
         Ui.Button("CloseShop", shop.transform, shop.CloseThis, "Close");
         pay.TheRealShopPrefab = shop.gameObject;
 
-        TokenSell tokens = Ui.Add<TokenSell>("TokenShop", r, false);
-        Transform t = tokens.transform;
-        tokens.win_controller = tokens.gameObject.AddComponent<Animator>();
-        tokens.default_text = "Buy for tokens:";
-        tokens.what_to_buy_text = Ui.Field<Text>(tokens, "what_to_buy_text");
-        tokens.cost_text = Ui.Field<Text>(tokens, "cost_text");
-        tokens.have_text = Ui.Field<Text>(tokens, "have_text");
-        tokens.confirm_purchase = Ui.Button("ConfirmTokens", t, tokens.TokenTransaction, "Buy");
-        Ui.Button("MoreTokens", t, tokens.ToggleTokensForReal, "More tokens");
-        tokens.buy_for_real_win = Ui.Obj("buy_for_real_win", t, false);
-        Ui.Button("RealShop", tokens.buy_for_real_win.transform, pay.LoadShop, "Shop");
-        Ui.Button("CloseTokens", t, tokens.CloseThis, "Close");
-        machine.BuyForToken = tokens;
-        Transform m = koi.ultimateMenu.transform;
-        Button open = Ui.Button("Tokens", m, tokens.BuyOnlyTokens, "Tokens");
-        open.onClick.AddListener(tokens.InfoUpdate);
-        Ui.Button("Store", m, pay.LoadShop, "Store");
+        Ui.Button("Store", koi.ultimateMenu.transform, pay.LoadShop, "Store");
 
         Button watch = Ui.Button("WatchAdBreak", koi.AdsWin.transform, koi.AdsWin.ShowCommercialBreak, "Watch the ad");
         watch.onClick.AddListener(koi.AdsWin.CloseThis);

@@ -18,7 +18,8 @@ public class AdvScreenPlus : MonoBehaviour
     {
         if (SaveLoad.GameOwned)
         {
-            OnViewedAd();
+            gameObject.SetActive(true);
+            StartCoroutine(OnViewedAd());
             CloseThis();
             return;
         }

@@ -236,9 +236,9 @@ public class BattleController : MonoSingleton<BattleController>
         foreach (HeroController hc in playerHeroes)
         {
             PersonalData p = hc.hero.Hero.pData;
-            report += hc.hero.Hero.name + ": +" + p.xpLastBattle + " XP, rank " + p.rank + (p.rank > p.prevRank ? " (rank up!)" : "") + "\n";
+            report += hc.hero.Hero.name + ": +" + p.xpLastBattle + " XP, rank " + p.rank + (p.rank > p.prevRank ? " (rank up!)" : "") + "; ";
         }
-        return report.TrimEnd();
+        return report.TrimEnd(' ', ';');
     }
 
     /// <summary>

@@ -226,7 +226,7 @@ public class BattleHero : MonoBehaviour
     {
         float dealt = Mathf.Max(0f, damage - DEF_Cur);
         HP_Cur -= dealt;
-        ShowHit("-" + Mathf.CeilToInt(dealt) + " HP");
+        ShowHit("-" + Mathf.RoundToInt(dealt) + " HP");
         CheckDeath();
     }
 
@@ -236,7 +236,7 @@ public class BattleHero : MonoBehaviour
     public void Healing(float amount)
     {
         HP_Cur = Mathf.Min(HP_Cur + amount, BaseParam(CharacterParams.Hp));
-        ShowHit("+" + Mathf.CeilToInt(amount) + " HP");
+        ShowHit("+" + Mathf.RoundToInt(amount) + " HP");
     }
 
     /// <summary>

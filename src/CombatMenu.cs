@@ -41,22 +41,25 @@ public class CombatMenu : MonoSingleton<CombatMenu>
     private bool choosing;
 
     /// <summary>
-    /// Shuts the controls and 3D taps while an action plays.
+    /// Shuts the controls and 3D taps while an action plays; the pad is emptied.
     /// </summary>
     public void ActivateRaycastBlocker()
     {
         choosing = false;
+        ClearPad();
         raycastBlocker.SetActive(true);
         WorldManager.Block3dRaycasts = true;
     }
 
     /// <summary>
-    /// Opens the controls and 3D taps for the player's choice. While a combat tutorial runs, a
-    /// player turn then runs the tutorial step numbered like the turn (0 for the first).
+    /// Opens the controls and 3D taps for the player's choice, on an empty pad (the fighter opens
+    /// one of its own categories). While a combat tutorial runs, a player turn then runs the
+    /// tutorial step numbered like the turn (0 for the first).
     /// </summary>
     public void DeactivateRaycastBlocker()
     {
         choosing = true;
+        ClearPad();
         raycastBlocker.SetActive(false);
         WorldManager.Block3dRaycasts = false;
         HeroController hc = BattleController.Instance.currentActiveHero;
@@ -64,6 +67,14 @@ public class CombatMenu : MonoSingleton<CombatMenu>
         {
             CombatTutorial.Inst.CheckTutorStateNumber(BattleController.Instance.playerTurns++, hc.hud);
         }
+    }
+
+    private void ClearPad()
+    {
+        currentSelectedAction = null;
+        TheVPad.SelectedButton = null;
+        TheVPad.SetActionsFromSource(new List<HeroDataModel.Action>());
+        TheVPad.Refresh();
     }
 
     public void SelectPlayerHero(int index)

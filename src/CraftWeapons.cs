@@ -452,6 +452,12 @@ public class CraftWeapons : MonoBehaviour
             return;
         }
 
+        if (eMachine.Instance.FindFreeWeapon() == null)
+        {
+            WorldManager.Instance.WorldErrorMessage("No free slot for a crafted weapon!");
+            return;
+        }
+
         // Resources and blueprints are deducted before the weapon is generated.
         TakeRequiredResources();
 

@@ -140,7 +140,6 @@ public class FireYesNoWin : MonoBehaviour
             SaveLoad.Coins += RewardCoins;
             CharacterToAct.ClearCharacter();
         }
-        else
         { //save game
             SaveLoad.Instance.Save();
         }

@@ -104,7 +104,7 @@ public class GrindSector : MonoBehaviour
                 if (cEvent.GetComponent<SceneEvent>() != null)
                 {
                     KOI.Instance.gZone.currentScene = cEvent.GetComponent<SceneEvent>();
-                    WorldManager.Instance.NextTo = GameMode.SCENE;
+                    WorldManager.Instance.NextTo = GameMode.BATTLE;
                 }
                 else
                 {

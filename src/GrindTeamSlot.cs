@@ -23,7 +23,7 @@ public class GrindTeamSlot : MonoBehaviour
         }
         
         gameObject.SetActive(true);
-        if (charIcon != null)
+        if (ini_char.icon != null)
         {
             charIcon.sprite = ini_char.icon;
             charIcon.gameObject.SetActive(true);

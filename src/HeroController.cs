@@ -61,6 +61,7 @@ public class HeroController : MonoBehaviour {
         }
         if (itemContainer != null) {
             heroActions.Add(itemContainer.items.Select(x => x.Item.Action).ToList());
+            SetActionsAvailability(heroActions[heroActions.Count - 1]);
         }
 
         // The position in this list decides which selector an index-based caller reaches: weapon,

@@ -161,7 +161,7 @@ public class IM_App : MonoBehaviour
             case itemType_NEW.CUSTOM_WEAPON:
                 {
                     listTypeName = "Crafted weapons";
-                    max_allowed = eMachine.Instance.standartWaeponSlots_Player.Length;
+                    max_allowed = eMachine.Instance.weaponSlots_Player.Length;
                     foreach (var temp in eMachine.Instance.weaponSlots_Player)
                     {
                         Weapon tempWeap = (Weapon)temp;
@@ -189,7 +189,7 @@ public class IM_App : MonoBehaviour
             case itemType_NEW.MAGIC:
                 {
                     listTypeName = "Magic";
-                    max_allowed = eMachine.Instance.standartDeviceSlots_Player.Length;
+                    max_allowed = eMachine.Instance.standartMagicSlots_Player.Length;
                     foreach (var temp in eMachine.Instance.standartMagicSlots_Player)
                     {
                         Magic tempDev = (Magic)temp;

@@ -120,12 +120,12 @@ public class IM_Button : MonoBehaviour
         if (!isCrafted)
         {
             i_token_cost = 0;
-            i_cost = 50 ^ cost;
+            i_cost = 50 * cost;
             i_cost_text.text = i_cost.ToString();
             CostType.sprite = IM_App.Instance.coin_sale;
         } else
         {
-            i_token_cost = 2 ^ cost;
+            i_token_cost = 2 * cost;
             i_cost = 0;
             i_cost_text.text = i_token_cost.ToString();
             CostType.sprite = IM_App.Instance.token_sale;

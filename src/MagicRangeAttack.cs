@@ -47,9 +47,9 @@ public class MagicRangeAttack : AttackController
         {
             yield return null;
         }
-        // Restarts the animation and waits up to another 5 seconds, but only once 10 seconds have
-        // passed since debugger was set.
-        if (debugger + 10f <= Time.time)
+        // Restarts the animation and waits up to another 5 seconds, but only when the wait above
+        // timed out.
+        if (debugger + 5f <= Time.time)
         {
             Debug.Log("Executing bad anim fix script");
             debugger = Time.time;
@@ -70,7 +70,7 @@ public class MagicRangeAttack : AttackController
             {
                 yield return null;
             }
-            if (debugger + 10f <= Time.time)
+            if (debugger + 5f <= Time.time)
             {
                 Debug.Log("Executing bad anim fix script");
                 debugger = Time.time;

@@ -197,9 +197,6 @@ public class RecruitManager : MonoBehaviour
 
     public void CreateNewCharacter()
     {
-        SaveLoad.Instance.TakeCoins(newCharCostCoins);
-        SaveLoad.Instance.TakeTokens(newCharCostTokens);
-
         // Only one character waits for a decision at a time.
         if (subjectOfDiscussion != null)
         {
@@ -212,6 +209,9 @@ public class RecruitManager : MonoBehaviour
             WorldManager.Instance.WorldMessageAny(LocModule.Lm.db.wmRosterIsFull, MessageTypeWin.ERROR);
             return;
         }
+
+        SaveLoad.Instance.TakeCoins(newCharCostCoins);
+        SaveLoad.Instance.TakeTokens(newCharCostTokens);
 
         if (LastMadeChar != null)
         {
@@ -551,8 +551,8 @@ public class RecruitManager : MonoBehaviour
             return;
         }
 
-        float rareChance = (TheRecruitDeck.RareChance / TheRecruitDeck.RareClones.Count);
-        float commonChance = ((100 - TheRecruitDeck.RareChance) / TheRecruitDeck.CloneBase.Count);
+        float rareChance = TheRecruitDeck.RareClones.Count == 0 ? 0 : ((float)TheRecruitDeck.RareChance / TheRecruitDeck.RareClones.Count);
+        float commonChance = TheRecruitDeck.CloneBase.Count == 0 ? 0 : ((100f - TheRecruitDeck.RareChance) / TheRecruitDeck.CloneBase.Count);
 
         CommonDropChance.text = "(" + LocModule.Lm.db.lChance + ": " + commonChance + "%)";
         RareDropChance.text = "(" + LocModule.Lm.db.lChance + ": " + rareChance + "%)";

@@ -731,7 +731,7 @@ class AllCharData
 
 		for (int i = 0; i < eMachine.Instance.standartMagicSlots_Player.Length; i++)
 		{
-			if (newAllMagic != null)
+			if (newAllMagic[i] != null)
 			{
 				newAllMagic[i].LoadItem((Magic)eMachine.Instance.standartMagicSlots_Player[i], ItemType.Magic);
 			}

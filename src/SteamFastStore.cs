@@ -84,7 +84,7 @@ public class SteamFastStore : MonoBehaviour
         CreatedSlots.Clear();
 
         //Then make a weapons...
-        int randomGrande = Random.Range(MinWeapons, MaxWeapons);
+        int randomGrande = Random.Range(MinWeapons, MaxWeapons + 1);
         for (int i = 0; i < randomGrande; i++)
         {
             BuyItemFastStore ith = (BuyItemFastStore)Instantiate(StoreSlotPrefab, StoreRoot);
@@ -94,7 +94,7 @@ public class SteamFastStore : MonoBehaviour
         }
 
         //...devices...
-        randomGrande = Random.Range(MinDevices, MaxDevices);
+        randomGrande = Random.Range(MinDevices, MaxDevices + 1);
         for (int i = 0; i < randomGrande; i++)
         {
             BuyItemFastStore ith = (BuyItemFastStore)Instantiate(StoreSlotPrefab, StoreRoot);
@@ -103,7 +103,7 @@ public class SteamFastStore : MonoBehaviour
         }
 
         //...and magic!
-        randomGrande = Random.Range(MinMagic, MaxMagic);
+        randomGrande = Random.Range(MinMagic, MaxMagic + 1);
         for (int i = 0; i < randomGrande; i++)
         {
             BuyItemFastStore ith = (BuyItemFastStore)Instantiate(StoreSlotPrefab, StoreRoot);

@@ -81,9 +81,7 @@ public class TokenSell : MonoBehaviour
         switch (reward_id)
         {
             case 1: 
-                ProfileData.Instance.ChangeGlobalVar(reward, 
-                    ProfileData.Instance.globalVars.vars.GetVar(reward).vInt + 
-                    reward_count);
+                SaveLoad.Instance.SetStatByString(reward, reward_count);
                 break;
             default:
                 Debug.Log("NOTHING HAPPENED WHILE TRYING TO BUY SMTH FOR SP");

@@ -7,6 +7,7 @@ public class TreasureReward : MonoBehaviour
     public bool taken;
     private Camera thisCamera;
     public bool autoGive;
+    public LootData loot;
 
     void Start()
     {
@@ -27,6 +28,11 @@ public class TreasureReward : MonoBehaviour
 
         GetComponent<Animator>().Play("open");
 
-        Debug.Log("You will have a reward here at " + Time.time);
+        SaveLoad.Coins += coinReward;
+        SaveLoad.Tokens += tokenReward;
+        WorldManager.Instance.recieverWindowPrefab.OpenThisWindow();
+        WorldManager.Instance.currentRecieverWindow.AddResourses(coinReward, tokenReward, 0);
+        loot.LootThis(null);
+        WorldManager.Instance.currentRecieverWindow.UpdateRWin();
     }
 }

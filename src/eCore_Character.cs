@@ -526,16 +526,17 @@ public class Character : ScriptableObject {
     public int GetXpToNextLevel()
     {
         int currLvl = GetLevel();
-        if (currLvl < levelsXp.Count)
+        if (currLvl <= levelsXp.Count)
         {
-            return levelsXp[currLvl] - HeroXp.xp;
+            return levelsXp[currLvl - 1] - HeroXp.xp;
         }
         return 0;
     }
 
     public int GetLevel()
     {
-        return levelsXp.FindIndex(x => x > HeroXp.xp) + 1;
+        int index = levelsXp.FindIndex(x => x > HeroXp.xp);
+        return (index < 0 ? levelsXp.Count : index) + 1;
     }
 
     /// <summary>

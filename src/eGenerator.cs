@@ -149,7 +149,7 @@ public class eGenerator : MonoBehaviour
         CraftWeapons scX = KOI.Instance.craftShop;
         theWeapon.name = scX.wName.text;
         theWeapon.starz = scX.starsRate;
-        theWeapon.Damage = scX.dmgLV / 100;
+        theWeapon.Damage = scX.dmgLV / 100f;
 
         foreach (CraftSkillSlot skill in scX.skillList)
         {

@@ -336,6 +336,18 @@ namespace UnityEngine
             Update(Time.deltaTime);
         }
 
+        // As in Unity, a disabled Animator (or one on a deactivated object) starts over from no state
+        // when enabled again, so Play of the state it was in plays that clip anew.
+        private void OnDisable()
+        {
+            if (!keepAnimatorControllerStateOnDisable)
+            {
+                current = null;
+                stateTime = 0f;
+                firedUpTo = 0f;
+            }
+        }
+
         // Advances the current state by deltaTime (times speed), firing the clip events passed.
         public void Update(float deltaTime)
         {

@@ -1,0 +1,227 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    /// <summary>A saved game whose team is Rin (rusty sword), with Kai (staff, ember tome) if asked.</summary>
+    static void Save(bool kai, bool drilled, int energy = 10, System.Action more = null)
+    {
+        GameDir.SaveAGame(() =>
+        {
+            eGenerator.Instance.CreateFirstCharacter();
+            RinTeamManager.Instance.AddTeamCharacter((Character)eMachine.Instance.charSlots_Player[0]);
+            if (kai)
+            {
+                eGenerator.Instance.CreateCompanion(Resources.Load<Character>("Rin/CharPrefs/Battle/kai"));
+                RinTeamManager.Instance.AddTeamCharacter((Character)eMachine.Instance.charSlots_Player[1]);
+            }
+            SaveLoad.NewGame = false;
+            SaveLoad.Energy = energy;
+            if (drilled) SaveLoad.Instance.sTriggers.Add("learned_battle");
+            if (more != null) more();
+        });
+    }
+
+    static Session Zone()
+    {
+        Session s = new Session("main");
+        s.Do("click Continue");
+        s.Do("click Grind");
+        return s;
+    }
+
+    static void GrindToBattle(Session s)
+    {
+        for (int i = 0; i < 10 && !BattleController.Instance.gameObject.activeSelf; i++)
+        {
+            s.Do("click GrindButton");
+            s.Do("wait 1");
+        }
+    }
+
+    /// <summary>Plays the battle on until a crew member may choose: its name, or null once the battle is left.</summary>
+    static string PlayerTurn(Session s, HashSet<HeroController> enemiesActed = null)
+    {
+        for (int i = 0; i < 80; i++)
+        {
+            BattleController b = BattleController.Instance;
+            if (!b.gameObject.activeSelf) return null;
+            if (b.currentActiveHero != null && !b.currentActiveHero.IsHero() && enemiesActed != null) enemiesActed.Add(b.currentActiveHero);
+            if (!WorldManager.Block3dRaycasts && b.currentActiveHero != null && b.currentActiveHero.IsHero()) return b.currentActiveHero.hero.Hero.name;
+            s.Do("wait 0.5");
+        }
+        return null;
+    }
+
+    static void Attack(Session s, string category)
+    {
+        s.Do("click " + category);
+        s.Do("wait 0.5");
+        s.Do("click Pad1");
+        s.Do("click DoIt");
+    }
+
+    [Fact]
+    public void TheGrindZoneRefusesWithoutASectorAndRollsUntilABattleForOneEnergy()
+    {
+        using (new GameDir())
+        {
+            Save(false, true);
+            Session s = Zone();
+            Assert.Contains("charName: Rin", s.Screen());
+            Assert.Contains("theText: No sector selected.", s.Do("click GrindButton"));
+            s.Do("click Reef");
+            Assert.Contains("outOfReach: Out of reach", s.Screen());
+            Assert.Contains("<GrindButton> (disabled)", s.Screen());
+            s.Do("click Shore");
+            GrindToBattle(s);
+            Assert.Equal(9, SaveLoad.Energy);
+            Assert.False(KOI.Instance.gZone.gameObject.activeSelf);
+            Assert.Equal(2, BattleController.Instance.GetEnemies().Count);
+            Assert.Contains("heroName: Rin", s.Screen());
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void AWholeBattleIsPlayedWonRewardedAndSavedBackInTheGrindZone()
+    {
+        using (new GameDir())
+        {
+            Save(true, true, 1);
+            Session s = Zone();
+            s.Do("click Shore");
+            GrindToBattle(s);
+            HashSet<HeroController> enemiesActed = new HashSet<HeroController>();
+            Assert.Equal("Rin", PlayerTurn(s));
+            s.Do("click Weapon");
+            s.Do("wait 0.5");
+            Assert.Contains("Pad2 is disabled", s.Do("click Pad2"));
+            s.Do("click Pad1");
+            s.Do("click Foe1");
+            Assert.Contains("targetHelp: Target is selected.", s.Screen());
+            BattleHero foe = BattleController.Instance.GetEnemies()[0].hero;
+            string hit = s.Do("click DoIt") + s.Do("wait 3");
+            Assert.Matches("hit: (-[1-9]\\d* HP|MISS)", hit);
+            Assert.True(foe.HP_Cur < foe.Hero.HPBase || hit.Contains("MISS"));
+
+            Assert.Equal("Kai", PlayerTurn(s, enemiesActed));
+            s.Do("click Magic");
+            s.Do("wait 0.5");
+            s.Do("click Pad3");
+            s.Do("click Ally1");
+            s.Do("click DoIt");
+            Assert.Equal("Rin", PlayerTurn(s, enemiesActed));
+            Assert.Contains("buffName: Guarded", s.Screen());
+            Assert.Contains("strVal: 6/6", s.Do("click Info"));
+            s.Do("click Back");
+            s.Do("wait 1");
+            float ep = BattleController.Instance.currentActiveHero.hero.EP_Cur;
+            s.Do("click Defend");
+            s.Do("wait 1.5");
+            Assert.Equal(ep + 2, BattleController.Instance.GetAlies()[0].hero.EP_Cur);
+            Assert.Equal("Kai", PlayerTurn(s, enemiesActed));
+            s.Do("click Auto");
+            Assert.NotNull(BattleController.Instance.currentActiveHero.attack);
+            s.Do("click Auto");
+            Assert.False(CombatMenu.AutoBattle);
+
+            string name;
+            for (int i = 0; i < 30 && (name = PlayerTurn(s, enemiesActed)) != null; i++)
+                Attack(s, name == "Kai" ? "Magic" : "Weapon");
+            Assert.NotEmpty(enemiesActed);
+            Assert.Equal(5050, SaveLoad.Coins);
+            Assert.Equal("Rin: +2 XP, rank 1; Kai: +2 XP, rank 1", WorldManager.Instance.currentRecieverWindow.hint_botton_text.text);
+            Assert.Contains("completedThing: Sector cleared", s.Screen());
+            Assert.Contains("theText: You are too tired. You need to sleep.", s.Do("click GrindButton"));
+            Assert.Equal(0, Engine.ExceptionCount);
+
+            new Session("main");
+            Assert.Equal(1, SaveLoad.Instance.Missions.Single(m => m.sNumListName == "Coast").sNumItems.Single(n => n.sNumID == "Shore").sNumAmount);
+            Assert.Equal(2, ((Character)eMachine.Instance.charSlots_Player[0]).pData.xp_kills);
+        }
+    }
+
+    [Fact]
+    public void TheDrillTeachesWeaponItemAndDefendOneControlAtATime()
+    {
+        using (new GameDir())
+        {
+            Save(false, false);
+            Session s = Zone();
+            s.Do("click Shore");
+            GrindToBattle(s);
+            Assert.Equal("Rin", PlayerTurn(s));
+            Assert.Contains("StoryText: Drill time!", s.Screen());
+            Assert.Contains("<Weapon> (disabled)", s.Screen());
+            s.Do("click TutorDialog");
+            s.Do("click TutorDialog");
+            Assert.Contains("Items is disabled", s.Do("click Items"));
+            s.Do("click Weapon");
+            s.Do("wait 0.5");
+            s.Do("click Pad1");
+            Assert.Contains("Defend is disabled", s.Do("click Defend"));
+            s.Do("click Foe1");
+            s.Do("click DoIt");
+            s.Do("click TutorDialog");
+            Assert.Equal(1, CombatTutorial.Inst.tutorialState);
+
+            Assert.Equal("Rin", PlayerTurn(s));
+            Assert.Contains("ArrowHP: < your HP", s.Screen());
+            s.Do("click TutorDialog");
+            Assert.Contains("Weapon is disabled", s.Do("click Weapon"));
+            Attack(s, "Items");
+            Assert.Equal(2, CombatTutorial.Inst.tutorialState);
+
+            Assert.Equal("Rin", PlayerTurn(s));
+            Assert.Contains("ArrowEP: < your EP", s.Screen());
+            s.Do("click TutorDialog");
+            Assert.Contains("DoIt is disabled", s.Do("click DoIt"));
+            s.Do("click Defend");
+            Assert.Equal(3, CombatTutorial.Inst.tutorialState);
+            Assert.Contains("<Weapon>", s.Screen());
+
+            for (int i = 0; i < 20 && PlayerTurn(s) != null; i++)
+                Attack(s, "Weapon");
+            Assert.Contains("completedThing: Sector cleared", s.Screen());
+            Assert.True(WorldManager.Instance.CheckGlobalStrigger("learned_battle"));
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void ARolledSceneStartsForOneEnergy()
+    {
+        using (new GameDir())
+        {
+            Save(false, true, 10, () => SaveLoad.Instance.Missions.Add(new sNumList
+                { sNumListName = "Coast", sNumItems = new List<sNum> { new sNum { sNumID = "Shore", sNumAmount = 1 } } }));
+            Session s = Zone();
+            s.Do("click Reef");
+            s.Do("click GrindButton");
+            s.Do("wait 1");
+            Assert.Equal(GameMode.SCENE, WorldManager.currentGameMode);
+            Assert.NotNull(WorldManager.Instance.currentScene);
+            Assert.Equal(9, SaveLoad.Energy);
+        }
+    }
+
+    [Fact]
+    public void HeroLevelsFollowTheXpThresholds()
+    {
+        using (new GameDir())
+        {
+            new Session("main");
+            Character hero = (Character)eMachine.Instance.charSlots_Player[0];
+            hero.name = "Tester";
+            hero.AddExp(150);
+            Assert.Equal(2, hero.GetLevel());
+            Assert.Equal(50, hero.GetXpToNextLevel());
+            hero.AddExp(2000);
+            Assert.Equal(8, hero.GetLevel());
+            Assert.Equal(0, hero.GetXpToNextLevel());
+        }
+    }
+}
