@@ -15,7 +15,6 @@ public static partial class MainScene
         // The "start_battle" clip of the non-grayscale battle load (RunAnim) starts the fight halfway.
         transition.GetComponent<Animator>().AddClipEvent("start_battle", 0.5f, "MakeABattle");
         Ui.Add<BuffManager>("BuffManager", r);
-        Ui.Button("WatchAdvert", koi.AdsWin.transform, koi.AdsWin.ShowCommercialBreak, "Watch the ad");
         if (machine.gen_setup == null) machine.gen_setup = Ui.Add<GenSettings>("GenSettings", r);
         if (r.GetComponentInChildren<iconMaster>(true) == null) Ui.Add<iconMaster>("iconMaster", r);
         if (world.recieverWindowPrefab == null) world.recieverWindowPrefab = RewardWindow(prefabs);
@@ -168,6 +167,7 @@ public static partial class MainScene
         foreach (ActionContainer.Category category in System.Enum.GetValues(typeof(ActionContainer.Category)))
         {
             Button button = Ui.Button(category.ToString(), m, null);
+            button.interactable = false;
             ActionContainer container = button.gameObject.AddComponent<ActionContainer>();
             container.category = category;
             container.button = button;
@@ -201,6 +201,7 @@ public static partial class MainScene
         pad.ApplyActionButton = Ui.Button("DoIt", m, menu.ApplyAction, "Do it");
         pad.DoItAnim = pad.ApplyActionButton.gameObject.AddComponent<Animator>();
         pad.InfoDetailButton = Ui.Button("Info", m, machine.infoPanel.OpenThis, "Info");
+        pad.InfoDetailButton.interactable = false;
         pad.vBC = controller;
         menu.TheVPad = pad;
         Button defend = Ui.Button("Defend", m, menu.Defend, "Defend");

@@ -41,12 +41,18 @@ public class CombatMenu : MonoSingleton<CombatMenu>
     private bool choosing;
 
     /// <summary>
-    /// Shuts the controls and 3D taps while an action plays; the pad is emptied.
+    /// Shuts the controls and 3D taps while an action plays: the pad is emptied and the categories
+    /// and the info button go off until the next player turn.
     /// </summary>
     public void ActivateRaycastBlocker()
     {
         choosing = false;
         ClearPad();
+        foreach (ActionContainer container in ActionContainers)
+        {
+            container.button.interactable = false;
+        }
+        TheVPad.InfoDetailButton.interactable = false;
         raycastBlocker.SetActive(true);
         WorldManager.Block3dRaycasts = true;
     }
@@ -60,6 +66,7 @@ public class CombatMenu : MonoSingleton<CombatMenu>
     {
         choosing = true;
         ClearPad();
+        TheVPad.InfoDetailButton.interactable = true;
         raycastBlocker.SetActive(false);
         WorldManager.Block3dRaycasts = false;
         HeroController hc = BattleController.Instance.currentActiveHero;

@@ -55,11 +55,11 @@ public class BattleTests
         return null;
     }
 
-    static void Attack(Session s, string category)
+    static void Attack(Session s, string category, string pad = "Pad1")
     {
         s.Do("click " + category);
         s.Do("wait 0.5");
-        s.Do("click Pad1");
+        s.Do("click " + pad);
         s.Do("click DoIt");
     }
 
@@ -128,9 +128,16 @@ public class BattleTests
             s.Do("click Auto");
             Assert.False(CombatMenu.AutoBattle);
 
+            // Kai mends, shoots, then casts; Rin slashes.
             string name;
+            int kaiTurns = 0;
             for (int i = 0; i < 30 && (name = PlayerTurn(s, enemiesActed)) != null; i++)
-                Attack(s, name == "Kai" ? "Magic" : "Weapon");
+            {
+                if (name == "Rin") Attack(s, "Weapon");
+                else if (kaiTurns++ == 0) Attack(s, "Magic", "Pad2");
+                else Attack(s, kaiTurns == 2 ? "Weapon" : "Magic");
+            }
+            Assert.True(kaiTurns >= 2);
             Assert.NotEmpty(enemiesActed);
             Assert.Equal(5050, SaveLoad.Coins);
             Assert.Equal("Rin: +2 XP, rank 1; Kai: +2 XP, rank 1", WorldManager.Instance.currentRecieverWindow.hint_botton_text.text);
