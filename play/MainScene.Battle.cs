@@ -15,11 +15,6 @@ public static partial class MainScene
         // The "start_battle" clip of the non-grayscale battle load (RunAnim) starts the fight halfway.
         transition.GetComponent<Animator>().AddClipEvent("start_battle", 0.5f, "MakeABattle");
         Ui.Add<BuffManager>("BuffManager", r);
-        if (machine.gen_setup == null) machine.gen_setup = Ui.Add<GenSettings>("GenSettings", r);
-        if (r.GetComponentInChildren<iconMaster>(true) == null) Ui.Add<iconMaster>("iconMaster", r);
-        if (world.recieverWindowPrefab == null) world.recieverWindowPrefab = RewardWindow(prefabs);
-        if (machine.trashItemNames == null || machine.trashItemNames.Length == 0)
-            machine.trashItemNames = new[] { "Timber", "Iron", "Cloth", "Powder", "Ether shard" };
         machine.defaultWeapon = Resources.Load<Weapon>(BattleWeapons + "cutlass");
         machine.ClapDust = Resources.Load<GameObject>("Battle/Effects/clap_dust");
         machine.missEffect = Resources.Load<GameObject>("Battle/Effects/miss");
@@ -148,8 +143,10 @@ public static partial class MainScene
 
     static CameraDirector Director(Transform battle, eMachine machine)
     {
-        CameraDirector director = Ui.Add<CameraDirector>("Director", battle);
-        director.EMCH = machine;
+        // GenSettings' 3D rig holds the director the game switches to (GenSettings.Reactivation).
+        GameObject rig = machine.gen_setup.true_camera_3d;
+        rig.SetActive(true);
+        CameraDirector director = rig.GetComponent<CameraDirector>();
         director.StageCenter = battle.Find("StageCentre").gameObject;
         foreach (List<Camera> shots in new[] { director.stagePreCams, director.actionPreCams, director.WinCams })
             shots.Add(Ui.Add<Camera>("Shot" + (shots.Count + 1), director.transform));
@@ -275,36 +272,4 @@ public static partial class MainScene
         return info;
     }
 
-    /// <summary>The loot window a won battle opens (XpManager.CountLootForAll).</summary>
-    static RecieverWindow RewardWindow(Transform prefabs)
-    {
-        RecieverWindow window = Ui.Add<RecieverWindow>("RewardWindow", prefabs);
-        Transform w = window.transform;
-        window.gameObject.AddComponent<Animator>();
-        window.coins_got = Ui.Text("coins", w);
-        window.tokens_got = Ui.Text("tokens", w);
-        window.pop_got = Ui.Text("pop", w);
-        window.key_item_text = Ui.Text("keyItem", w);
-        window.hint_botton_text = Ui.Text("hint", w);
-        window.equipment_list = Ui.Obj("equipment", w).transform;
-        window.materials_list = Ui.Obj("materials", w).transform;
-        window.sstones_list = Ui.Obj("stones", w).transform;
-        window.newCraftStuff = new List<int> { 0, 0, 0, 0, 0 };
-        foreach (string stone in new[] { "str", "dex", "per", "mnd" })
-            window.stoneIconPrefabs.Add(Resources.Load<Sprite>("Icons/stone_" + stone));
-        RecGotTrashSlot material = Ui.Add<RecGotTrashSlot>("Material", prefabs);
-        material.trashName = Ui.Text("name", material.transform);
-        material.trashNum = Ui.Text("count", material.transform);
-        window.defaultTrashSlot = material;
-        recGotStonesSlot stones = Ui.Add<recGotStonesSlot>("Stones", prefabs);
-        stones.icon = Ui.Add<Image>("icon", stones.transform);
-        stones.qnum_text = Ui.Text("count", stones.transform);
-        window.defaultStonesSlot = stones;
-        recGotItemSlot item = Ui.Add<recGotItemSlot>("Item", prefabs);
-        item.icon = Ui.Add<Image>("icon", item.transform);
-        item.itemName = Ui.Text("name", item.transform);
-        window.defaultItemSlot = item;
-        Ui.Button("CloseRewards", w, window.ClostThisWindow, "Close");
-        return window;
-    }
 }
