@@ -6,5 +6,4 @@ using System;
 [Serializable]
 public class ActionItem
 {
-    public HeroDataModel.Action action;
 }

@@ -1,5 +1,4 @@
 using System.Collections;
-using UnityEngine;
 
 /// <summary>
 /// Puts buffs cast by actions onto fighters (AttackController.CastBuff).

@@ -1,15 +1,9 @@
 /// <summary>
-/// Holder of the bonus-card colour (CardBonus.cardType). BonusCardsManager keeps one deck per
-/// colour, in this order: red, green, blue, yellow, purple.
+/// Holder of the bonus-card colour (CardBonus.cardType).
 /// </summary>
 public class CardReply
 {
     public enum Type
     {
-        Red,
-        Green,
-        Blue,
-        Yellow,
-        Purple
     }
 }

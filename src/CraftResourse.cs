@@ -8,11 +8,9 @@ public class CraftResourse : MonoBehaviour
 {
     public Text resName;
     public Text resNum;
-    public int resID;
 
     public void UpdateSlot(int resId)
     {
-        resID = resId;
         resName.text = eMachine.Instance.trashItemNames[resId];
         resNum.text = SaveLoad.Instance.allResourcesSaved[resId] + "/" + CraftWeapons.Instance.AllResCount[resId];
     }

@@ -5,37 +5,22 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public delegate void TweenCallback();
-
     public enum Ease
     {
-        Unset, Linear,
-        InSine, OutSine, InOutSine,
-        InQuad, OutQuad, InOutQuad,
-        InCubic, OutCubic, InOutCubic,
-        InQuart, OutQuart, InOutQuart,
-        InQuint, OutQuint, InOutQuint,
-        InExpo, OutExpo, InOutExpo,
-        InCirc, OutCirc, InOutCirc,
-        InElastic, OutElastic, InOutElastic,
-        InBack, OutBack, InOutBack,
-        InBounce, OutBounce, InOutBounce
+        Linear,
+        InQuad, OutQuad
     }
 
-    /// <summary>A running animation: plays after its delay for its duration, then completes and is killed.</summary>
+    /// <summary>A running animation: plays for its duration, then is killed.</summary>
     public abstract class Tween
     {
-        public TweenCallback onComplete;
-
         internal float duration;
-        internal float delay;
         internal float position;
         internal Ease ease = Ease.OutQuad;
         internal bool active = true;
-        internal bool completed;
         internal bool inSequence;
 
-        /// <summary>Moves the tween to time pos (0..duration, without delay) and applies it.</summary>
+        /// <summary>Moves the tween to time pos (0..duration) and applies it.</summary>
         internal abstract void Goto(float pos);
 
         internal float Eased(float pos)
@@ -54,38 +39,13 @@ namespace DG.Tweening
             {
                 return true;
             }
-            if (delay > 0f)
-            {
-                delay -= dt;
-                if (delay > 0f)
-                {
-                    return false;
-                }
-                dt = -delay;
-                delay = 0f;
-            }
             position = Math.Min(position + dt, duration);
-            if (!Run(() => Goto(position)))
+            if (!Run(() => Goto(position)) || position >= duration)
             {
-                TweenRunner.Kill(this, false);
-                return true;
-            }
-            if (position >= duration)
-            {
-                completed = true;
-                Fire(onComplete);
-                TweenRunner.Kill(this, false);
+                TweenRunner.Kill(this);
                 return true;
             }
             return false;
-        }
-
-        internal static void Fire(TweenCallback callback)
-        {
-            if (callback != null)
-            {
-                Run(() => callback());
-            }
         }
 
         private static bool Run(Action action)
@@ -106,36 +66,8 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.InSine: return iTween.EaseType.easeInSine;
-                case Ease.OutSine: return iTween.EaseType.easeOutSine;
-                case Ease.InOutSine: return iTween.EaseType.easeInOutSine;
                 case Ease.InQuad: return iTween.EaseType.easeInQuad;
                 case Ease.OutQuad: return iTween.EaseType.easeOutQuad;
-                case Ease.InOutQuad: return iTween.EaseType.easeInOutQuad;
-                case Ease.InCubic: return iTween.EaseType.easeInCubic;
-                case Ease.OutCubic: return iTween.EaseType.easeOutCubic;
-                case Ease.InOutCubic: return iTween.EaseType.easeInOutCubic;
-                case Ease.InQuart: return iTween.EaseType.easeInQuart;
-                case Ease.OutQuart: return iTween.EaseType.easeOutQuart;
-                case Ease.InOutQuart: return iTween.EaseType.easeInOutQuart;
-                case Ease.InQuint: return iTween.EaseType.easeInQuint;
-                case Ease.OutQuint: return iTween.EaseType.easeOutQuint;
-                case Ease.InOutQuint: return iTween.EaseType.easeInOutQuint;
-                case Ease.InExpo: return iTween.EaseType.easeInExpo;
-                case Ease.OutExpo: return iTween.EaseType.easeOutExpo;
-                case Ease.InOutExpo: return iTween.EaseType.easeInOutExpo;
-                case Ease.InCirc: return iTween.EaseType.easeInCirc;
-                case Ease.OutCirc: return iTween.EaseType.easeOutCirc;
-                case Ease.InOutCirc: return iTween.EaseType.easeInOutCirc;
-                case Ease.InElastic: return iTween.EaseType.easeInElastic;
-                case Ease.OutElastic: return iTween.EaseType.easeOutElastic;
-                case Ease.InOutElastic: return iTween.EaseType.easeInOutElastic;
-                case Ease.InBack: return iTween.EaseType.easeInBack;
-                case Ease.OutBack: return iTween.EaseType.easeOutBack;
-                case Ease.InOutBack: return iTween.EaseType.easeInOutBack;
-                case Ease.InBounce: return iTween.EaseType.easeInBounce;
-                case Ease.OutBounce: return iTween.EaseType.easeOutBounce;
-                case Ease.InOutBounce: return iTween.EaseType.easeInOutBounce;
                 default: return iTween.EaseType.linear;
             }
         }
@@ -163,28 +95,19 @@ namespace DG.Tweening
     public class Sequence : Tween
     {
         private readonly List<KeyValuePair<float, Tween>> children = new List<KeyValuePair<float, Tween>>();
-        private float lastEnd;
 
         internal Sequence()
         {
             ease = Ease.Linear;
         }
 
-        public Sequence Append(Tween t)
-        {
-            return Insert(lastEnd, t);
-        }
-
         public Sequence Insert(float atPosition, Tween t)
         {
             TweenRunner.Remove(t);
             t.inSequence = true;
-            float start = atPosition + t.delay;
-            t.delay = 0f;
-            int index = children.FindLastIndex(c => c.Key <= start) + 1;
-            children.Insert(index, new KeyValuePair<float, Tween>(start, t));
-            lastEnd = Math.Max(lastEnd, start + t.duration);
-            duration = Math.Max(duration, start + t.duration);
+            int index = children.FindLastIndex(c => c.Key <= atPosition) + 1;
+            children.Insert(index, new KeyValuePair<float, Tween>(atPosition, t));
+            duration = Math.Max(duration, atPosition + t.duration);
             return this;
         }
 
@@ -200,11 +123,6 @@ namespace DG.Tweening
                     continue;
                 }
                 t.Goto(Math.Min(time - child.Key, t.duration));
-                if (!t.completed && time >= child.Key + t.duration)
-                {
-                    t.completed = true;
-                    Fire(t.onComplete);
-                }
             }
         }
     }
@@ -222,31 +140,10 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
-        {
-            t.onComplete = action;
-            return t;
-        }
-
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
             t.ease = ease;
             return t;
-        }
-
-        public static T SetDelay<T>(this T t, float delay) where T : Tween
-        {
-            t.delay = delay;
-            return t;
-        }
-    }
-
-    public static class TweenExtensions
-    {
-        /// <summary>Stops the tween; with complete it first jumps to the end and calls OnComplete.</summary>
-        public static void Kill(this Tween t, bool complete = false)
-        {
-            TweenRunner.Kill(t, complete);
         }
     }
 
@@ -327,18 +224,11 @@ namespace DG.Tweening
             tweens.Remove(t);
         }
 
-        internal static void Kill(Tween t, bool complete)
+        internal static void Kill(Tween t)
         {
             if (t == null || !t.active)
             {
                 return;
-            }
-            if (complete && !t.completed)
-            {
-                t.delay = 0f;
-                t.Goto(t.duration);
-                t.completed = true;
-                Tween.Fire(t.onComplete);
             }
             t.active = false;
             tweens.Remove(t);

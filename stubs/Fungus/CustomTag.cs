@@ -7,9 +7,7 @@ namespace Fungus
     public class CustomTag : MonoBehaviour
     {
         public string tagStartSymbol = "";
-        public string tagEndSymbol = "";
         public string replaceTagStartWith = "";
-        public string replaceTagEndWith = "";
 
         private static readonly List<CustomTag> activeCustomTags = new List<CustomTag>();
 
@@ -32,10 +30,6 @@ namespace Fungus
                 if (!string.IsNullOrEmpty(tag.tagStartSymbol))
                 {
                     text = text.Replace(tag.tagStartSymbol, tag.replaceTagStartWith ?? "");
-                }
-                if (!string.IsNullOrEmpty(tag.tagEndSymbol))
-                {
-                    text = text.Replace(tag.tagEndSymbol, tag.replaceTagEndWith ?? "");
                 }
             }
             return text;

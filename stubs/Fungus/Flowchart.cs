@@ -83,11 +83,6 @@ namespace Fungus
             }
         }
 
-        public virtual bool HasExecutingBlocks()
-        {
-            return running.Count > 0;
-        }
-
         public virtual void SetBooleanVariable(string key, bool value)
         {
             SetVariable(key, value);
@@ -96,36 +91,6 @@ namespace Fungus
         public virtual void SetIntegerVariable(string key, int value)
         {
             SetVariable(key, value);
-        }
-
-        public virtual void SetFloatVariable(string key, float value)
-        {
-            SetVariable(key, value);
-        }
-
-        public virtual void SetStringVariable(string key, string value)
-        {
-            SetVariable(key, value ?? "");
-        }
-
-        public virtual bool GetBooleanVariable(string key)
-        {
-            return GetVariable<bool>(key);
-        }
-
-        public virtual int GetIntegerVariable(string key)
-        {
-            return GetVariable<int>(key);
-        }
-
-        public virtual float GetFloatVariable(string key)
-        {
-            return GetVariable<float>(key);
-        }
-
-        public virtual string GetStringVariable(string key)
-        {
-            return GetVariable<string>(key) ?? "";
         }
 
         /// <summary>Replaces each {$Name} with the value of variable Name.</summary>
@@ -161,18 +126,6 @@ namespace Fungus
                 return;
             }
             variables[key] = value;
-        }
-
-        private T GetVariable<T>(string key)
-        {
-            Load();
-            object value;
-            if (key == null || !variables.TryGetValue(key, out value) || !(value is T))
-            {
-                Debug.LogWarning("Variable " + key + " of type " + typeof(T).Name + " not found in flowchart " + gameObject.name);
-                return default(T);
-            }
-            return (T)value;
         }
 
         private void Load()

@@ -9,12 +9,6 @@ namespace Fungus
     {
         private static MenuDialog activeMenuDialog;
 
-        public static MenuDialog ActiveMenuDialog
-        {
-            get { return activeMenuDialog; }
-            set { activeMenuDialog = value; }
-        }
-
         /// <summary>The active menu dialog: the last used, else one in the scene, else a new one.</summary>
         public static MenuDialog GetMenuDialog()
         {
@@ -33,23 +27,6 @@ namespace Fungus
             }
             activeMenuDialog = new GameObject("MenuDialog").AddComponent<MenuDialog>();
             return activeMenuDialog;
-        }
-
-        /// <summary>Number of choice buttons shown.</summary>
-        public int DisplayedOptionsCount
-        {
-            get
-            {
-                int count = 0;
-                foreach (Button button in GetComponentsInChildren<Button>(true))
-                {
-                    if (button.gameObject.activeSelf)
-                    {
-                        count++;
-                    }
-                }
-                return count;
-            }
         }
 
         public virtual void SetActive(bool state)

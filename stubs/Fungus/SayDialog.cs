@@ -40,18 +40,6 @@ namespace Fungus
             set { activeSayDialog = value; }
         }
 
-        /// <summary>True while a line is shown.</summary>
-        public bool IsOpen
-        {
-            get { return isOpen; }
-        }
-
-        public virtual Writer GetWriter()
-        {
-            EnsureParts();
-            return writer;
-        }
-
         /// <summary>
         /// The active dialog: the last one used while it is active in the scene, else the first
         /// active one, else an inactive one (activated), else a new one.

@@ -18,11 +18,6 @@ namespace Fungus
 
         private static readonly Regex tagPattern = new Regex(@"\{(/?)(\w+)(=([^}]*))?\}");
 
-        public bool IsWriting
-        {
-            get { return isWriting; }
-        }
-
         public bool IsWaitingForInput
         {
             get { return isWaitingForInput; }

@@ -51,12 +51,6 @@ namespace I2.Loc
             return Find(Language, AllowDiscartingRegion) != null;
         }
 
-        public static List<string> GetAllLanguages(bool SkipDisabled = true)
-        {
-            Load();
-            return new List<string>(languages);
-        }
-
         /// <summary>The term's text in the current language, or null when there is none.</summary>
         public static string GetTranslation(string Term)
         {

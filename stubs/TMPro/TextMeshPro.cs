@@ -1,11 +1,7 @@
-// Stands in for TextMesh Pro (TMPro): its text components behave as UI Text.
+// Stands in for TextMesh Pro (TMPro), which src only imports.
 namespace TMPro
 {
-    public class TMP_Text : UnityEngine.UI.Text
-    {
-    }
-
-    public class TextMeshProUGUI : TMP_Text
+    internal static class NamespacePlaceholder
     {
     }
 }

@@ -1,33 +1,16 @@
 // Stand-in for Unity's Camera: no drawing; maps between screen (Screen.width x Screen.height), viewport and world.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags
-    {
-        Skybox = 1,
-        Color = 2,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
-    }
-
     public class Camera : Behaviour
     {
         public bool orthographic;
         public float orthographicSize = 5f;
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public float depth;
         public int cullingMask = -1;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public RenderTexture targetTexture;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
-        public bool allowHDR;
-        public bool allowMSAA;
 
         // The camera being drawn; there is no drawing here, so it is null, as in Unity outside rendering events.
         public static Camera current
@@ -51,35 +34,14 @@ namespace UnityEngine
             }
         }
 
-        public static Camera[] allCameras
-        {
-            get
-            {
-                List<Camera> result = new List<Camera>();
-                foreach (Object o in Engine.FindLiveObjects(typeof(Camera), false))
-                {
-                    if (((Camera)o).enabled)
-                    {
-                        result.Add((Camera)o);
-                    }
-                }
-                return result.ToArray();
-            }
-        }
-
-        public static int allCamerasCount
-        {
-            get { return allCameras.Length; }
-        }
-
         public int pixelWidth
         {
-            get { return targetTexture != null ? targetTexture.width : (int)(Screen.width * rect.width); }
+            get { return (int)(Screen.width * rect.width); }
         }
 
         public int pixelHeight
         {
-            get { return targetTexture != null ? targetTexture.height : (int)(Screen.height * rect.height); }
+            get { return (int)(Screen.height * rect.height); }
         }
 
         public Rect pixelRect
@@ -90,14 +52,6 @@ namespace UnityEngine
         public float aspect
         {
             get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; }
-        }
-
-        public void Render()
-        {
-        }
-
-        public void ResetAspect()
-        {
         }
 
         // Viewport (0..1) to the camera-space offsets at distance 1 (perspective) or absolute (orthographic).

@@ -12,17 +12,6 @@ namespace UnityEngine
         public const float FrameTime = 1f / 30f;
         public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static int ExceptionCount;
-        public static Exception LastException;
-        public static bool QuitRequested;
-
-        private class InvokeEntry
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float due;
-            public float repeat;
-            public bool cancelled;
-        }
 
         private class TimedDestroy
         {
@@ -33,10 +22,8 @@ namespace UnityEngine
         private static List<GameObject> liveObjects = new List<GameObject>();
         private static List<Behaviour> behaviours = new List<Behaviour>();
         private static List<Coroutine> coroutines = new List<Coroutine>();
-        private static List<InvokeEntry> invokes = new List<InvokeEntry>();
         private static List<TimedDestroy> timedDestroys = new List<TimedDestroy>();
         private static List<Object> pendingDestroys = new List<Object>();
-        private static int creationCounter;
         private static bool inStep;
 
         // ---- public driving API ----
@@ -55,7 +42,6 @@ namespace UnityEngine
                 ResumeCoroutines(2);
                 CallUpdates();
                 ResumeCoroutines(0);
-                RunInvokes();
                 CallOnBehaviours("LateUpdate");
                 ResumeCoroutines(1);
                 RunTimedDestroys();
@@ -109,7 +95,6 @@ namespace UnityEngine
             liveObjects.Clear();
             behaviours.Clear();
             coroutines.Clear();
-            invokes.Clear();
             timedDestroys.Clear();
             pendingDestroys.Clear();
             pendingScene = null;
@@ -119,10 +104,7 @@ namespace UnityEngine
             PlayerPrefs.ClearCache();
             Random.InitState(12345);
             Input.ResetAll();
-            SceneManagement.SceneManager.ResetScene();
             ExceptionCount = 0;
-            LastException = null;
-            QuitRequested = false;
         }
 
         public static IEnumerable<GameObject> Roots()
@@ -145,7 +127,6 @@ namespace UnityEngine
                 e = e.InnerException;
             }
             ExceptionCount++;
-            LastException = e;
             Debug.LogException(e);
         }
 
@@ -158,8 +139,6 @@ namespace UnityEngine
                 return;
             }
             go.live = true;
-            creationCounter++;
-            go.creationOrder = creationCounter;
             liveObjects.Add(go);
         }
 
@@ -312,7 +291,7 @@ namespace UnityEngine
                     IEnumerator routine = result as IEnumerator;
                     if (routine != null && !mb.destroyed && mb.gameObject.activeInHierarchy)
                     {
-                        StartCoroutine(mb, routine, "Start");
+                        StartCoroutine(mb, routine);
                     }
                 }
             }
@@ -356,12 +335,10 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Coroutine c = new Coroutine();
             c.owner = owner;
-            c.routine = routine;
-            c.methodName = methodName;
             c.stack.Push(routine);
             coroutines.Add(c);
             Advance(c);
@@ -416,11 +393,6 @@ namespace UnityEngine
                     c.waitingFor = other;
                     return;
                 }
-                AsyncOperation op = y as AsyncOperation;
-                if (op != null && op.isDone)
-                {
-                    continue;
-                }
                 WaitForSeconds w = y as WaitForSeconds;
                 if (w != null)
                 {
@@ -467,10 +439,6 @@ namespace UnityEngine
                 {
                     ready = ((Coroutine)w).done;
                 }
-                else if (w is AsyncOperation)
-                {
-                    ready = ((AsyncOperation)w).isDone;
-                }
                 else
                 {
                     ready = true;
@@ -490,28 +458,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines)
-            {
-                if (c.owner == owner && !c.done && ReferenceEquals(c.routine, routine))
-                {
-                    c.done = true;
-                }
-            }
-        }
-
-        internal static void StopCoroutine(MonoBehaviour owner, string methodName)
-        {
-            foreach (Coroutine c in coroutines)
-            {
-                if (ReferenceEquals(c.owner, owner) && !c.done && c.methodName == methodName)
-                {
-                    c.done = true;
-                }
-            }
-        }
-
         internal static void StopAllCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in coroutines)
@@ -520,76 +466,6 @@ namespace UnityEngine
                 {
                     c.done = true;
                 }
-            }
-        }
-
-        // ---- Invoke ----
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            InvokeEntry e = new InvokeEntry();
-            e.owner = owner;
-            e.method = method;
-            e.due = Time.time + Math.Max(0f, time);
-            e.repeat = repeat;
-            invokes.Add(e);
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            foreach (InvokeEntry e in invokes)
-            {
-                if (ReferenceEquals(e.owner, owner) && (method == null || e.method == method))
-                {
-                    e.cancelled = true;
-                }
-            }
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            foreach (InvokeEntry e in invokes)
-            {
-                if (!e.cancelled && ReferenceEquals(e.owner, owner) && (method == null || e.method == method))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        private static void RunInvokes()
-        {
-            foreach (InvokeEntry e in invokes.ToArray())
-            {
-                if (e.cancelled)
-                {
-                    continue;
-                }
-                if (Object.IsNull(e.owner))
-                {
-                    e.cancelled = true;
-                    continue;
-                }
-                if (Time.time < e.due)
-                {
-                    continue;
-                }
-                if (e.repeat > 0f)
-                {
-                    e.due += e.repeat;
-                }
-                else
-                {
-                    e.cancelled = true;
-                }
-                MethodInfo m = Messages.FindMethod(e.owner.GetType(), e.method, 0);
-                if (m == null)
-                {
-                    Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
-                    continue;
-                }
-                Messages.Invoke(m, e.owner, null);
             }
         }
 
@@ -723,7 +599,6 @@ namespace UnityEngine
             if (mb != null)
             {
                 StopAllCoroutines(mb);
-                CancelInvoke(mb, null);
             }
         }
 
@@ -749,7 +624,6 @@ namespace UnityEngine
             liveObjects.RemoveAll(g => g.destroyed);
             behaviours.RemoveAll(b => b.destroyed);
             coroutines.RemoveAll(c => c.done);
-            invokes.RemoveAll(e => e.cancelled);
         }
 
         private static string pendingScene;

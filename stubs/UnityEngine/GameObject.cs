@@ -10,16 +10,6 @@ namespace UnityEngine
         DontRequireReceiver = 1
     }
 
-    public enum PrimitiveType
-    {
-        Sphere = 0,
-        Capsule = 1,
-        Cylinder = 2,
-        Cube = 3,
-        Plane = 4,
-        Quad = 5
-    }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
@@ -28,7 +18,6 @@ namespace UnityEngine
         private string tagValue = "Untagged";
         internal bool live;
         internal bool dontDestroyOnLoad;
-        internal int creationOrder;
         public int layer;
 
         public GameObject() : this("New Game Object")
@@ -37,14 +26,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, true)
         {
-        }
-
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
         }
 
         internal GameObject(string name, bool makeLive)
@@ -98,8 +79,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isStatic { get; set; }
-
         public void SetActive(bool value)
         {
             if (activeSelfValue == value)
@@ -126,19 +105,6 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(componentType, true);
             Cloner.FillDefaults(c);
             AttachComponent(c);
-            foreach (object attr in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                RequireComponent rc = (RequireComponent)attr;
-                foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                {
-                    if (req != null && GetComponent(req) == null && !req.IsAbstract)
-                    {
-                        Component extra = (Component)Activator.CreateInstance(req, true);
-                        Cloner.FillDefaults(extra);
-                        AttachComponent(extra);
-                    }
-                }
-            }
             if (live)
             {
                 Engine.RefreshComponent(c);
@@ -150,7 +116,6 @@ namespace UnityEngine
         {
             c.gameObject = this;
             components.Add(c);
-            c.OnAttached();
         }
 
         public T GetComponent<T>()
@@ -170,41 +135,10 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-            {
-                if (!c.destroyed && c.GetType().Name == type)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> result = new List<T>();
             CollectComponents(typeof(T), result);
-            return result.ToArray();
-        }
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            CollectComponents(typeof(T), results);
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> result = new List<Component>();
-            CollectComponents(type, result);
             return result.ToArray();
         }
 
@@ -219,19 +153,9 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return (T)(object)GetComponentInChildren(typeof(T), false);
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
         }
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -256,33 +180,10 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> result = new List<T>();
             CollectInChildren(typeof(T), includeInactive, result);
-            return result.ToArray();
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            CollectInChildren(typeof(T), includeInactive, results);
-        }
-
-        public void GetComponentsInChildren<T>(List<T> results)
-        {
-            GetComponentsInChildren(false, results);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            List<Component> result = new List<Component>();
-            CollectInChildren(type, includeInactive, result);
             return result.ToArray();
         }
 
@@ -299,19 +200,9 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
-        {
-            return (T)(object)GetComponentInParent(typeof(T), false);
-        }
-
         public T GetComponentInParent<T>(bool includeInactive)
         {
             return (T)(object)GetComponentInParent(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            return GetComponentInParent(type, false);
         }
 
         public Component GetComponentInParent(Type type, bool includeInactive)
@@ -332,31 +223,11 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> result = new List<T>();
-            Transform t = rectTransform;
-            while (t != null)
-            {
-                if (includeInactive || t.gameObject.activeInHierarchy)
-                {
-                    t.gameObject.CollectComponents(typeof(T), result);
-                }
-                t = t.parent;
-            }
-            return result.ToArray();
-        }
-
         // ---- messages ----
 
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         }
 
         public void SendMessage(string methodName, SendMessageOptions options)
@@ -372,57 +243,6 @@ namespace UnityEngine
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
             }
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            Transform t = rectTransform;
-            while (t != null)
-            {
-                if (t.gameObject.activeInHierarchy)
-                {
-                    received |= Messages.Send(t.gameObject, methodName, value);
-                }
-                t = t.parent;
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessageUpwards " + methodName + " has no receiver! (" + name + ")");
-            }
-        }
-
-        public void SendMessageUpwards(string methodName, SendMessageOptions options)
-        {
-            SendMessageUpwards(methodName, null, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = Broadcast(methodName, parameter);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver! (" + name + ")");
-            }
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            BroadcastMessage(methodName, null, options);
-        }
-
-        private bool Broadcast(string methodName, object parameter)
-        {
-            if (!activeInHierarchy)
-            {
-                return false;
-            }
-            bool received = Messages.Send(this, methodName, parameter);
-            foreach (Transform child in new List<Transform>(rectTransform.children))
-            {
-                received |= child.gameObject.Broadcast(methodName, parameter);
-            }
-            return received;
         }
 
         // ---- static finding ----
@@ -464,11 +284,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (GameObject go in Engine.LiveObjects())
@@ -492,22 +307,6 @@ namespace UnityEngine
                 }
             }
             return result.ToArray();
-        }
-
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            GameObject go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
-            if (type == PrimitiveType.Sphere)
-            {
-                go.AddComponent<SphereCollider>();
-            }
-            else
-            {
-                go.AddComponent<BoxCollider>();
-            }
-            return go;
         }
 
         internal void SetActiveSilently(bool value)

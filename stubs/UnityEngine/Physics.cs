@@ -4,19 +4,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum QueryTriggerInteraction
-    {
-        UseGlobal = 0,
-        Ignore = 1,
-        Collide = 2
-    }
-
     [Flags]
     public enum CollisionFlags
     {
         None = 0,
-        Sides = 1,
-        Above = 2,
         Below = 4
     }
 
@@ -24,7 +15,6 @@ namespace UnityEngine
     {
         [SerializeField]
         private bool m_Enabled = true;
-        public bool isTrigger;
 
         public bool enabled
         {
@@ -53,11 +43,6 @@ namespace UnityEngine
                 }
                 return b;
             }
-        }
-
-        public Vector3 ClosestPoint(Vector3 position)
-        {
-            return bounds.ClosestPoint(position);
         }
 
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
@@ -106,12 +91,9 @@ namespace UnityEngine
             {
                 return false;
             }
-            Vector3 n = Vector3.zero;
-            n[axis] = d[axis] > 0f ? -1f : 1f;
             hitInfo.m_Collider = this;
             hitInfo.distance = tmin;
             hitInfo.point = ray.GetPoint(tmin);
-            hitInfo.normal = t.TransformDirection(n).normalized;
             return true;
         }
     }
@@ -127,65 +109,13 @@ namespace UnityEngine
         }
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-
-        internal override Bounds LocalBox
-        {
-            get { return new Bounds(center, Vector3.one * (radius * 2f)); }
-        }
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-        public float height = 2f;
-        public int direction = 1;
-
-        internal override Bounds LocalBox
-        {
-            get
-            {
-                Vector3 s = Vector3.one * (radius * 2f);
-                s[direction] = Math.Max(height, radius * 2f);
-                return new Bounds(center, s);
-            }
-        }
-    }
-
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh;
-        public bool convex;
-
-        internal override Bounds LocalBox
-        {
-            get
-            {
-                if (sharedMesh == null || sharedMesh.vertexCount == 0)
-                {
-                    return new Bounds(Vector3.zero, Vector3.one);
-                }
-                sharedMesh.RecalculateBounds();
-                return sharedMesh.bounds;
-            }
-        }
-    }
-
     public class CharacterController : Collider
     {
         public Vector3 center = Vector3.zero;
         public float radius = 0.5f;
         public float height = 2f;
-        public float slopeLimit = 45f;
-        public float stepOffset = 0.3f;
         public float skinWidth = 0.08f;
-        public bool detectCollisions = true;
         private bool grounded;
-        private Vector3 lastVelocity;
 
         internal override Bounds LocalBox
         {
@@ -196,13 +126,6 @@ namespace UnityEngine
         {
             get { return grounded; }
         }
-
-        public Vector3 velocity
-        {
-            get { return lastVelocity; }
-        }
-
-        public CollisionFlags collisionFlags { get; private set; }
 
         // Moves by motion; a downward move stops on the first collider below (then the controller is grounded).
         public CollisionFlags Move(Vector3 motion)
@@ -233,16 +156,7 @@ namespace UnityEngine
                 pos.y = start.y + motion.y;
             }
             transform.position = pos;
-            float dt = Time.deltaTime;
-            lastVelocity = dt > 0f ? (pos - start) / dt : Vector3.zero;
-            collisionFlags = flags;
             return flags;
-        }
-
-        public bool SimpleMove(Vector3 speed)
-        {
-            Move(new Vector3(speed.x, -9.81f * Time.deltaTime, speed.z) * 1f);
-            return grounded;
         }
     }
 
@@ -250,17 +164,13 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = -1;
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-        public static bool queriesHitTriggers = true;
 
-        private static IEnumerable<Collider> Candidates(int layerMask, QueryTriggerInteraction triggers)
+        private static IEnumerable<Collider> Candidates(int layerMask)
         {
-            bool hitTriggers = triggers == QueryTriggerInteraction.Collide || (triggers == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
             foreach (Object o in Engine.FindLiveObjects(typeof(Collider), false))
             {
                 Collider c = (Collider)o;
-                if (!c.enabled || (c.isTrigger && !hitTriggers))
+                if (!c.enabled)
                 {
                     continue;
                 }
@@ -276,7 +186,7 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             bool found = false;
-            foreach (Collider c in Candidates(layerMask, QueryTriggerInteraction.Ignore))
+            foreach (Collider c in Candidates(layerMask))
             {
                 RaycastHit h;
                 if (!ReferenceEquals(c, except) && c.Raycast(ray, out h, maxDistance) && (!found || h.distance < hitInfo.distance))
@@ -288,11 +198,11 @@ namespace UnityEngine
             return found;
         }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = new RaycastHit();
             bool found = false;
-            foreach (Collider c in Candidates(layerMask, queryTriggerInteraction))
+            foreach (Collider c in Candidates(layerMask))
             {
                 RaycastHit h;
                 if (c.Raycast(ray, out h, maxDistance) && (!found || h.distance < hitInfo.distance))
@@ -304,84 +214,9 @@ namespace UnityEngine
             return found;
         }
 
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            RaycastHit hit;
-            return Raycast(ray, out hit, maxDistance, layerMask, queryTriggerInteraction);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            RaycastHit hit;
-            return Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask, queryTriggerInteraction);
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            List<RaycastHit> hits = new List<RaycastHit>();
-            foreach (Collider c in Candidates(layerMask, queryTriggerInteraction))
-            {
-                RaycastHit h;
-                if (c.Raycast(ray, out h, maxDistance))
-                {
-                    hits.Add(h);
-                }
-            }
-            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
-            return hits.ToArray();
-        }
-
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return RaycastAll(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction);
-        }
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            List<Collider> result = new List<Collider>();
-            foreach (Collider c in Candidates(layerMask, queryTriggerInteraction))
-            {
-                if ((c.bounds.ClosestPoint(position) - position).sqrMagnitude <= radius * radius)
-                {
-                    result.Add(c);
-                }
-            }
-            return result.ToArray();
-        }
-
-        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents)
-        {
-            Bounds box = new Bounds(center, halfExtents * 2f);
-            List<Collider> result = new List<Collider>();
-            foreach (Collider c in Candidates(AllLayers, QueryTriggerInteraction.UseGlobal))
-            {
-                if (c.bounds.Intersects(box))
-                {
-                    result.Add(c);
-                }
-            }
-            return result.ToArray();
-        }
-
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers)
-        {
-            Vector3 d = end - start;
-            return Raycast(new Ray(start, d), out hitInfo, d.magnitude, layerMask);
-        }
-
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers)
-        {
-            RaycastHit hit;
-            return Linecast(start, end, out hit, layerMask);
-        }
-
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-        {
+            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
     }
 }

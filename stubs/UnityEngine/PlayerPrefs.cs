@@ -1,5 +1,4 @@
 // Stand-in for Unity's PlayerPrefs: a JSON file "prefs.json" in Application.persistentDataPath.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
@@ -7,13 +6,6 @@ using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : Exception
-    {
-        public PlayerPrefsException(string error) : base(error)
-        {
-        }
-    }
-
     public static class PlayerPrefs
     {
         private static Dictionary<string, object> values;
@@ -106,32 +98,9 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) => Set(key, value);
-        public static int GetInt(string key) => Get(key, 0);
         public static int GetInt(string key, int defaultValue) => Get(key, defaultValue);
-        public static void SetFloat(string key, float value) => Set(key, value);
-        public static float GetFloat(string key) => Get(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static string GetString(string key) => Get(key, "");
         public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
-
-        public static bool HasKey(string key)
-        {
-            return key != null && Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            if (key != null && Values.Remove(key))
-            {
-                Save();
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
     }
 }

@@ -10,21 +10,13 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         private string textValue = "";
-        private byte[] bytesValue = new byte[0];
 
         public TextAsset()
         {
         }
 
-        public TextAsset(string text)
-        {
-            textValue = text ?? "";
-            bytesValue = System.Text.Encoding.UTF8.GetBytes(textValue);
-        }
-
         internal TextAsset(byte[] bytes)
         {
-            bytesValue = bytes;
             textValue = System.Text.Encoding.UTF8.GetString(bytes);
             if (textValue.Length > 0 && textValue[0] == '\uFEFF')
             {
@@ -37,29 +29,9 @@ namespace UnityEngine
             get { return textValue; }
         }
 
-        public byte[] bytes
-        {
-            get { return bytesValue; }
-        }
-
-        public long dataSize
-        {
-            get { return bytesValue.Length; }
-        }
-
         public override string ToString()
         {
             return textValue;
-        }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object loaded;
-
-        public Object asset
-        {
-            get { return loaded; }
         }
     }
 
@@ -82,11 +54,6 @@ namespace UnityEngine
 
         // ---- Unity API ----
 
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         public static T Load<T>(string path) where T : Object
         {
             return (T)Load(path, typeof(T));
@@ -100,24 +67,6 @@ namespace UnityEngine
                 return IsArtType(systemTypeInstance) ? Placeholder(path, systemTypeInstance) : null;
             }
             return Fit(LoadFile(file, systemTypeInstance), systemTypeInstance);
-        }
-
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return LoadAsync(path, typeof(Object));
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object
-        {
-            return LoadAsync(path, typeof(T));
-        }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            ResourceRequest r = new ResourceRequest();
-            r.loaded = Load(path, type);
-            r.Complete();
-            return r;
         }
 
         public static Object[] LoadAll(string path)
@@ -159,34 +108,6 @@ namespace UnityEngine
                 if (fitted != null)
                 {
                     result.Add(fitted);
-                }
-            }
-            return result.ToArray();
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            AsyncOperation op = new AsyncOperation();
-            op.Complete();
-            return op;
-        }
-
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object
-        {
-            List<T> result = new List<T>();
-            foreach (Object o in Engine.FindLiveObjects(typeof(T), true))
-            {
-                result.Add((T)o);
-            }
-            foreach (Object o in cache.Values)
-            {
-                if (o is T)
-                {
-                    result.Add((T)o);
                 }
             }
             return result.ToArray();
@@ -282,10 +203,8 @@ namespace UnityEngine
 
         internal static bool IsArtType(Type t)
         {
-            return typeof(Sprite).IsAssignableFrom(t) || typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t)
-                || typeof(Material).IsAssignableFrom(t) || typeof(Mesh).IsAssignableFrom(t) || typeof(Shader).IsAssignableFrom(t)
-                || typeof(Font).IsAssignableFrom(t) || typeof(RuntimeAnimatorController).IsAssignableFrom(t)
-                || typeof(AnimationClip).IsAssignableFrom(t);
+            return typeof(Sprite).IsAssignableFrom(t) || typeof(Texture2D).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t)
+                || typeof(Material).IsAssignableFrom(t) || typeof(Mesh).IsAssignableFrom(t) || typeof(Shader).IsAssignableFrom(t);
         }
 
         // A blank stand-in for art that is not in the repository, named after the last part of its path.
@@ -298,27 +217,13 @@ namespace UnityEngine
                 return o;
             }
             string name = Path.GetFileName(Normalize(path));
-            if (type == typeof(Sprite))
-            {
-                Texture2D tex = new Texture2D(100, 100);
-                tex.name = name;
-                o = Sprite.Create(tex, new Rect(0f, 0f, 100f, 100f), new Vector2(0.5f, 0.5f));
-            }
-            else if (type == typeof(Shader))
+            if (type == typeof(Shader))
             {
                 o = Shader.Find(name);
             }
             else if (type == typeof(Material))
             {
                 o = new Material(Shader.Find("Standard"));
-            }
-            else if (type == typeof(Texture))
-            {
-                o = new Texture2D(4, 4);
-            }
-            else if (type.IsAbstract)
-            {
-                return null;
             }
             else
             {
@@ -443,18 +348,6 @@ namespace UnityEngine
                 if (jo.TryGetValue("localPosition", out v))
                 {
                     rt.localPosition = v.ToObject<Vector3>(s);
-                }
-                if (jo.TryGetValue("localEulerAngles", out v))
-                {
-                    rt.localEulerAngles = v.ToObject<Vector3>(s);
-                }
-                if (jo.TryGetValue("localScale", out v))
-                {
-                    rt.localScale = v.ToObject<Vector3>(s);
-                }
-                if (jo.TryGetValue("sizeDelta", out v))
-                {
-                    rt.sizeDelta = v.ToObject<Vector2>(s);
                 }
                 if (parent != null)
                 {

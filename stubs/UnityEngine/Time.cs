@@ -9,16 +9,8 @@ namespace UnityEngine
 
         public static float time => (float)timeValue;
         public static float unscaledTime => (float)unscaledTimeValue;
-        public static float realtimeSinceStartup => (float)unscaledTimeValue;
-        public static float timeSinceLevelLoad => (float)(timeValue - levelLoadTime);
-        public static float fixedTime => (float)timeValue;
         public static float deltaTime => Engine.FrameTime * timeScaleValue;
-        public static float unscaledDeltaTime => Engine.FrameTime;
-        public static float smoothDeltaTime => deltaTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount { get; internal set; }
-        internal static double levelLoadTime;
 
         public static float timeScale
         {
@@ -30,10 +22,8 @@ namespace UnityEngine
         {
             timeValue = 0;
             unscaledTimeValue = 0;
-            levelLoadTime = 0;
             timeScaleValue = 1f;
             frameCount = 0;
-            fixedDeltaTime = 0.02f;
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stands in for the iTween tweening library (global iTween; Fungus.iTween derives from it).
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,23 +8,16 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType
     {
-        easeInQuad, easeOutQuad, easeInOutQuad,
-        easeInCubic, easeOutCubic, easeInOutCubic,
-        easeInQuart, easeOutQuart, easeInOutQuart,
-        easeInQuint, easeOutQuint, easeInOutQuint,
-        easeInSine, easeOutSine, easeInOutSine,
-        easeInExpo, easeOutExpo, easeInOutExpo,
-        easeInCirc, easeOutCirc, easeInOutCirc,
-        linear, spring, bounce,
-        easeInBounce, easeOutBounce, easeInOutBounce,
-        easeInBack, easeOutBack, easeInOutBack,
-        elastic, easeInElastic, easeOutElastic, easeInOutElastic,
-        punch
+        easeInQuad, easeOutQuad,
+        easeInExpo, easeOutExpo,
+        linear,
+        easeInBounce,
+        easeInBack
     }
 
     private enum Kind
     {
-        Move, MoveBy, Scale, Value, Fade, ShakeScale
+        Move, Scale, Value, Fade, ShakeScale
     }
 
     private static GameObject cameraFade;
@@ -41,7 +33,6 @@ public class iTween : MonoBehaviour
     private bool isLocal;
     private Vector3 fromVector;
     private Vector3 toVector;
-    private Vector3 movedSoFar;
     private float[] fromValue;
     private float[] toValue;
     private Type valueType;
@@ -73,11 +64,6 @@ public class iTween : MonoBehaviour
         Launch(target, args, Kind.Move, true);
     }
 
-    public static void MoveBy(GameObject target, Hashtable args)
-    {
-        Launch(target, args, Kind.MoveBy, false);
-    }
-
     public static void ScaleTo(GameObject target, Hashtable args)
     {
         Launch(target, args, Kind.Scale, false);
@@ -91,11 +77,6 @@ public class iTween : MonoBehaviour
     public static void ValueTo(GameObject target, Hashtable args)
     {
         Launch(target, args, Kind.Value, false);
-    }
-
-    public static void FadeTo(GameObject target, Hashtable args)
-    {
-        Launch(target, args, Kind.Fade, false);
     }
 
     /// <summary>Creates (once) the full-screen fade object, transparent black; returns it.</summary>
@@ -137,105 +118,18 @@ public class iTween : MonoBehaviour
         }
     }
 
-    /// <summary>Stops every running tween.</summary>
-    public static void Stop()
-    {
-        foreach (iTween tween in FindObjectsOfType<iTween>())
-        {
-            tween.Kill();
-        }
-    }
-
-    /// <summary>Stops the tweens running on target.</summary>
-    public static void Stop(GameObject target)
-    {
-        if (target == null)
-        {
-            return;
-        }
-        foreach (iTween tween in target.GetComponents<iTween>())
-        {
-            tween.Kill();
-        }
-    }
-
     /// <summary>The eased fraction (0..1 in, 0..1 at the ends out) of the given curve.</summary>
     internal static float Evaluate(EaseType type, float t)
     {
-        const float pi = (float)Math.PI;
         switch (type)
         {
             case EaseType.linear: return t;
             case EaseType.easeInQuad: return t * t;
             case EaseType.easeOutQuad: return 1f - (1f - t) * (1f - t);
-            case EaseType.easeInOutQuad: return InOut(t, 2);
-            case EaseType.easeInCubic: return t * t * t;
-            case EaseType.easeOutCubic: return 1f - Pow(1f - t, 3);
-            case EaseType.easeInOutCubic: return InOut(t, 3);
-            case EaseType.easeInQuart: return Pow(t, 4);
-            case EaseType.easeOutQuart: return 1f - Pow(1f - t, 4);
-            case EaseType.easeInOutQuart: return InOut(t, 4);
-            case EaseType.easeInQuint: return Pow(t, 5);
-            case EaseType.easeOutQuint: return 1f - Pow(1f - t, 5);
-            case EaseType.easeInOutQuint: return InOut(t, 5);
-            case EaseType.easeInSine: return 1f - (float)Math.Cos(t * pi / 2f);
-            case EaseType.easeOutSine: return (float)Math.Sin(t * pi / 2f);
-            case EaseType.easeInOutSine: return -((float)Math.Cos(pi * t) - 1f) / 2f;
             case EaseType.easeInExpo: return t <= 0f ? 0f : (float)Math.Pow(2, 10 * t - 10);
             case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
-            case EaseType.easeInOutExpo:
-                if (t <= 0f || t >= 1f)
-                {
-                    return t <= 0f ? 0f : 1f;
-                }
-                return t < 0.5f ? (float)Math.Pow(2, 20 * t - 10) / 2f : (2f - (float)Math.Pow(2, -20 * t + 10)) / 2f;
-            case EaseType.easeInCirc: return 1f - (float)Math.Sqrt(1f - t * t);
-            case EaseType.easeOutCirc: return (float)Math.Sqrt(1f - (t - 1f) * (t - 1f));
-            case EaseType.easeInOutCirc:
-                return t < 0.5f
-                    ? (1f - (float)Math.Sqrt(1f - 4f * t * t)) / 2f
-                    : ((float)Math.Sqrt(1f - Pow(-2f * t + 2f, 2)) + 1f) / 2f;
             case EaseType.easeInBack: return 2.70158f * t * t * t - 1.70158f * t * t;
-            case EaseType.easeOutBack: return 1f + 2.70158f * Pow(t - 1f, 3) + 1.70158f * Pow(t - 1f, 2);
-            case EaseType.easeInOutBack:
-            {
-                const float c = 1.70158f * 1.525f;
-                return t < 0.5f
-                    ? (Pow(2f * t, 2) * ((c + 1f) * 2f * t - c)) / 2f
-                    : (Pow(2f * t - 2f, 2) * ((c + 1f) * (t * 2f - 2f) + c) + 2f) / 2f;
-            }
             case EaseType.easeInBounce: return 1f - Bounce(1f - t);
-            case EaseType.bounce:
-            case EaseType.easeOutBounce: return Bounce(t);
-            case EaseType.easeInOutBounce: return t < 0.5f ? (1f - Bounce(1f - 2f * t)) / 2f : (1f + Bounce(2f * t - 1f)) / 2f;
-            case EaseType.easeInElastic:
-                if (t <= 0f || t >= 1f)
-                {
-                    return t <= 0f ? 0f : 1f;
-                }
-                return -(float)Math.Pow(2, 10 * t - 10) * (float)Math.Sin((t * 10f - 10.75f) * (2f * pi / 3f));
-            case EaseType.elastic:
-            case EaseType.punch:
-            case EaseType.easeOutElastic:
-                if (t <= 0f || t >= 1f)
-                {
-                    return t <= 0f ? 0f : 1f;
-                }
-                return (float)Math.Pow(2, -10 * t) * (float)Math.Sin((t * 10f - 0.75f) * (2f * pi / 3f)) + 1f;
-            case EaseType.easeInOutElastic:
-            {
-                if (t <= 0f || t >= 1f)
-                {
-                    return t <= 0f ? 0f : 1f;
-                }
-                float s = (float)Math.Sin((20f * t - 11.125f) * (2f * pi / 4.5f));
-                return t < 0.5f
-                    ? -((float)Math.Pow(2, 20 * t - 10) * s) / 2f
-                    : (float)Math.Pow(2, -20 * t + 10) * s / 2f + 1f;
-            }
-            case EaseType.spring:
-                // Overshoots, then settles on the target.
-                return 1f - (float)Math.Exp(-6f * t) * (float)Math.Cos(4f * pi * t) * (1f - t);
             default: return t;
         }
     }
@@ -326,11 +220,6 @@ public class iTween : MonoBehaviour
             case Kind.Move:
                 fromVector = isLocal ? t.localPosition : t.position;
                 toVector = ReadVector("position", fromVector);
-                break;
-            case Kind.MoveBy:
-                fromVector = Vector3.zero;
-                toVector = ReadVector("amount", Vector3.zero);
-                movedSoFar = Vector3.zero;
                 break;
             case Kind.Scale:
                 fromVector = t.localScale;
@@ -443,13 +332,6 @@ public class iTween : MonoBehaviour
                 {
                     tr.position = p;
                 }
-                break;
-            }
-            case Kind.MoveBy:
-            {
-                Vector3 target = toVector * e;
-                tr.Translate(target - movedSoFar);
-                movedSoFar = target;
                 break;
             }
             case Kind.Scale:
@@ -590,16 +472,6 @@ public class iTween : MonoBehaviour
                 r.material.color = c;
             }
         }
-    }
-
-    private static float Pow(float x, int n)
-    {
-        return (float)Math.Pow(x, n);
-    }
-
-    private static float InOut(float t, int n)
-    {
-        return t < 0.5f ? Pow(2f, n - 1) * Pow(t, n) : 1f - Pow(-2f * t + 2f, n) / 2f;
     }
 
     private static float Bounce(float t)

@@ -3,44 +3,17 @@ using System;
 
 namespace UnityEngine.AI
 {
-    public enum NavMeshPathStatus
-    {
-        PathComplete = 0,
-        PathPartial = 1,
-        PathInvalid = 2
-    }
-
-    public enum ObstacleAvoidanceType
-    {
-        NoObstacleAvoidance = 0,
-        LowQualityObstacleAvoidance = 1,
-        MedQualityObstacleAvoidance = 2,
-        GoodQualityObstacleAvoidance = 3,
-        HighQualityObstacleAvoidance = 4
-    }
-
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
         public float angularSpeed = 120f;
-        public float acceleration = 8f;
         public float stoppingDistance;
-        public bool autoBraking = true;
-        public bool autoRepath = true;
         public bool updatePosition = true;
         public bool updateRotation = true;
-        public bool updateUpAxis = true;
-        public float radius = 0.5f;
-        public float height = 2f;
-        public float baseOffset;
-        public int areaMask = -1;
-        public int avoidancePriority = 50;
-        public ObstacleAvoidanceType obstacleAvoidanceType = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
         private Vector3 destinationValue;
         private bool hasPathValue;
         private bool destinationSet;
         private bool stopped;
-        private Vector3 velocityValue;
 
         public Vector3 destination
         {
@@ -50,62 +23,7 @@ namespace UnityEngine.AI
 
         public bool isStopped
         {
-            get { return stopped; }
-            set
-            {
-                stopped = value;
-                if (value)
-                {
-                    velocityValue = Vector3.zero;
-                }
-            }
-        }
-
-        public bool hasPath
-        {
-            get { return hasPathValue; }
-        }
-
-        public bool pathPending
-        {
-            get { return false; }
-        }
-
-        public bool isOnNavMesh
-        {
-            get { return isActiveAndEnabled; }
-        }
-
-        public NavMeshPathStatus pathStatus
-        {
-            get { return NavMeshPathStatus.PathComplete; }
-        }
-
-        public Vector3 velocity
-        {
-            get { return velocityValue; }
-            set { velocityValue = value; }
-        }
-
-        public Vector3 desiredVelocity
-        {
-            get { return hasPathValue && !stopped ? (destinationValue - transform.position).normalized * speed : Vector3.zero; }
-        }
-
-        public Vector3 nextPosition
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
-
-        public Vector3 steeringTarget
-        {
-            get { return destination; }
-        }
-
-        public float remainingDistance
-        {
-            get { return hasPathValue ? Vector3.Distance(transform.position, destinationValue) : 0f; }
+            set { stopped = value; }
         }
 
         public bool SetDestination(Vector3 target)
@@ -121,39 +39,10 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public void ResetPath()
-        {
-            hasPathValue = false;
-            velocityValue = Vector3.zero;
-        }
-
-        public bool Warp(Vector3 newPosition)
-        {
-            transform.position = newPosition;
-            ResetPath();
-            return true;
-        }
-
-        public void Move(Vector3 offset)
-        {
-            transform.position += offset;
-        }
-
-        public void Stop()
-        {
-            isStopped = true;
-        }
-
-        public void Resume()
-        {
-            isStopped = false;
-        }
-
         internal override void EngineUpdate()
         {
             if (!hasPathValue || stopped)
             {
-                velocityValue = Vector3.zero;
                 return;
             }
             Vector3 pos = transform.position;
@@ -161,7 +50,6 @@ namespace UnityEngine.AI
             float dist = to.magnitude;
             if (dist <= Math.Max(stoppingDistance, 1e-4f))
             {
-                velocityValue = Vector3.zero;
                 if (stoppingDistance <= 0f)
                 {
                     hasPathValue = false;
@@ -180,7 +68,6 @@ namespace UnityEngine.AI
             {
                 transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), angularSpeed * Time.deltaTime);
             }
-            velocityValue = Time.deltaTime > 0f ? move / Time.deltaTime : Vector3.zero;
         }
     }
 }
