@@ -1,4 +1,4 @@
-// Stands in for Fungus's CustomTag: while enabled, its start/end symbols in written text are replaced.
+// Stands in for Fungus's CustomTag: while enabled, its start symbol in written text is replaced.
 using System.Collections.Generic;
 using UnityEngine;
 

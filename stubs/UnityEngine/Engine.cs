@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop (non-Unity API): frames, messages, coroutines, Invoke, Destroy, scene roots.
+// Stand-in for Unity's player loop (non-Unity API): frames, messages, coroutines, Destroy, scene roots.
 using System;
 using System.Collections;
 using System.Collections.Generic;

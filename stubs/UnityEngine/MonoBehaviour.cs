@@ -1,4 +1,4 @@
-// Stand-in for Unity's MonoBehaviour: script base class with coroutines and Invoke.
+// Stand-in for Unity's MonoBehaviour: script base class with coroutines.
 using System;
 using System.Collections;
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.EventSystems: handler interfaces, event data, EventSystem and ExecuteEvents.
+// Stand-in for Unity's UnityEngine.EventSystems: handler interfaces, event data and EventSystem.
 
 namespace UnityEngine.EventSystems
 {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI core in namespace UnityEngine: Canvas, CanvasGroup, CanvasRenderer and text enums.
+// Stand-in for Unity's UI core in namespace UnityEngine: Canvas and CanvasGroup.
 
 namespace UnityEngine
 {

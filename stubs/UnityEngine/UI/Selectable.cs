@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI controls: Selectable, Button, Toggle, ToggleGroup, Slider, Scrollbar.
+// Stand-in for Unity's UI controls: Selectable, Button, Toggle, Slider.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
