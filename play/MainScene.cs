@@ -350,6 +350,20 @@ public static partial class MainScene
         }
         menu.DoneButton = Ui.Button("Done", c, menu.ApplyProfile, "Done");
         menu.DoneButton.interactable = false;
+        FirstGameSetup setup = Ui.Add<FirstGameSetup>("FirstGameSetup", r);
+        setup.GDPR_use = setup.gameObject.AddComponent<ELTENIA.GDPR>();
+        setup.GDPR_use.menu = menu;
+        setup.gdpr_panel = Ui.Obj("gdpr_panel", setup.transform);
+        Ui.Text("Notice", setup.gdpr_panel.transform, "The game keeps your progress on this device only.");
+        Ui.Button("Accept", setup.gdpr_panel.transform, setup.LaunchQualityPanel, "Accept");
+        setup.quality_panel = Ui.Obj("quality_panel", setup.transform, false);
+        for (int q = 1; q <= 4; q++)
+        {
+            int quality = q;
+            Ui.Button("SetupQuality" + q, setup.quality_panel.transform, () => NewSettings.Instance.SetCurrentQ(quality), "Quality " + q);
+        }
+        Ui.Button("Play", setup.quality_panel.transform, setup.RunNewGame, "Play");
+
         menu.NewGameIntro = Ui.Add<IntroLoader>("NewGameIntro", r, false);
         menu.NewGameIntro.menu = menu;
         Ui.Text("IntroText", menu.NewGameIntro.transform, "A new voyage begins...");

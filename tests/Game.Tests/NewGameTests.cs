@@ -44,4 +44,23 @@ public class NewGameTests
             Assert.Contains("[NameInput: ]", s.Screen());
         }
     }
+
+    [Fact]
+    public void TheFirstRunNoticeLeadsToCharacterCreationAndStaysClosedOnceSaved()
+    {
+        using (new GameDir())
+        {
+            Session s = new Session("main");
+            s.Do("click Accept");
+            s.Do("click SetupQuality3");
+            s.Do("click Play");
+            Assert.Contains("[NameInput: ]", s.Screen());
+            Assert.Equal(3, SaveLoad.QualityX);
+            SaveLoad.charName = "Ayla";
+            SaveLoad.NewGame = false;
+            SaveLoad.Instance.ForceSave();
+            SaveLoad.Instance.ForceSave();
+            Assert.DoesNotContain("<Accept>", new Session("main").Screen());
+        }
+    }
 }
