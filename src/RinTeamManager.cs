@@ -199,10 +199,10 @@ public class RinTeamManager : MonoBehaviour
         ComplexUpdate();
     }
     /// <summary>
-    /// Order matters. Slot contents are saved as tags (fromSave: the tags just loaded are kept and
-    /// only saved), then the roster is rebuilt from the player
+    /// Order matters. Slot contents are saved as tags, then the roster is rebuilt from the player
     /// slots, then the team is matched back by tag. A character no longer in the roster falls out
     /// of the team.
+    /// fromSave (the load): the tags just loaded are kept and only saved.
     /// </summary>
     public void ComplexUpdate(bool fromSave = false) {
         if (fromSave) SaveLoad.Instance.Save(); else Instance.SaveTeamData();

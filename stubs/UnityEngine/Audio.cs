@@ -1,4 +1,4 @@
-// Stand-in for Unity's audio: AudioSource, AudioClip, AudioListener. Nothing is heard; play state follows game time.
+// Stand-in for Unity's audio: AudioSource, AudioClip. Nothing is heard; play state follows game time.
 
 namespace UnityEngine
 {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Vector2 and Vector4.
+// Stand-in for Unity's Vector2.
 using System;
 
 namespace UnityEngine

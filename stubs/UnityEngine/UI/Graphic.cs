@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI graphics: Graphic, MaskableGraphic, Text, Image, RawImage. Nothing is drawn.
+// Stand-in for Unity's UI graphics: Graphic, MaskableGraphic, Text, Image. Nothing is drawn.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
