@@ -313,7 +313,6 @@ public static partial class MainScene
             card.strategy_Text = Ui.Text("strategy_Text", card.transform);
             card.teach_Text = Ui.Text("teach_Text", card.transform);
             card.gameObject.AddComponent<Image>();
-            card.gameObject.AddComponent<Button>().onClick.AddListener(() => file.currentElement = card);
             file.elemCardList.Add(card);
         }
         file.currentElement = file.elemCardList[0];

@@ -216,7 +216,6 @@ public class BattleController : MonoSingleton<BattleController>
             RecieverWindow window = WorldManager.Instance.currentRecieverWindow;
             window.AddResourses(money, 0, 0);
             window.coins_got.text = money.ToString();
-            window.hint_botton_text.text = XpReport();
             KOI.Instance.bManager.CreatedEffects.Add(Instantiate(victoryWin, transform).gameObject);
             if (WorldManager.Instance.ReturnTo == GameMode.GRIND_ZONE && GrindZoneManager.Instance != null)
             {
@@ -225,20 +224,6 @@ public class BattleController : MonoSingleton<BattleController>
         }
         yield return new WaitForSeconds(4f);
         WorldManager.Instance.WorldTransition.StartLoading();
-    }
-
-    /// <summary>
-    /// One line per crew member: the XP of this battle and the rank it reached.
-    /// </summary>
-    private string XpReport()
-    {
-        string report = string.Empty;
-        foreach (HeroController hc in playerHeroes)
-        {
-            PersonalData p = hc.hero.Hero.pData;
-            report += hc.hero.Hero.name + ": +" + p.xpLastBattle + " XP, rank " + p.rank + (p.rank > p.prevRank ? " (rank up!)" : "") + "; ";
-        }
-        return report.TrimEnd(' ', ';');
     }
 
     /// <summary>

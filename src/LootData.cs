@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// What a defeated character or a chest leaves (Character.looter, TreasureReward.loot).
+/// What a defeated character leaves (Character.looter).
 /// money_counter is its coin share, summed by XpManager.CountLootMoney. LootThis gives the rest to
 /// the player and lists it in the open loot window (WorldManager.currentRecieverWindow):
 /// resources[i] pieces of craft material i, stones[i] S-stones of stat i (0 STR, 1 DEX, 2 PER,

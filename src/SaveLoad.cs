@@ -731,7 +731,7 @@ class AllCharData
 
 		for (int i = 0; i < eMachine.Instance.standartMagicSlots_Player.Length; i++)
 		{
-			if (newAllMagic[i] != null)
+			if (newAllMagic != null)
 			{
 				newAllMagic[i].LoadItem((Magic)eMachine.Instance.standartMagicSlots_Player[i], ItemType.Magic);
 			}

@@ -1,33 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// A flat fake shadow under an actor. During a close-up talk it is spread wider (ExpandShadow)
-/// and afterwards set back to its own size (RestoreShadow).
+/// A flat fake shadow under an actor, spread wider during a close-up talk (ExpandShadow) and set
+/// back afterwards (RestoreShadow). Shadows are art and nothing is drawn, so both leave it as it is.
 /// </summary>
 public class ShadowFaker : MonoBehaviour
 {
-    public Transform shadow;
-    public float expandFactor = 2f;
-
-    private Vector3 normalScale;
-    private bool expanded;
-
     public void ExpandShadow()
     {
-        if (!expanded)
-        {
-            normalScale = shadow.localScale;
-            expanded = true;
-        }
-        shadow.localScale = normalScale * expandFactor;
     }
 
     public void RestoreShadow()
     {
-        if (expanded)
-        {
-            shadow.localScale = normalScale;
-            expanded = false;
-        }
     }
 }

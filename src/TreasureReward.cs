@@ -7,7 +7,6 @@ public class TreasureReward : MonoBehaviour
     public bool taken;
     private Camera thisCamera;
     public bool autoGive;
-    public LootData loot;
 
     void Start()
     {
@@ -32,7 +31,6 @@ public class TreasureReward : MonoBehaviour
         SaveLoad.Tokens += tokenReward;
         WorldManager.Instance.recieverWindowPrefab.OpenThisWindow();
         WorldManager.Instance.currentRecieverWindow.AddResourses(coinReward, tokenReward, 0);
-        loot.LootThis(null);
         WorldManager.Instance.currentRecieverWindow.UpdateRWin();
     }
 }

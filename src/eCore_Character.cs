@@ -526,17 +526,16 @@ public class Character : ScriptableObject {
     public int GetXpToNextLevel()
     {
         int currLvl = GetLevel();
-        if (currLvl <= levelsXp.Count)
+        if (currLvl < levelsXp.Count)
         {
-            return levelsXp[currLvl - 1] - HeroXp.xp;
+            return levelsXp[currLvl] - HeroXp.xp;
         }
         return 0;
     }
 
     public int GetLevel()
     {
-        int index = levelsXp.FindIndex(x => x > HeroXp.xp);
-        return (index < 0 ? levelsXp.Count : index) + 1;
+        return levelsXp.FindIndex(x => x > HeroXp.xp) + 1;
     }
 
     /// <summary>

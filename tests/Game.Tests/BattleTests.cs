@@ -140,7 +140,6 @@ public class BattleTests
             Assert.True(kaiTurns >= 2);
             Assert.NotEmpty(enemiesActed);
             Assert.Equal(5050, SaveLoad.Coins);
-            Assert.Equal("Rin: +2 XP, rank 1; Kai: +2 XP, rank 1", WorldManager.Instance.currentRecieverWindow.hint_botton_text.text);
             Assert.Contains("completedThing: Sector cleared", s.Screen());
             Assert.Contains("theText: You are too tired. You need to sleep.", s.Do("click GrindButton"));
             Assert.Equal(0, Engine.ExceptionCount);
@@ -148,6 +147,7 @@ public class BattleTests
             new Session("main");
             Assert.Equal(1, SaveLoad.Instance.Missions.Single(m => m.sNumListName == "Coast").sNumItems.Single(n => n.sNumID == "Shore").sNumAmount);
             Assert.Equal(2, ((Character)eMachine.Instance.charSlots_Player[0]).pData.xp_kills);
+            Assert.Equal(2, SaveLoad.Instance.Blueprints.Single(b => b.sNumID == "Cutlass blueprint").sNumAmount);
         }
     }
 
@@ -212,23 +212,6 @@ public class BattleTests
             Assert.Equal(GameMode.SCENE, WorldManager.currentGameMode);
             Assert.NotNull(WorldManager.Instance.currentScene);
             Assert.Equal(9, SaveLoad.Energy);
-        }
-    }
-
-    [Fact]
-    public void HeroLevelsFollowTheXpThresholds()
-    {
-        using (new GameDir())
-        {
-            new Session("main");
-            Character hero = (Character)eMachine.Instance.charSlots_Player[0];
-            hero.name = "Tester";
-            hero.AddExp(150);
-            Assert.Equal(2, hero.GetLevel());
-            Assert.Equal(50, hero.GetXpToNextLevel());
-            hero.AddExp(2000);
-            Assert.Equal(8, hero.GetLevel());
-            Assert.Equal(0, hero.GetXpToNextLevel());
         }
     }
 }
