@@ -12,12 +12,11 @@ namespace Fungus
 {
     /// <summary>
     /// storyPath is the Resources path of a text asset holding the story JSON:
-    /// {"variables": {"BoolCheck": false, "IntCheck": 0, "Name": "", "Speed": 1.5},
-    ///  "blocks": {"Start": [command, ...], ...}}. A variable's type is that of its JSON value.
-    /// Commands: {"say": text, "character": name, "id": localization id},
-    /// {"menu": [{"text": choice, "block": name}, ...]}, {"call": GameObject name ("" = this one),
-    /// "method": name, "args": [...]}, {"set": var, "value": v} / {"set": var, "add": n},
-    /// {"if": var, "equals": v, "then": [...], "else": [...]}, {"block": name}, {"wait": seconds}.
+    /// {"variables": {"BoolCheck": false, "IntCheck": 0}, "blocks": {"Start": [command, ...], ...}}.
+    /// A variable is a bool or an int, as its JSON value. Commands: {"say": text, "character": name,
+    /// "id": localization id}, {"menu": [{"text": choice, "block": name}, ...]}, {"call": GameObject
+    /// name ("" = this one), "method": name, "args": [...]}, {"if": bool var, "then": [...],
+    /// "else": [...]}, {"block": name}.
     /// </summary>
     public class Flowchart : MonoBehaviour
     {
@@ -167,32 +166,11 @@ namespace Fungus
 
         private static object FromJson(JToken token)
         {
-            switch (token.Type)
-            {
-                case JTokenType.Boolean: return (bool)token;
-                case JTokenType.Integer: return (int)token;
-                case JTokenType.Float: return (float)token;
-                case JTokenType.Null: return "";
-                default: return (string)token;
-            }
-        }
-
-        /// <summary>token converted to the type of the variable's current value.</summary>
-        private static object ToVariableType(object current, JToken token)
-        {
-            if (current is bool)
+            if (token.Type == JTokenType.Boolean)
             {
                 return (bool)token;
             }
-            if (current is int)
-            {
-                return (int)token;
-            }
-            if (current is float)
-            {
-                return (float)token;
-            }
-            return token.Type == JTokenType.Null ? "" : (string)token;
+            return (int)token;
         }
 
         // ---- running blocks ----
@@ -270,10 +248,6 @@ namespace Fungus
                 {
                     Call(command);
                 }
-                else if (command["set"] != null)
-                {
-                    Set(command);
-                }
                 else if (command["if"] != null)
                 {
                     JArray branch = (Test(command) ? command["then"] : command["else"]) as JArray;
@@ -300,12 +274,6 @@ namespace Fungus
                     running[target] = run;
                     stack.Clear();
                     stack.Add(new Frame { commands = blocks[target] });
-                }
-                else if (command["wait"] != null)
-                {
-                    run.inStep = false;
-                    yield return new WaitForSeconds((float)command["wait"]);
-                    run.inStep = true;
                 }
                 else
                 {
@@ -386,8 +354,7 @@ namespace Fungus
             foreach (JToken option in options)
             {
                 string target = (string)option["block"];
-                bool interactable = option["interactable"] == null || (bool)option["interactable"];
-                menu.AddOption(Writer.Format(SubstituteVariables((string)option["text"] ?? "")), interactable, () =>
+                menu.AddOption(Writer.Format(SubstituteVariables((string)option["text"] ?? "")), true, () =>
                 {
                     if (!string.IsNullOrEmpty(target) && this != null)
                     {
@@ -395,35 +362,6 @@ namespace Fungus
                     }
                 });
             }
-        }
-
-        private void Set(JObject command)
-        {
-            string key = (string)command["set"];
-            Load();
-            object current;
-            if (!variables.TryGetValue(key, out current))
-            {
-                Debug.LogWarning("Variable " + key + " not found in flowchart " + gameObject.name);
-                return;
-            }
-            if (command["add"] != null)
-            {
-                if (current is int)
-                {
-                    variables[key] = (int)current + (int)command["add"];
-                }
-                else if (current is float)
-                {
-                    variables[key] = (float)current + (float)command["add"];
-                }
-                else
-                {
-                    variables[key] = Convert.ToString(current, CultureInfo.InvariantCulture) + (string)command["add"];
-                }
-                return;
-            }
-            variables[key] = ToVariableType(current, command["value"]);
         }
 
         private bool Test(JObject command)
@@ -435,11 +373,7 @@ namespace Fungus
                 Debug.LogWarning("Variable " + key + " not found in flowchart " + gameObject.name);
                 return false;
             }
-            if (command["equals"] == null)
-            {
-                return current is bool && (bool)current;
-            }
-            return Equals(current, ToVariableType(current, command["equals"]));
+            return current is bool && (bool)current;
         }
 
         // ---- Invoke Method ----

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Animator: parameters, states with lengths, clip events and transitions registered as data.
+// Stand-in for Unity's Animator: parameters, states, clip events and transitions registered as data.
 using System;
 using System.Collections.Generic;
 
@@ -30,7 +30,6 @@ namespace UnityEngine
 
         private class StateData
         {
-            public float length = 1f;
             public List<ClipEvent> events = new List<ClipEvent>();
         }
 
@@ -64,7 +63,6 @@ namespace UnityEngine
             foreach (KeyValuePair<string, StateData> kv in src.states)
             {
                 StateData copy = new StateData();
-                copy.length = kv.Value.length;
                 copy.events = kv.Value.events;
                 states[kv.Key] = copy;
             }
@@ -108,23 +106,13 @@ namespace UnityEngine
 
         public void Play(string stateName)
         {
-            Play(stateName, -1, float.NegativeInfinity);
-        }
-
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            if (stateName != null && stateName.StartsWith("Base Layer."))
-            {
-                stateName = stateName.Substring("Base Layer.".Length);
-            }
-            if (stateName == current && float.IsNegativeInfinity(normalizedTime))
+            if (stateName == current)
             {
                 return;
             }
-            StateData d = State(stateName);
             current = stateName;
-            stateTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime * d.length;
-            firedUpTo = stateTime;
+            stateTime = 0f;
+            firedUpTo = 0f;
         }
 
         private float firedUpTo;

@@ -22,18 +22,9 @@ namespace UnityEngine
         public AudioClip clip;
         public bool mute;
         public bool loop;
-        public bool playOnAwake = true;
         private bool playing;
         private bool paused;
         private float startedAt;
-
-        internal override void EngineAwake()
-        {
-            if (playOnAwake && clip != null)
-            {
-                Play();
-            }
-        }
 
         public bool isPlaying
         {

@@ -105,7 +105,6 @@ namespace UnityEngine
             copy.tag = source.tag;
             copy.layer = source.layer;
             copy.SetActiveSilently(source.activeSelf);
-            copy.hideFlags = source.hideFlags;
             map[source] = copy;
             map[source.transform] = copy.transform;
             copy.transform.CopyLocalFrom(source.transform);

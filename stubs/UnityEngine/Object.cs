@@ -4,17 +4,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum HideFlags
-    {
-    }
-
     public class Object
     {
         private static int nextInstanceId;
         private readonly int instanceId;
         private string objectName = "";
         internal bool destroyed;
-        public HideFlags hideFlags;
 
         public Object()
         {

@@ -23,55 +23,23 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader;
-        public int renderQueue = 2000;
-        private Dictionary<string, object> properties = new Dictionary<string, object>();
-        private HashSet<string> keywords = new HashSet<string>();
+        public Color color = Color.white;
 
         public Material(Shader shader)
         {
-            this.shader = shader;
             name = shader == null ? "" : shader.name;
         }
 
         public Material(Material source)
         {
-            CopyPropertiesFromMaterial(source);
+            color = source.color;
             name = source.name;
         }
 
-        internal Material()
+        // Shader values only change how it is drawn.
+        public void SetFloat(string name, float value)
         {
         }
-
-        internal override void OnCloned(Object source, Dictionary<Object, Object> map)
-        {
-            CopyPropertiesFromMaterial((Material)source);
-        }
-
-        public void CopyPropertiesFromMaterial(Material source)
-        {
-            shader = source.shader;
-            renderQueue = source.renderQueue;
-            properties = new Dictionary<string, object>(source.properties);
-            keywords = new HashSet<string>(source.keywords);
-        }
-
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
-        private T GetValue<T>(string key, T fallback)
-        {
-            object v;
-            return properties.TryGetValue(key, out v) && v is T ? (T)v : fallback;
-        }
-
-        public void SetFloat(string name, float value) => properties[name] = value;
-        public void SetColor(string name, Color value) => properties[name] = value;
-        public Color GetColor(string name) => GetValue(name, Color.white);
     }
 
     public class Texture2D : Object

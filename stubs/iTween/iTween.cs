@@ -8,9 +8,8 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType
     {
-        easeInQuad, easeOutQuad,
+        easeOutQuad,
         easeInExpo, easeOutExpo,
-        linear,
         easeInBounce,
         easeInBack
     }
@@ -123,8 +122,6 @@ public class iTween : MonoBehaviour
     {
         switch (type)
         {
-            case EaseType.linear: return t;
-            case EaseType.easeInQuad: return t * t;
             case EaseType.easeOutQuad: return 1f - (1f - t) * (1f - t);
             case EaseType.easeInExpo: return t <= 0f ? 0f : (float)Math.Pow(2, 10 * t - 10);
             case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);

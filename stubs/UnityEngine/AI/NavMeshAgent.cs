@@ -7,9 +7,6 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public float angularSpeed = 120f;
-        public float stoppingDistance;
-        public bool updatePosition = true;
-        public bool updateRotation = true;
         private Vector3 destinationValue;
         private bool hasPathValue;
         private bool destinationSet;
@@ -48,23 +45,14 @@ namespace UnityEngine.AI
             Vector3 pos = transform.position;
             Vector3 to = destinationValue - pos;
             float dist = to.magnitude;
-            if (dist <= Math.Max(stoppingDistance, 1e-4f))
+            if (dist <= 1e-4f)
             {
-                if (stoppingDistance <= 0f)
-                {
-                    hasPathValue = false;
-                }
+                hasPathValue = false;
                 return;
             }
-            float step = speed * Time.deltaTime;
-            float travel = Math.Min(step, dist - stoppingDistance);
-            Vector3 move = to / dist * travel;
-            if (updatePosition)
-            {
-                transform.position = pos + move;
-            }
+            transform.position = pos + to / dist * Math.Min(speed * Time.deltaTime, dist);
             Vector3 flat = new Vector3(to.x, 0f, to.z);
-            if (updateRotation && flat.sqrMagnitude > 1e-8f)
+            if (flat.sqrMagnitude > 1e-8f)
             {
                 transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), angularSpeed * Time.deltaTime);
             }
