@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Closed-beta-test menu of the start screen (BeginMenu.cbt_menu_launch). Nothing in the game
-/// calls into it.
+/// Closed-beta-test menu of the start screen (BeginMenu.cbt_menu_launch).
 /// </summary>
 public class CBT_Menu : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The comic-strip panel. eMachine.Awake publishes its ComixPanel here; nothing else is used.
+/// The comic-strip panel. eMachine.Awake publishes its ComixPanel here.
 /// </summary>
 public class ComixController : MonoBehaviour
 {

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// An effect slot of the crafting screen (CraftWeapons.effSlots). Nothing in the game reads or sets
-/// anything on it yet.
+/// An effect slot of the crafting screen (CraftWeapons.effSlots).
 /// </summary>
 public class CraftEffSlot : MonoBehaviour
 {

@@ -68,8 +68,8 @@ public class GrindSector : MonoBehaviour
     }
 
     /// <summary>
-    /// Every event whose conditions pass gets its own roll, and a later hit overwrites NextTo. The
-    /// outcome therefore depends on list order, with scenes listed before battles.
+    /// Every event whose conditions pass gets its own roll; a hit sets NextTo to BATTLE, and a later
+    /// hit replaces an earlier one of its kind (scene or battle).
     /// </summary>
     public void ChooseYourEnemy()
     {

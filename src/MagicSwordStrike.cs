@@ -61,7 +61,7 @@ public class MagicSwordStrike : AttackController
         {
             yield return null;
         }
-        // Only plate-moving or walking fighters walk back. Other movement types stay where
+        // Only leaping or walking fighters walk back. Other movement types stay where
         // MoveToTarget left them.
         if (this.hero.MovementType == MovementType.LEAP || this.hero.MovementType == MovementType.WALK)
         {

@@ -58,7 +58,7 @@ public class MeleeAttack : AttackController
         {
             yield return null;
         }
-        // Only plate-moving or walking fighters return to startPosition.
+        // Only leaping or walking fighters return to startPosition.
         if (this.hero.MovementType == MovementType.LEAP || this.hero.MovementType == MovementType.WALK)
         {
             yield return StartCoroutine(this.walkController.ReturnToStartPosition(this.startPosition, this.hero.WalkSpeed, this.hero.JumpHeight));

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// "Not tired" window of the sleep screen (SleepingMode.noSleepW). SleepingMode shows the
-/// wmNotTired message instead, so nothing calls into it.
+/// "Not tired" window of the sleep screen (SleepingMode.noSleepW).
 /// </summary>
 public class NoSleepWin : MonoBehaviour
 {

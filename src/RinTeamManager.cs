@@ -202,7 +202,7 @@ public class RinTeamManager : MonoBehaviour
     /// Order matters. Slot contents are saved as tags, then the roster is rebuilt from the player
     /// slots, then the team is matched back by tag. A character no longer in the roster falls out
     /// of the team.
-    /// fromSave (the load): the tags just loaded are kept and only saved.
+    /// After a load (fromSave) the game is saved instead, so the team is matched by the loaded tags.
     /// </summary>
     public void ComplexUpdate(bool fromSave = false) {
         if (fromSave) SaveLoad.Instance.Save(); else Instance.SaveTeamData();
