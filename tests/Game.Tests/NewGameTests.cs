@@ -30,12 +30,7 @@ public class NewGameTests
     {
         using (new GameDir())
         {
-            new Session("main");
-            SaveLoad.charName = "Ayla";
-            SaveLoad.NewGame = false;
-            SaveLoad.Instance.ForceSave();
-            SaveLoad.Instance.ForceSave();
-
+            GameDir.SaveAGame();
             Session s = new Session("main");
             s.Do("click NewGame");
             Assert.Contains("Question: Start a new game?", s.Screen());

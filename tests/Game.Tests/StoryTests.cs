@@ -36,6 +36,10 @@ public class StoryTests
             Assert.True(WorldManager.Instance.currentScene == null);
             Assert.Equal(GameMode.P_ROOM, WorldManager.currentGameMode);
             Assert.Equal(0, Engine.ExceptionCount);
+
+            new Session("main");
+            Assert.True(WorldManager.Instance.CheckGlobalStrigger("met_captain"));
+            Assert.Equal(2, WorldManager.Instance.GetGlobalSnum("trust"));
         }
     }
 
@@ -63,20 +67,6 @@ public class StoryTests
                 + "<color=#35bf4d>Ayla: </color>Aye, bosun.\n"
                 + "<color=#ff7373>Bosun Harl: </color>And stay out of the captain's way.\n", LogShower.TextLog);
             Assert.Contains("ShowLogText: <color=#ff7373>Bosun Harl: </color>New hands", s.Screen());
-        }
-    }
-
-    [Fact]
-    public void TheEventsFlagAndCounterAreInTheNextSave()
-    {
-        using (new GameDir())
-        {
-            Session s = FirstEvent();
-            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog", "click Exit", "wait 2" })
-                s.Do(c);
-            new Session("main");
-            Assert.True(WorldManager.Instance.CheckGlobalStrigger("met_captain"));
-            Assert.Equal(2, WorldManager.Instance.GetGlobalSnum("trust"));
         }
     }
 
