@@ -63,8 +63,8 @@ public class SleepingMode : MonoBehaviour
 
     public void SleepOrNot()
     {
-        // Sleeping needs at least one energy.
-        if (SaveLoad.Energy > 0)
+        // Sleeping is refused only while energy is full.
+        if (SaveLoad.Energy < 10)
         {
             yesSleepW.GoToSleep();
         } else

@@ -57,7 +57,7 @@ public class SleepTests
     {
         using (new GameDir())
         {
-            GameDir.SaveAGame(() => SaveLoad.Energy = 3);
+            GameDir.SaveAGame(() => SaveLoad.Energy = 0);
             Session s = new Session("main");
             s.Do("click Continue");
             s.Do("click Cabin");
@@ -78,11 +78,11 @@ public class SleepTests
     }
 
     [Fact]
-    public void SleepIsRefusedWithNoEnergyLeft()
+    public void SleepIsRefusedWithFullEnergy()
     {
         using (new GameDir())
         {
-            GameDir.SaveAGame(() => SaveLoad.Energy = 0);
+            GameDir.SaveAGame(() => SaveLoad.Energy = 10);
             Session s = new Session("main");
             s.Do("click Continue");
             s.Do("click Cabin");

@@ -12,9 +12,10 @@ public class SettingsTests
         return s;
     }
 
-    /// <summary>Sleeps and wakes with the ad: the wake-up is a save.</summary>
+    /// <summary>Sleeps (a tired player) and wakes with the ad: the wake-up is a save.</summary>
     static void SleepAndWake(Session s)
     {
+        SaveLoad.Energy = 9;
         foreach (string c in new[] { "click Cabin", "click Bed", "click Yes", "wait 1", "click WatchAd" })
             s.Do(c);
     }
@@ -24,7 +25,7 @@ public class SettingsTests
     {
         using (new GameDir())
         {
-            GameDir.SaveAGame(() => { SaveLoad.Instance.sTriggers.Add("talked_bosun"); WorldManager.Instance.ChangeGlobalSnum("trust", 2, true); });
+            GameDir.SaveAGame(() => { SaveLoad.Instance.sTriggers.Add("talked_bosun"); WorldManager.Instance.ChangeGlobalSnum("trust", 2, true); SaveLoad.Energy = 9; });
             Session s = new Session("main");
             s.Do("click Settings");
             Assert.Contains("+       LanguageLabel: Idioma", s.Do("click Spanish"));
