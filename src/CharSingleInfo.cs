@@ -78,6 +78,8 @@ public class CharSingleInfo : MonoBehaviour
         }
 
         forInfo.SoftUpdate();
+        // The S-stones button follows the upgrades left to the character shown.
+        statUpper.opencloseUM.interactable = character.CanUpgrade();
     }
 
     /// <summary>

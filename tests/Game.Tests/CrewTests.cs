@@ -122,12 +122,13 @@ public class CrewTests
     }
 
     [Fact]
-    public void AStoneRaisesAStatUntilNoneIsLeftAndTokensBuyAnother()
+    public void AStoneRaisesAStatUntilNoneOrNoUpgradeIsLeftAndTokensBuyAnother()
     {
         using (new GameDir())
         {
             Session s = Menu(() =>
             {
+                Deckhand();
                 SaveLoad.STR_stone = 1;
                 Slot(0).pData.rank = 2;
             });
@@ -142,10 +143,18 @@ public class CrewTests
             s.Do("click ConfirmBuy");
             Assert.Equal(1, SaveLoad.STR_stone);
             Assert.Equal(45, SaveLoad.Tokens);
+            s.Do("click Upgrade");
+            s.Do("click UpSTR");
+            Assert.Contains("upgrades: 0/2", s.Screen());
+            Assert.Equal("Upgrade is disabled", s.Do("click Upgrade"));
+            Assert.Contains("+       <Upgrade>", s.Do("click NextChar"));
+            s.Do("click CloseSheet");
+            s.Do("click Info");
+            Assert.Equal("Upgrade is disabled", s.Do("click Upgrade"));
 
             new Session("main");
-            Assert.Equal(7, Slot(0).modSTR());
-            Assert.Equal(1, SaveLoad.STR_stone);
+            Assert.Equal(8, Slot(0).modSTR());
+            Assert.Equal(0, SaveLoad.STR_stone);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
