@@ -135,6 +135,7 @@ public static partial class MainScene
         Transform t = store.transform;
         store.SearchPanel = store.gameObject.AddComponent<Animator>();
         store.SearchPanel.AddClipEvent("Loading", 0.5f, "NewDayNewTrades");
+        store.SearchPanel.AddExit("Loading", 1f, "Shown");
         store.SearchPanel.AddTransition("Show", false, "Idle");
         store.MinWeapons = 1;
         store.MaxWeapons = 2;

@@ -31,6 +31,7 @@ namespace UnityEngine
         private class StateData
         {
             public float length = 1f;
+            public string next;
             public List<ClipEvent> events = new List<ClipEvent>();
         }
 
@@ -65,6 +66,7 @@ namespace UnityEngine
             {
                 StateData copy = new StateData();
                 copy.length = kv.Value.length;
+                copy.next = kv.Value.next;
                 copy.events = kv.Value.events;
                 states[kv.Key] = copy;
             }
@@ -93,6 +95,14 @@ namespace UnityEngine
             StateData d = State(state);
             d.events.Add(e);
             d.events.Sort((a, b) => a.time.CompareTo(b.time));
+        }
+
+        // When the state's clip (length seconds) ends, the state machine goes on to next (an exit-time transition).
+        public void AddExit(string state, float length, string next)
+        {
+            StateData d = State(state);
+            d.length = length;
+            d.next = next;
         }
 
         public void AddTransition(string parameter, object value, string state)
@@ -170,6 +180,10 @@ namespace UnityEngine
                 return;
             }
             firedUpTo = Math.Max(firedUpTo, stateTime);
+            if (d.next != null && stateTime >= d.length)
+            {
+                Play(d.next);
+            }
         }
 
         // ---- parameters ----

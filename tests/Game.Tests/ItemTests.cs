@@ -62,6 +62,11 @@ public class ItemTests
             Assert.Contains(eMachine.Instance.standartWaeponSlots_Player, w => ((Weapon)w).name == wares[0].WeaponName);
             SaveLoad.Coins = 10;
             Assert.Contains("theText: Not enough coins! You need " + (wares[1].TruePrice - 10) + " more.", s.Do("click Buy " + wares[1].NameText.text));
+            s.Do("click Search");
+            s.Do("wait 1");
+            Assert.Equal(8, SaveLoad.Energy);
+            Assert.True(wares[1] == null);
+            Assert.NotEmpty(Object.FindObjectsOfType<BuyItemFastStore>());
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
