@@ -318,6 +318,8 @@ public static partial class MainScene
         }
         file.currentElement = file.elemCardList[0];
         file.DoneButton = Ui.Button("RegisterDone", f, file.DonePressed, "Sign");
+        // The first event's story waits for the signature and goes on with its "Signed" block.
+        file.DoneButton.onClick.AddListener(() => WorldManager.Instance.currentGlobalFlowchart.ExecuteBlock("Signed"));
         file.DoneButton.interactable = false;
     }
 

@@ -21,6 +21,17 @@ public class NewGameTests
             Assert.Equal(GameMode.SCENE, WorldManager.currentGameMode);
             Assert.Equal(theElement.ICE, SaveLoad.charElement);
             Assert.Equal(new[] { 5000, 50, 10, 1 }, new[] { SaveLoad.Coins, SaveLoad.Tokens, SaveLoad.Energy, SaveLoad.Days });
+
+            s.Do("click SayDialog");
+            s.Do("click SayDialog");
+            Assert.Contains("RegisterDone is disabled", s.Do("click RegisterDone"));
+            s.Do("click SayDialog");
+            s.Do("wait 2");
+            Assert.DoesNotContain("StoryText", s.Screen());
+            Assert.True(SaveLoad.NewGame);
+            s.Do("type RegisterName Ayla");
+            Assert.Contains("+     StoryText: You have my trust: 2.", s.Do("click RegisterDone"));
+            Assert.False(SaveLoad.NewGame);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }

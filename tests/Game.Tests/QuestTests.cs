@@ -9,7 +9,7 @@ public class QuestTests
         using (new GameDir())
         {
             Session s = StoryTests.FirstEvent();
-            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog" })
+            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog" })
                 s.Do(c);
             Assert.False(QuestManager.questCompleted("meet_bosun"));
             foreach (string c in new[] { "click Bosun(Clone)", "click Talk", "click SayDialog", "click SayDialog" })

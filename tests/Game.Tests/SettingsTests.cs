@@ -114,7 +114,7 @@ public class SettingsTests
         using (new GameDir())
         {
             Session s = StoryTests.FirstEvent();
-            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog", "wait 100", "click SayDialog", "click Exit" })
+            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog", "wait 100", "click SayDialog", "click Exit" })
                 s.Do(c);
             string shown = s.Do("wait 2");
             Assert.Contains("+     hintText: Thank you for supporting the game!", shown);

@@ -8,7 +8,7 @@ public class StoryTests
     {
         Session s = new Session("main");
         foreach (string c in new[] { "click NewGame", "click Ice", "type NameInput Ayla", "click Done", "wait 4",
-            "click SayDialog", "type RegisterName Ayla", "click RegisterDone" })
+            "click SayDialog", "click SayDialog", "type RegisterName Ayla", "click RegisterDone" })
             s.Do(c);
         return s;
     }
@@ -19,8 +19,7 @@ public class StoryTests
         using (new GameDir())
         {
             Session s = FirstEvent();
-            Assert.Contains("StoryText: Sign the crew register first.", s.Screen());
-            Assert.Contains("+     StoryText: You have my trust: 2.", s.Do("click SayDialog"));
+            Assert.Contains("StoryText: You have my trust: 2.", s.Screen());
             Assert.True(WorldManager.Instance.currentScene.OtherCameras[0].gameObject.activeSelf == false);
             s.Do("click SayDialog");
             Assert.True(WorldManager.Instance.currentScene.OtherCameras[0].gameObject.activeSelf);
@@ -45,7 +44,7 @@ public class StoryTests
         using (new GameDir())
         {
             Session s = FirstEvent();
-            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog" })
+            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog" })
                 s.Do(c);
             s.Do("click Captain(Clone)");
             Assert.DoesNotContain("<Talk>", s.Screen());
@@ -72,7 +71,7 @@ public class StoryTests
         using (new GameDir())
         {
             Session s = FirstEvent();
-            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog", "click Exit", "wait 2" })
+            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog", "click Exit", "wait 2" })
                 s.Do(c);
             new Session("main");
             Assert.True(WorldManager.Instance.CheckGlobalStrigger("met_captain"));
