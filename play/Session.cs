@@ -11,7 +11,10 @@ using UnityEngine.UI;
 
 public class Session
 {
-    public bool Quit;
+    public bool Quit
+    {
+        get { return Engine.HasQuit; }
+    }
 
     public Session(string scene)
     {
@@ -75,12 +78,13 @@ public class Session
             case "drag": note = Drag(arg); Engine.Step(); break;
             case "wait": Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
             case "show": return Screen();
-            case "quit": Engine.Quit(); Quit = true; return "bye";
+            case "quit": Engine.Quit(); return "bye";
             default: return "unknown command: " + parts[0] + " (click, type, drag, wait, show, quit)";
         }
         StringBuilder sb = new StringBuilder(note);
         foreach (string d in Diff(before, Lines())) sb.AppendLine(d);
         if (Engine.ExceptionCount > errors) sb.AppendLine("! " + (Engine.ExceptionCount - errors) + " exception(s), see the log");
+        if (Quit) sb.AppendLine("bye");
         return sb.ToString().TrimEnd();
     }
 

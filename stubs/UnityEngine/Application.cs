@@ -46,9 +46,10 @@ namespace UnityEngine
             get { return RuntimePlatform.LinuxPlayer; }
         }
 
-        // The start program ends on its own quit command.
+        // OnApplicationQuit, then the start program ends the run, as on its quit command.
         public static void Quit()
         {
+            Engine.Quit();
         }
     }
 

@@ -12,6 +12,7 @@ namespace UnityEngine
         public const float FrameTime = 1f / 30f;
         public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static int ExceptionCount;
+        public static bool HasQuit;
 
         private class TimedDestroy
         {
@@ -74,6 +75,7 @@ namespace UnityEngine
 
         public static void Quit()
         {
+            HasQuit = true;
             foreach (Behaviour b in new List<Behaviour>(behaviours))
             {
                 if (!b.destroyed && b is MonoBehaviour)
@@ -105,6 +107,7 @@ namespace UnityEngine
             Random.InitState(12345);
             Input.ResetAll();
             ExceptionCount = 0;
+            HasQuit = false;
         }
 
         public static IEnumerable<GameObject> Roots()

@@ -105,11 +105,16 @@ public class MapTests
             s.Do("click FileLoad");
             s.Do("click LoadConfirm");
             Assert.Equal(5f, Hero.x, 1);
-            s.Do("quit");
+            s.Do("click ExitDemo");
+            Assert.Contains("bye", s.Do("click ExitYes"));
+            Assert.True(s.Quit);
 
             Map();
             Assert.Equal(5f, Hero.x, 1);
             Assert.Equal(0, Engine.ExceptionCount);
+            Session title = new Session("map");
+            title.Do("click Exit");
+            Assert.True(title.Quit);
         }
     }
 }
