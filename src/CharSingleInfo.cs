@@ -78,7 +78,9 @@ public class CharSingleInfo : MonoBehaviour
         }
 
         forInfo.SoftUpdate();
-        // The S-stones button follows the upgrades left to the character shown.
+        // The S-stones panel works on the character it was opened for, so it closes; its button
+        // follows the upgrades left to the character shown.
+        statUpper.CloseUM();
         statUpper.opencloseUM.interactable = character.CanUpgrade();
     }
 

@@ -148,6 +148,8 @@ public class CrewTests
             Assert.Contains("upgrades: 0/2", s.Screen());
             Assert.Equal("Upgrade is disabled", s.Do("click Upgrade"));
             Assert.Contains("+       <Upgrade>", s.Do("click NextChar"));
+            s.Do("click Upgrade");
+            Assert.Contains("-         <CloseUpgrades>", s.Do("click NextChar"));
             s.Do("click CloseSheet");
             s.Do("click Info");
             Assert.Equal("Upgrade is disabled", s.Do("click Upgrade"));
