@@ -78,6 +78,10 @@ public class CharSingleInfo : MonoBehaviour
         }
 
         forInfo.SoftUpdate();
+        // The S-stones panel works on the character it was opened for, so it closes; its button
+        // follows the upgrades left to the character shown.
+        statUpper.CloseUM();
+        statUpper.opencloseUM.interactable = character.CanUpgrade();
     }
 
     /// <summary>

@@ -30,6 +30,8 @@ namespace UnityEngine
 
         private class StateData
         {
+            public float length = 1f;
+            public string next;
             public List<ClipEvent> events = new List<ClipEvent>();
         }
 
@@ -63,6 +65,8 @@ namespace UnityEngine
             foreach (KeyValuePair<string, StateData> kv in src.states)
             {
                 StateData copy = new StateData();
+                copy.length = kv.Value.length;
+                copy.next = kv.Value.next;
                 copy.events = kv.Value.events;
                 states[kv.Key] = copy;
             }
@@ -91,6 +95,14 @@ namespace UnityEngine
             StateData d = State(state);
             d.events.Add(e);
             d.events.Sort((a, b) => a.time.CompareTo(b.time));
+        }
+
+        // When the state's clip (length seconds) ends, the state machine goes on to next (an exit-time transition).
+        public void AddExit(string state, float length, string next)
+        {
+            StateData d = State(state);
+            d.length = length;
+            d.next = next;
         }
 
         public void AddTransition(string parameter, object value, string state)
@@ -158,6 +170,10 @@ namespace UnityEngine
                 return;
             }
             firedUpTo = Math.Max(firedUpTo, stateTime);
+            if (d.next != null && stateTime >= d.length)
+            {
+                Play(d.next);
+            }
         }
 
         // ---- parameters ----
