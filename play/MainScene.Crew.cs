@@ -1,4 +1,4 @@
-// The main scene's crew menu, character sheet, recruiting, firing and stat upgrades.
+// The main scene's crew menu, character sheet, recruiting, firing and stat upgrades; the old card shop and roster.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -34,6 +34,84 @@ public static partial class MainScene
         Panel(menu, BuildRecruit(menu.transform, prefabs).gameObject, "Recruit", null);
         DeStoneFireManager dismiss = BuildDismiss(menu.transform, prefabs);
         Panel(menu, dismiss.gameObject, "Dismiss", dismiss.RefreshData);
+        BuildCardShop(koi);
+    }
+
+    /// <summary>The old pirate card shop and the old roster (KOI.rInv, GrindZone.RinInv), opened from the cabin.</summary>
+    static void BuildCardShop(KOI koi)
+    {
+        RinTownBase hub = koi.rBase;
+        RinRinShop shop = Ui.Add<RinRinShop>("CardShop", hub.transform, false);
+        Ui.Button("PirateCards", hub.pRoomPanels.transform, shop.ShowMe, "Pirate cards");
+        Transform s = shop.transform;
+        shop.descHelpText = Ui.Field<Text>(shop, "descHelpText");
+        shop.pGold = Ui.Field<Text>(shop, "pGold");
+        shop.pTokens = Ui.Field<Text>(shop, "pTokens");
+        shop.charCount = Ui.Field<Text>(shop, "charCount");
+        shop.backButton = Ui.Button("ShopBack", s, shop.HideMe, "Back");
+
+        CardShop cards = Ui.Add<CardShop>("PirateCard", s);
+        Transform c = cards.transform;
+        cards.theShop = shop;
+        cards.card_anim = cards.gameObject.AddComponent<Animator>();
+        cards.cloneBase = new[] { Resources.Load<Character>("Rin/CharPrefs/deckhand"), Resources.Load<Character>("Rin/CharPrefs/gunner") };
+        cards.splashColors = new Color32[] { Color.gray, Color.gray, Color.white, Color.cyan, Color.yellow };
+        cards.buy_coins_t = Ui.Field<Text>(cards, "buy_coins_t");
+        cards.buy_coins_b = Ui.Button("BuyCard", c, cards.BuyForCoins, "Buy a card");
+        cards.buy_free_b = Ui.Button("FreeCard", c, cards.FreeDrawOpen, "Free card");
+        cards.buy_sp_t = Ui.Field<Text>(cards, "buy_sp_t");
+        cards.buy_sp_b = Ui.Button("SpCard", c, null, "Card for SP");
+        Ui.Button("CardHelp", c, cards.HelpText, "?");
+        cards.freeWin = Ui.Obj("FreeWin", c, false);
+        Ui.Button("WatchVideo", cards.freeWin.transform, cards.DoFreeDraw, "Watch a video");
+        Ui.Button("NoVideo", cards.freeWin.transform, cards.CloseFreeDraw, "Not now");
+        cards.c_name = Ui.Field<Text>(cards, "c_name");
+        cards.c_class = Ui.Field<Text>(cards, "c_class");
+        cards.Starz = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            cards.Starz[i] = Ui.Text("Star" + (i + 1), c, "*").gameObject;
+            cards.Starz[i].SetActive(false);
+        }
+        foreach (string stat in new[] { "char_str", "char_dex", "char_per", "char_mnd", "char_cha", "char_lck", "char_tech", "char_wil", "tech_or_mag", "theStory" })
+            Ui.Field<Text>(cards, stat);
+        foreach (string art in new[] { "char_ico", "splasher", "show_stat", "show_element", "MagOrTech" })
+            Ui.Field<Image>(cards, art);
+        Ui.Button("Hire", c, cards.HireChar, "Hire");
+        Ui.Button("Decline", c, cards.DeclineChar, "Decline");
+
+        RinInvManager roster = Ui.Add<RinInvManager>("Roster", hub.transform, false);
+        Ui.Button("OldRoster", hub.pRoomPanels.transform, roster.OpenThis, "Roster");
+        Transform o = roster.transform;
+        roster.gameObject.AddComponent<Animator>().AddClipEvent("page_refresh", 0.2f, "PageUpdate");
+        roster.char_count = Ui.Field<Text>(roster, "char_count");
+        roster.current_page = Ui.Field<Text>(roster, "current_page");
+        roster.the_content = Ui.Obj("RosterSlots", o).transform;
+        for (int i = 0; i < 9; i++)
+            roster.CharList.Add(QuickSlot("Recruit" + (i + 1), roster.the_content));
+        Ui.Button("PagePrev", o, () => roster.ButtonNextPrev(false), "<");
+        Ui.Button("PageNext", o, () => roster.ButtonNextPrev(true), ">");
+        Ui.Button("RosterClose", o, roster.CloseThis, "Close");
+        koi.rInv = roster;
+        koi.gZone.RinInv = roster;
+    }
+
+    static QuickCharSlot QuickSlot(string name, Transform parent)
+    {
+        QuickCharSlot slot = Ui.Add<QuickCharSlot>(name, parent);
+        slot.background = slot.gameObject.AddComponent<Image>();
+        slot.char_icon = Ui.Field<Image>(slot, "char_icon");
+        slot.char_name = Ui.Field<Text>(slot, "char_name");
+        slot.char_name_copy = Ui.Field<Text>(slot, "char_name_copy");
+        slot.char_name_copy.enabled = false;
+        slot.rank = Ui.Field<Text>(slot, "rank");
+        for (int i = 0; i < 3; i++)
+            slot.star_icons.Add(Ui.Add<Image>("Star" + (i + 1), slot.transform));
+        slot.set_button = Ui.Button("Add", slot.transform, slot.AddToTeam);
+        slot.set_button.gameObject.SetActive(false);
+        slot.btn_text = Ui.Text("Label", slot.set_button.transform);
+        slot.isDownIcon = Ui.Obj("isDownIcon", slot.transform, false);
+        return slot;
     }
 
     /// <summary>A panel of the game menu and the menu button that shows it (and runs then, if given).</summary>

@@ -119,7 +119,7 @@ public static partial class MapScene
         stranger.onYes.AddListener(() => story.ExecuteBlock("Stranger"));
 
         BuildBag(hud, prefabs);
-        BuildTown(r, hud, prefabs, town, world.GetComponentInChildren<Trader>(true));
+        BuildTown(hud, prefabs, town, world.GetComponentInChildren<Trader>(true));
         BuildLogbook(hud, prefabs);
 
         // Last, so that its Awake (the Map mode's start-up) finds every other object in place.

@@ -49,6 +49,8 @@ public class QuickCharSlot : MonoBehaviour
 
     public void CharUpdate()
     {
+        // An empty call (RinInvManager past the end of the roster) clears the slot.
+        gameObject.SetActive(c_implanted != null);
         if (c_implanted == null)
         {
             return;

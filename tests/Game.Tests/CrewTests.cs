@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -74,6 +75,39 @@ public class CrewTests
             new Session("main");
             Assert.Equal(2, RecruitManager.CountCrewMembers());
             Assert.Equal(500, SaveLoad.Coins);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
+    public void ThePirateCardShopHiresIntoTheLoadedSaveAndTheOldRosterPagesIt()
+    {
+        using (new GameDir())
+        {
+            Session s = Menu();
+            s.Do("click Close");
+            s.Do("click Cabin");
+            s.Do("click PirateCards");
+            s.Do("click BuyCard");
+            Assert.Equal(4000, SaveLoad.Coins);
+            CardShop shop = UnityEngine.Object.FindObjectOfType<CardShop>();
+            Assert.Equal(shop.Starz.Count(star => star.activeSelf), shop.LastMadeChar.starz);
+            Assert.Contains("+         charCount: Characters: 2/30", s.Do("click Hire"));
+            string hired = shop.LastMadeChar.name;
+            s.Do("click BuyCard");
+            s.Do("click Decline");
+            Assert.Equal(3500, SaveLoad.Coins);
+            s.Do("click ShopBack");
+            s.Do("click OldRoster");
+            Assert.Contains("char_name: " + hired, s.Screen());
+            s.Do("click PageNext");
+            Assert.Contains("-             char_name: " + hired, s.Do("wait 0.5"));
+            Assert.Contains("current_page: Page 2/5", s.Screen());
+
+            Assert.Contains("welcomeMessage: Welcome back, Ayla", new Session("main").Screen());
+            Assert.Equal(3500, SaveLoad.Coins);
+            Assert.Equal("Rin", Slot(0).name);
+            Assert.Equal(hired, Slot(1).name);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }

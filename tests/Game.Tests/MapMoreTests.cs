@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The Map mode's windows: the bag, trade, hero info, the logbook and the old card shop.</summary>
+/// <summary>The Map mode's windows: the bag, trade, hero info and the logbook.</summary>
 public class MapMoreTests
 {
     [Fact]
@@ -101,33 +101,6 @@ public class MapMoreTests
                 if (i == 1) Assert.Contains("-               itemText: Corruption", s.Do("click Sub2"));
                 Assert.Contains("+           textDescription: " + shown[i], s.Do("click Entry(Clone)"));
             }
-            Assert.Equal(0, Engine.ExceptionCount);
-        }
-    }
-
-    [Fact]
-    public void ThePirateCardShopDrawsAndHiresForCoins()
-    {
-        using (new GameDir())
-        {
-            Session s = MapTests.Map();
-            s.Do("click SpotEast");
-            s.Do("wait 4");
-            s.Do("click TownButton");
-            s.Do("click PirateCards");
-            int coins = SaveLoad.Coins;
-            s.Do("click BuyCard");
-            Assert.Equal(coins - 1000, SaveLoad.Coins);
-            CardShop shop = Object.FindObjectOfType<CardShop>();
-            Assert.Equal(shop.Starz.Count(star => star.activeSelf), shop.LastMadeChar.starz);
-            Assert.Contains("+       charCount: Characters: 1/30", s.Do("click Hire"));
-            string hired = shop.LastMadeChar.name;
-            s.Do("click BuyCard");
-            s.Do("click Decline");
-            Assert.Equal(coins - 1500, SaveLoad.Coins);
-            s.Do("click ShopBack");
-            s.Do("click OldRoster");
-            Assert.Contains("char_name: " + hired, s.Screen());
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
