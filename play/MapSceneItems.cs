@@ -36,6 +36,7 @@ public static partial class MapScene
         row.gameObject.AddComponent<InvItemButton>().item = row;
         row.icon = Ui.Field<Image>(row, "icon");
         row.name = Ui.Field<Text>(row, "name");
+        row.gameObject.AddComponent<NamedRow>().label = row.name;
         row.level = Ui.Field<Text>(row, "level");
         row.skillBar = Ui.Field<Image>(row, "skillBar");
         row.skillText = Ui.Field<Text>(row, "skillText");
@@ -46,12 +47,16 @@ public static partial class MapScene
         QuickSeller seller = Ui.Add<QuickSeller>("QuickSell", row.transform);
         seller.gameObject.AddComponent<Image>();
         seller.gameObject.AddComponent<Button>().onClick.AddListener(seller.QuickSale);
+        NamedRow sellName = seller.gameObject.AddComponent<NamedRow>();
+        sellName.label = row.name;
+        sellName.prefix = "Sell ";
         bag.itemUIPref = row.gameObject;
         bag.itemTrashUIPref = row.gameObject;
 
         InvCharItem card = Ui.Add<InvCharItem>("CharCard", prefabs);
         card.icon = Ui.Field<Image>(card, "icon");
         card.name = Ui.Field<Text>(card, "name");
+        card.gameObject.AddComponent<NamedRow>().label = card.name;
         card.iconWeapon = Ui.Field<Image>(card, "iconWeapon");
         card.iconDevMag = Ui.Field<Image>(card, "iconDevMag");
         card.slotWeapon = CharSlot(card, "slotWeapon", InvCharSlotType.Weapon);
@@ -69,6 +74,10 @@ public static partial class MapScene
         slot.charItem = card;
         slot.icon = Ui.Field<Image>(slot, "icon");
         slot.slotName = Ui.Field<Text>(slot, "slotName");
+        // Named after its character too (slotWeapon of Mira is WeaponMira), so that a drag can aim at it.
+        NamedRow named = slot.gameObject.AddComponent<NamedRow>();
+        named.label = card.name;
+        named.prefix = type.ToString();
         return slot;
     }
 
@@ -137,6 +146,7 @@ public static partial class MapScene
         ware.gameObject.AddComponent<Button>().onClick.AddListener(ware.Click);
         ware.icon = Ui.Field<Image>(ware, "icon");
         ware.name = Ui.Field<Text>(ware, "name");
+        ware.gameObject.AddComponent<NamedRow>().label = ware.name;
         ware.costText = Ui.Field<Text>(ware, "costText");
         trade.itemUIPref = ware.gameObject;
         TradeCharIconUI buyer = Ui.Add<TradeCharIconUI>("Buyer", prefabs);

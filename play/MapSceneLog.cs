@@ -30,6 +30,7 @@ public static partial class MapScene
         entry.gameObject.AddComponent<Image>();
         entry.gameObject.AddComponent<Button>().onClick.AddListener(entry.Action);
         entry.itemText = Ui.Text("itemText", entry.transform);
+        entry.gameObject.AddComponent<NamedRow>().label = entry.itemText;
         log.uiLogItemPref = entry.gameObject;
     }
 

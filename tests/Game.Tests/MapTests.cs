@@ -41,7 +41,7 @@ public class MapTests
     }
 
     [Fact]
-    public void ATapOnARevealedSpotWalksTheHeroThereLiftingTheFog()
+    public void ATapOnARevealedSpotWalksTheHeroThereLiftingTheFogAndAPauseHoldsHim()
     {
         using (new GameDir())
         {
@@ -49,8 +49,12 @@ public class MapTests
             Vector3 road = new Vector3(0f, 0f, -5f);
             Assert.Equal(0, FogController.Instance.GetColorVertex(road).r);
             s.Do("click SpotEast");
+            s.Do("wait 0.5");
             s.Do("click PlayStop");
             Assert.False(Player.Instance.adventureData.playStopAdventure);
+            Vector3 paused = Hero;
+            s.Do("wait 2");
+            Assert.Equal(paused, Hero);
             s.Do("click PlayStop");
             string shown = s.Do("wait 4");
             Assert.Contains("+       Region: Eastern Fields", shown);
