@@ -114,7 +114,7 @@ public static partial class MainScene
         root.SetActive(true);
     }
 
-    /// <summary>The hub shown with the room: money and energy, the cabin, going out, the town's talk.</summary>
+    /// <summary>The hub shown with the room: money and energy, the cabin, going out, the town's talk; the cabin's ladder leads up to the deck.</summary>
     static void BuildTownBase(Transform room, KOI koi)
     {
         RinTownBase hub = Ui.Add<RinTownBase>("TownBase", room);
@@ -138,6 +138,9 @@ public static partial class MainScene
         hub.pRoomPanels = Ui.Obj("RoomPanels", hub.pRoom.transform);
         Ui.Button("LeaveCabin", hub.pRoomPanels.transform, hub.LeaveRoomB, "Leave the cabin");
         Ui.Button("Bed", hub.pRoomPanels.transform, koi.SleepWin.LaunchSleeper, "Sleep");
+        ClickableObject ladder = Ui.Add<ClickableObject>("DeckLadder", hub.pRoomPanels.transform);
+        ladder.objT = clickableType.ToDeck;
+        ladder.gameObject.AddComponent<BoxCollider>();
 
         TownManager town = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Town"), h).GetComponent<TownManager>();
         town.flowchart = town.gameObject.AddComponent<Fungus.Flowchart>();
@@ -282,6 +285,7 @@ public static partial class MainScene
         deck.select_prefab = Resources.Load<GameObject>("Prefabs/SelectTalker");
         deck.beginFlow = Ui.Add<Fungus.Flowchart>("DeckFlow", deck.transform);
         deck.beginFlow.storyPath = "Stories/Deck";
+        deck.beginFlow.gameObject.AddComponent<TheInvoker>();
         deck.cutScenes = Ui.Add<Fungus.SayDialog>("CutScenes", deck.transform);
         deck.npcTalk = Ui.Add<Fungus.SayDialog>("NpcTalk", deck.transform, false);
         foreach (Fungus.SayDialog d in new[] { deck.cutScenes, deck.npcTalk })
