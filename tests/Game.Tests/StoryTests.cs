@@ -102,24 +102,46 @@ public class StoryTests
 public class DeckTests
 {
     [Fact]
-    public void TheDeckCutsceneSpawnsItsActorsAndEndsOnTheBattleResult()
+    public void TheCabinLadderLeadsToTheDeckWhoseHatchLeadsToTheHoldWhereKaiJoins()
     {
         using (new GameDir())
         {
-            Session s = new Session("main");
-            eGenerator.Instance.CreateFirstCharacter();
-            RinTeamManager.Instance.AddTeamCharacter((Character)eMachine.Instance.charSlots_Player[0]);
-            WorldManager.Instance.EnterTheDeck();
-            s.Do("wait 1");
+            Session s = StoryTests.FirstEvent();
+            foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog", "click Exit", "wait 2", "click Cabin" })
+                s.Do(c);
+            s.Do("click DeckLadder");
+            s.Do("wait 2");
             Assert.Contains("StoryText: Hand over the cargo and nobody drowns!", s.Screen());
             Assert.Equal("Rin(Clone)", WorldManager.Instance.TheCrew[0].name);
             Assert.Equal(GameMode.SHIP_DECK, WorldManager.Instance.ReturnTo);
             s.Do("click SayDialog");
             s.Do("wait 1");
             Assert.NotEqual(Vector3.zero, ShipScenesManager.Instance.GetCharacterByName("rin").transform.localPosition);
-            eMachine.Instance.lastBattleWon = true;
+            Assert.Contains("StoryText: We barely held them off.", s.Do("click SayDialog"));
+            Assert.Contains("(Hatch)", s.Do("click SayDialog"));
+
+            s.Do("click Hatch");
+            s.Do("wait 2");
+            Assert.Contains("StoryText: The hold smells of tar", s.Screen());
+            Assert.Equal("", s.Do("click Crates")); // closed until the hold's story opens it
             s.Do("click SayDialog");
-            Assert.Contains("StoryText: They run! The deck is ours.", s.Screen());
+            Assert.Contains("StoryText: A stowaway!", s.Do("click Crates"));
+            s.Do("click SayDialog");
+            s.Do("click SayDialog");
+            Assert.Equal("Kai", RinTeamManager.Instance.inTeam[1].name);
+            s.Do("click Ladder");
+            s.Do("wait 2");
+            Assert.Equal("Kai(Clone)", WorldManager.Instance.TheCrew[1].name);
+            foreach (string c in new[] { "click SayDialog", "wait 1", "click SayDialog", "click SayDialog", "click Hatch", "wait 2", "click SayDialog" })
+                s.Do(c);
+            Assert.False(WorldManager.Instance.currentScene.canBeSearched); // Kai joins once
+            foreach (string c in new[] { "click Ladder", "wait 2", "click SayDialog", "wait 1", "click SayDialog", "click SayDialog", "click CabinDoor", "wait 2" })
+                s.Do(c);
+            Assert.Equal(GameMode.P_ROOM, WorldManager.currentGameMode);
+            s.Do("click Grind"); // the grind zone takes the taps, not the cabin
+            s.Do("click DeckLadder");
+            s.Do("wait 2");
+            Assert.True(WorldManager.Instance.currentScene == null);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
