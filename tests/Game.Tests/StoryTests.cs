@@ -109,6 +109,8 @@ public class DeckTests
             Session s = StoryTests.FirstEvent();
             foreach (string c in new[] { "click SayDialog", "click SayDialog", "click SayDialog", "click SayDialog", "click Refuse", "click SayDialog", "click Exit", "wait 2", "click Cabin" })
                 s.Do(c);
+            for (int i = 0; i < 2; i++)
+                eGenerator.Instance.CreateCompanion(Resources.Load<Character>("Rin/CharPrefs/deckhand")); // a full team before Kai
             s.Do("click DeckLadder");
             s.Do("wait 2");
             Assert.Contains("StoryText: Hand over the cargo and nobody drowns!", s.Screen());
@@ -128,10 +130,10 @@ public class DeckTests
             Assert.Contains("StoryText: A stowaway!", s.Do("click Crates"));
             s.Do("click SayDialog");
             s.Do("click SayDialog");
-            Assert.Equal("Kai", RinTeamManager.Instance.inTeam[1].name);
+            Assert.Equal("Kai", RinTeamManager.Instance.inTeam[3].name);
             s.Do("click Ladder");
             s.Do("wait 2");
-            Assert.Equal("Kai(Clone)", WorldManager.Instance.TheCrew[1].name);
+            Assert.Equal("Kai(Clone)", WorldManager.Instance.TheCrew[3].name);
             foreach (string c in new[] { "click SayDialog", "wait 1", "click SayDialog", "click SayDialog", "click Hatch", "wait 2", "click SayDialog" })
                 s.Do(c);
             Assert.False(WorldManager.Instance.currentScene.canBeSearched); // Kai joins once
