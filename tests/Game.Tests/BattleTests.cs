@@ -24,6 +24,27 @@ public class BattleTests
         });
     }
 
+    /// <summary>Rin with a bought boarding axe and a smoke bomb, a recruited deckhand (bare hands) and a corsair with a crafted cutlass.</summary>
+    static void Armed()
+    {
+        Character rin = (Character)eMachine.Instance.charSlots_Player[0];
+        rin.weapon = Item(eMachine.Instance.FindFreeInvWeapon(), "Weapons/boarding_axe", "lunge");
+        rin.device = Item(eMachine.Instance.FindFreeInvDevice(), "Device/smoke_bomb", "smoke_screen");
+        eGenerator.Instance.CreateCompanion(Resources.Load<Character>("Rin/CharPrefs/deckhand"));
+        eGenerator.Instance.CreateCompanion(Resources.Load<Character>("Rin/CharPrefs/corsair"));
+        Character corsair = (Character)eMachine.Instance.charSlots_Player[2];
+        corsair.weapon = Item((Weapon)eMachine.Instance.weaponSlots_Player[0], "Weapons/forged_cutlass", "cleave");
+        RinTeamManager.Instance.AddTeamCharacter((Character)eMachine.Instance.charSlots_Player[1]);
+        RinTeamManager.Instance.AddTeamCharacter(corsair);
+    }
+
+    static T Item<T>(T slot, string template, string action) where T : ItemBase
+    {
+        slot.eClone(Resources.Load<T>("Rin/InvPrefabs/" + template));
+        slot.actions.Add(Resources.Load<HeroDataModel.Action>("Rin/Actions/" + action));
+        return slot;
+    }
+
     static Session Zone()
     {
         Session s = new Session("main");
@@ -64,11 +85,11 @@ public class BattleTests
     }
 
     [Fact]
-    public void TheGrindZoneRefusesWithoutASectorAndRollsUntilABattleForOneEnergy()
+    public void TheGrindZoneRefusesWithoutASectorAndRollsUntilABattleForOneEnergyThatEveryItemFightsToItsReward()
     {
         using (new GameDir())
         {
-            Save(false, true);
+            Save(false, true, 10, Armed);
             Session s = Zone();
             Assert.Contains("charName: Rin", s.Screen());
             Assert.Contains("theText: No sector selected.", s.Do("click GrindButton"));
@@ -80,7 +101,19 @@ public class BattleTests
             Assert.Equal(9, SaveLoad.Energy);
             Assert.False(KOI.Instance.gZone.gameObject.activeSelf);
             Assert.Equal(2, BattleController.Instance.GetEnemies().Count);
-            Assert.Contains("heroName: Rin", s.Screen());
+            foreach (string name in new[] { "Rin", "Deckhand", "Corsair" })
+                Assert.Contains("heroName: " + name, s.Screen());
+
+            // Rin throws the smoke bomb once, then lunges; the bare-handed deckhand defends; the corsair cleaves.
+            string turn;
+            int rinTurns = 0;
+            for (int i = 0; i < 40 && (turn = PlayerTurn(s)) != null; i++)
+            {
+                if (turn == "Deckhand") s.Do("click Defend");
+                else Attack(s, turn == "Rin" && rinTurns++ == 0 ? "Device" : "Weapon");
+            }
+            Assert.True(SaveLoad.Coins > 5000);
+            Assert.Contains("completedThing: Sector cleared", s.Screen());
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
