@@ -15,7 +15,6 @@ public static partial class MainScene
         // The "start_battle" clip of the non-grayscale battle load (RunAnim) starts the fight halfway.
         transition.GetComponent<Animator>().AddClipEvent("start_battle", 0.5f, "MakeABattle");
         Ui.Add<BuffManager>("BuffManager", r);
-        machine.defaultWeapon = Resources.Load<Weapon>(BattleWeapons + "cutlass");
         machine.ClapDust = Resources.Load<GameObject>("Battle/Effects/clap_dust");
         machine.missEffect = Resources.Load<GameObject>("Battle/Effects/miss");
         machine.dustDefaultPrefab = Resources.Load<GameObject>("Battle/Effects/dust");
