@@ -187,13 +187,21 @@ public class BattleController : MonoSingleton<BattleController>
     }
 
     /// <summary>
-    /// Victory: the survivors strike the end pose, XP and loot are handed out and a grind sector
-    /// advances. Either way the game then leaves the battle through the world transition (NextTo
-    /// was set to ReturnTo when the battle began).
+    /// A fallen crew member is marked down (injured until sleep). Victory: the survivors strike the
+    /// end pose, XP and loot are handed out and a grind sector advances. Either way the game then
+    /// leaves the battle through the world transition (NextTo was set to ReturnTo when the battle
+    /// began).
     /// </summary>
     private IEnumerator FinishBattle()
     {
         currentActiveHero = null;
+        foreach (HeroController hc in playerHeroes)
+        {
+            if (hc.IsDead())
+            {
+                hc.hero.Hero.isDown = true;
+            }
+        }
         EMCH.lastBattleWon = playerWon;
         EMCH.ShowHidePControls(false);
         if (playerWon)

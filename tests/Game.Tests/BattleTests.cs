@@ -185,6 +185,31 @@ public class BattleTests
     }
 
     [Fact]
+    public void ALostBattleLeavesTheFallenInjuredAndOutOfTheTeamUntilSleep()
+    {
+        using (new GameDir())
+        {
+            Save(false, true);
+            Session s = Zone();
+            ((Character)eMachine.Instance.charSlots_Player[0]).HP_Base = 1; // Rin falls at the first hit
+            s.Do("click Shore");
+            GrindToBattle(s);
+            for (int i = 0; i < 20 && PlayerTurn(s) != null; i++)
+                s.Do("click Defend");
+            Assert.False(eMachine.Instance.lastBattleWon);
+            s.Do("click Leave");
+            s.Do("click Menu");
+            Assert.Contains("Label: injured", s.Screen());
+            Assert.Contains("theText: Rin is injured and needs a rest.", s.Do("click AddToTeam"));
+            s.Do("click Close");
+            foreach (string c in new[] { "click Cabin", "click Bed", "click Yes", "click WatchAd", "click Menu", "click AddToTeam" })
+                s.Do(c);
+            Assert.Equal("p_char01", SaveLoad.inTeam1);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
     public void TheDrillTeachesWeaponItemAndDefendOneControlAtATime()
     {
         using (new GameDir())

@@ -30,16 +30,13 @@ public class CrewTests
     }
 
     [Fact]
-    public void TheTeamTakesCrewFromTheRosterRefusesTheInjuredAndIsSaved()
+    public void TheTeamTakesCrewFromTheRosterAndIsSaved()
     {
         using (new GameDir())
         {
             Session s = Menu(Deckhand);
             Assert.Contains("charCount: 2/30", s.Screen());
             s.Do("click AddToTeam");
-            Slot(1).isDown = true;
-            Assert.Contains("theText: Deckhand is injured and needs a rest.", s.Do("click AddToTeam"));
-            Slot(1).isDown = false;
             s.Do("click AddToTeam");
             s.Do("click RemoveFromTeam");
             s.Do("click Info");
