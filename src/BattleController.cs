@@ -167,7 +167,8 @@ public class BattleController : MonoSingleton<BattleController>
             order.AddRange(enemyHeroes);
             foreach (HeroController hc in order)
             {
-                while (DeathAction)
+                // The drill's story block (a line not yet dismissed) holds the next turn as well.
+                while (DeathAction || (CombatTutorial.Inst != null && CombatTutorial.Inst.flowchart.HasExecutingBlocks()))
                 {
                     yield return null;
                 }

@@ -75,6 +75,11 @@ namespace Fungus
             return true;
         }
 
+        public virtual bool HasExecutingBlocks()
+        {
+            return running.Count > 0;
+        }
+
         public virtual void StopAllBlocks()
         {
             foreach (BlockRun run in new List<BlockRun>(running.Values))

@@ -230,6 +230,7 @@ public class BattleTests
             Assert.Contains("Defend is disabled", s.Do("click Defend"));
             s.Do("click Foe1");
             s.Do("click DoIt");
+            s.Do("wait 10");
             s.Do("click TutorDialog");
             Assert.Equal(1, CombatTutorial.Inst.tutorialState);
 
