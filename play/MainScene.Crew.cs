@@ -77,13 +77,20 @@ public static partial class MainScene
             Ui.Field<Text>(cards, stat);
         foreach (string art in new[] { "char_ico", "splasher", "show_stat", "show_element", "MagOrTech" })
             Ui.Field<Image>(cards, art);
-        Ui.Button("Hire", c, cards.HireChar, "Hire");
-        Ui.Button("Decline", c, cards.DeclineChar, "Decline");
+        // The drawn card's buttons: the draw's clip shows them, the hire's or the refusal's hides them.
+        GameObject drawn = Ui.Obj("DrawnCard", c, false);
+        Ui.Button("Hire", drawn.transform, cards.HireChar, "Hire");
+        Ui.Button("Decline", drawn.transform, cards.DeclineChar, "Decline");
+        cards.card_anim.AddClipActive("PirateCardGot", 0f, drawn, true);
+        cards.card_anim.AddClipActive("CardHire", 0f, drawn, false);
+        cards.card_anim.AddClipActive("CardRefuse", 0f, drawn, false);
 
         RinInvManager roster = Ui.Add<RinInvManager>("Roster", hub.transform, false);
         Ui.Button("OldRoster", hub.pRoomPanels.transform, roster.OpenThis, "Roster");
         Transform o = roster.transform;
-        roster.gameObject.AddComponent<Animator>().AddClipEvent("page_refresh", 0.2f, "PageUpdate");
+        Animator pages = roster.gameObject.AddComponent<Animator>();
+        pages.AddClipEvent("page_refresh", 0.2f, "PageUpdate");
+        pages.AddExit("page_refresh", 0.3f, "open");
         roster.char_count = Ui.Field<Text>(roster, "char_count");
         roster.current_page = Ui.Field<Text>(roster, "current_page");
         roster.the_content = Ui.Obj("RosterSlots", o).transform;
@@ -109,6 +116,9 @@ public static partial class MainScene
             slot.star_icons.Add(Ui.Add<Image>("Star" + (i + 1), slot.transform));
         slot.set_button = Ui.Button("Add", slot.transform, slot.AddToTeam);
         slot.set_button.gameObject.SetActive(false);
+        NamedRow row = slot.set_button.gameObject.AddComponent<NamedRow>();
+        row.label = slot.char_name;
+        row.prefix = "Add ";
         slot.btn_text = Ui.Text("Label", slot.set_button.transform);
         slot.isDownIcon = Ui.Obj("isDownIcon", slot.transform, false);
         return slot;

@@ -1,4 +1,6 @@
-// Stand-in for Unity's Animator: parameters, states, clip events and transitions registered as data.
+// Stand-in for Unity's Animator: parameters and states; what the controller and its clips hold is registered
+// as data: clip events, a clip's curve on an object's active state, state lengths with exit-time transitions,
+// and parameter transitions.
 using System;
 using System.Collections.Generic;
 
@@ -26,6 +28,7 @@ namespace UnityEngine
             public float time;
             public string method;
             public object arg;
+            public GameObject target;
         }
 
         private class StateData
@@ -88,10 +91,22 @@ namespace UnityEngine
 
         public void AddClipEvent(string state, float time, string method, object arg = null)
         {
+            AddEvent(state, time, method, arg, null);
+        }
+
+        // A curve of the state's clip on target's active state (m_IsActive): at time it is shown or hidden.
+        public void AddClipActive(string state, float time, GameObject target, bool active)
+        {
+            AddEvent(state, time, null, active, target);
+        }
+
+        private void AddEvent(string state, float time, string method, object arg, GameObject target)
+        {
             ClipEvent e = new ClipEvent();
             e.time = time;
             e.method = method;
             e.arg = arg;
+            e.target = target;
             StateData d = State(state);
             d.events.Add(e);
             d.events.Sort((a, b) => a.time.CompareTo(b.time));
@@ -162,7 +177,8 @@ namespace UnityEngine
                 if (e.time >= firedUpTo && e.time < stateTime)
                 {
                     firedUpTo = e.time + 1e-6f;
-                    gameObject.SendMessage(e.method, e.arg, SendMessageOptions.RequireReceiver);
+                    if (e.target != null) e.target.SetActive((bool)e.arg);
+                    else gameObject.SendMessage(e.method, e.arg, SendMessageOptions.RequireReceiver);
                 }
             }
             if (current != state || destroyed)

@@ -85,26 +85,37 @@ public class CrewTests
             s.Do("click Close");
             s.Do("click Cabin");
             s.Do("click PirateCards");
-            s.Do("click BuyCard");
+            Assert.DoesNotContain("<Decline>", s.Screen());
+            Assert.Contains("<Hire>", s.Do("click BuyCard"));
             Assert.Equal(4000, SaveLoad.Coins);
             CardShop shop = UnityEngine.Object.FindObjectOfType<CardShop>();
             Assert.Equal(shop.Starz.Count(star => star.activeSelf), shop.LastMadeChar.starz);
             Assert.Contains("+         charCount: Characters: 2/30", s.Do("click Hire"));
+            Assert.Contains("nothing named Decline", s.Do("click Decline"));
             string hired = shop.LastMadeChar.name;
             s.Do("click BuyCard");
             s.Do("click Decline");
+            Assert.Contains("nothing named Hire", s.Do("click Hire"));
             Assert.Equal(3500, SaveLoad.Coins);
             s.Do("click ShopBack");
             s.Do("click OldRoster");
             Assert.Contains("char_name: " + hired, s.Screen());
+            foreach (string page in new[] { "2", "3", "4", "5", "1" })
+            {
+                s.Do("click PageNext");
+                Assert.Contains("current_page: Page " + page + "/5", s.Do("wait 0.5"));
+            }
+            s.Do("click PagePrev");
+            Assert.Contains("current_page: Page 5/5", s.Do("wait 0.5"));
             s.Do("click PageNext");
-            Assert.Contains("-             char_name: " + hired, s.Do("wait 0.5"));
-            Assert.Contains("current_page: Page 2/5", s.Screen());
+            s.Do("wait 0.5");
+            s.Do("click Add " + hired);
 
             Assert.Contains("welcomeMessage: Welcome back, Ayla", new Session("main").Screen());
             Assert.Equal(3500, SaveLoad.Coins);
             Assert.Equal("Rin", Slot(0).name);
             Assert.Equal(hired, Slot(1).name);
+            Assert.Equal(Slot(1).charTag, SaveLoad.inTeam1);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
