@@ -85,11 +85,13 @@ public static partial class MainScene
             slot.magtechText = Ui.Text("magtechText", slot.magtechIcon.transform);
         }
 
-        // The zone prefab's buttons: each sector selects itself, Leave goes back to the ship.
+        // Leave closes the zone and its map and goes back to the ship (the zone shown saves first).
+        grind.backButton = Ui.Button("Leave", ui.transform, () => grind.gZoneManager.BackToBase(), "Back to the ship");
+        grind.backButton.onClick.AddListener(grind.CloseGrind);
+        // The zone prefab's buttons: each sector selects itself.
         GrindZoneManager zone = Resources.Load<GameObject>("Battle/Zones/coast").GetComponent<GrindZoneManager>();
         foreach (GrindSector sector in zone.sectorList)
             sector.GetComponent<Button>().onClick.AddListener(sector.SetThisActive);
-        zone.transform.Find("Leave").GetComponent<Button>().onClick.AddListener(zone.BackToBase);
         grind.gZoneList.Add(zone);
     }
 

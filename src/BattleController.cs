@@ -188,10 +188,10 @@ public class BattleController : MonoSingleton<BattleController>
     }
 
     /// <summary>
-    /// A fallen crew member is marked down (injured until sleep). Victory: the survivors strike the
-    /// end pose, XP and loot are handed out and a grind sector advances. Either way the game then
-    /// leaves the battle through the world transition (NextTo was set to ReturnTo when the battle
-    /// began).
+    /// A fallen crew member is marked down (injured until sleep) and leaves the team. Victory: the
+    /// survivors strike the end pose, XP and loot are handed out and a grind sector advances. Either
+    /// way the game then leaves the battle through the world transition (NextTo was set to ReturnTo
+    /// when the battle began).
     /// </summary>
     private IEnumerator FinishBattle()
     {
@@ -231,6 +231,8 @@ public class BattleController : MonoSingleton<BattleController>
                 GrindZoneManager.Instance.ProgressCurrent();
             }
         }
+        // The team drops its fallen and the grind zone's slots are redrawn.
+        RinTeamManager.Instance.ComplexUpdate();
         yield return new WaitForSeconds(4f);
         WorldManager.Instance.WorldTransition.StartLoading();
     }

@@ -104,14 +104,19 @@ public class BattleTests
             foreach (string name in new[] { "Rin", "Deckhand", "Corsair" })
                 Assert.Contains("heroName: " + name, s.Screen());
 
-            // Rin throws the smoke bomb once, then lunges; the bare-handed deckhand defends; the corsair cleaves.
+            // Rin throws the smoke bomb once, then lunges; the bare-handed deckhand slashes; the corsair cleaves.
             string turn;
             int rinTurns = 0;
+            bool deckhandHit = false;
             for (int i = 0; i < 40 && (turn = PlayerTurn(s)) != null; i++)
             {
-                if (turn == "Deckhand") s.Do("click Defend");
-                else Attack(s, turn == "Rin" && rinTurns++ == 0 ? "Device" : "Weapon");
+                List<BattleHero> foes = BattleController.Instance.GetEnemies().Select(foe => foe.hero).ToList();
+                float hp = foes.Sum(foe => foe.HP_Cur);
+                Attack(s, turn == "Rin" && rinTurns++ == 0 ? "Device" : "Weapon");
+                s.Do("wait 2");
+                if (turn == "Deckhand") deckhandHit |= foes.Sum(foe => foe.HP_Cur) < hp;
             }
+            Assert.True(deckhandHit);
             Assert.True(SaveLoad.Coins > 5000);
             Assert.Contains("completedThing: Sector cleared", s.Screen());
             Assert.Equal(0, Engine.ExceptionCount);
@@ -197,7 +202,13 @@ public class BattleTests
             for (int i = 0; i < 20 && PlayerTurn(s) != null; i++)
                 s.Do("click Defend");
             Assert.False(eMachine.Instance.lastBattleWon);
+            s.Do("wait 1");
+            Assert.DoesNotContain("charName: Rin", s.Screen());
+            Assert.Contains("GrindButton is disabled", s.Do("click GrindButton"));
+            Assert.Equal(9, SaveLoad.Energy);
             s.Do("click Leave");
+            s.Do("wait 3");
+            Assert.DoesNotContain("<Shore>", s.Screen());
             s.Do("click Menu");
             Assert.Contains("Label: injured", s.Screen());
             Assert.Contains("theText: Rin is injured and needs a rest.", s.Do("click AddToTeam"));
