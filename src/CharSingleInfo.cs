@@ -78,9 +78,7 @@ public class CharSingleInfo : MonoBehaviour
         }
 
         forInfo.SoftUpdate();
-        // The S-stones panel works on the character it was opened for, so it closes; its button
-        // follows the upgrades left to the character shown.
-        statUpper.CloseUM();
+        // The S-stones button follows the upgrades left to the character shown.
         statUpper.opencloseUM.interactable = character.CanUpgrade();
     }
 
@@ -128,6 +126,8 @@ public class CharSingleInfo : MonoBehaviour
         {
             i = crew.Count - 1;
         }
+        // The S-stones panel works on the character it was opened for, so it closes.
+        statUpper.CloseUM();
         GetPrivateInfo(crew[i]);
     }
 

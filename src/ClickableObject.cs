@@ -40,8 +40,7 @@ public class ClickableObject : MonoBehaviour
     /// <summary>
     /// Actors (NPC, Crew, InTeam) that can speak become the selected actor and open the talk
     /// confirmation window, which refuses an actor without NPC data (not a crew member).
-    /// Exit leaves the scene, ExitPlus changes to nextScene, ToDeck (while the room takes taps,
-    /// RinTownBase.GuiSelectionAvailabe) and ToRoom travel there,
+    /// Exit leaves the scene, ExitPlus changes to nextScene, ToDeck and ToRoom travel there,
     /// Reward opens the chest, SeachItem runs the search block while search is allowed, GrindZone
     /// opens the grind map. The other types do nothing on a tap.
     /// </summary>
@@ -73,10 +72,7 @@ public class ClickableObject : MonoBehaviour
                 wm.currentScene.ChangeScene(nextScene);
                 break;
             case clickableType.ToDeck:
-                if (RinTownBase.GuiSelectionAvailabe)
-                {
-                    wm.StartDeck();
-                }
+                wm.StartDeck();
                 break;
             case clickableType.ToRoom:
                 wm.BackToRoom();

@@ -49,7 +49,7 @@ public class QuickCharSlot : MonoBehaviour
 
     public void CharUpdate()
     {
-        // An empty call (RinInvManager past the end of the roster) clears the slot.
+        // A slot without a character is hidden.
         gameObject.SetActive(c_implanted != null);
         if (c_implanted == null)
         {

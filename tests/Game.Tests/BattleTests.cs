@@ -24,7 +24,10 @@ public class BattleTests
         });
     }
 
-    /// <summary>Rin with a bought boarding axe and a smoke bomb, a recruited deckhand (bare hands) and a corsair with a crafted cutlass.</summary>
+    /// <summary>
+    /// Rin with copies of the market's boarding axe and smoke bomb, a deckhand (bare hands) and a corsair with a copy of
+    /// the workshop's cutlass: each item's data put in a free slot, as a purchase or a craft puts it.
+    /// </summary>
     static void Armed()
     {
         Character rin = (Character)eMachine.Instance.charSlots_Player[0];
@@ -85,7 +88,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void TheGrindZoneRefusesWithoutASectorAndRollsUntilABattleForOneEnergyThatEveryItemFightsToItsReward()
+    public void EveryKindOfArmFightsAGrindBattleToItsReward()
     {
         using (new GameDir())
         {

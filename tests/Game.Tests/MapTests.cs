@@ -115,10 +115,10 @@ public class MapTests
 
             Map();
             Assert.Equal(5f, Hero.x, 1);
-            Assert.Equal(0, Engine.ExceptionCount);
             Session title = new Session("map");
             title.Do("click Exit");
             Assert.True(title.Quit);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 }

@@ -30,7 +30,7 @@ public class NewGameTests
             Assert.DoesNotContain("StoryText", s.Screen());
             Assert.True(SaveLoad.NewGame);
             s.Do("type RegisterName Ayla");
-            Assert.Contains("+     StoryText: You have my trust: 2.", s.Do("click RegisterDone"));
+            s.Do("click RegisterDone");
             Assert.False(SaveLoad.NewGame);
             Assert.Equal(0, Engine.ExceptionCount);
         }

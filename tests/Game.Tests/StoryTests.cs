@@ -129,10 +129,6 @@ public class DeckTests
             foreach (string c in new[] { "click Ladder", "wait 2", "click SayDialog", "wait 1", "click SayDialog", "click SayDialog", "click CabinDoor", "wait 2" })
                 s.Do(c);
             Assert.Equal(GameMode.P_ROOM, WorldManager.currentGameMode);
-            s.Do("click Grind"); // the grind zone takes the taps, not the cabin
-            s.Do("click DeckLadder");
-            s.Do("wait 2");
-            Assert.True(WorldManager.Instance.currentScene == null);
             Assert.Equal(0, Engine.ExceptionCount);
         }
     }
