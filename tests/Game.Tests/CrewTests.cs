@@ -100,7 +100,10 @@ public class CrewTests
             s.Do("click ShopBack");
             s.Do("click OldRoster");
             Assert.Contains("char_name: " + hired, s.Screen());
-            foreach (string page in new[] { "2", "3", "4", "5", "1" })
+            s.Do("click PageNext");
+            Assert.Contains("-             char_name: " + hired, s.Do("wait 0.5"));
+            Assert.Contains("current_page: Page 2/5", s.Screen());
+            foreach (string page in new[] { "3", "4", "5", "1" })
             {
                 s.Do("click PageNext");
                 Assert.Contains("current_page: Page " + page + "/5", s.Do("wait 0.5"));
