@@ -235,8 +235,6 @@ public static partial class MainScene
         foreach (string recipe in new[] { "ForgedCutlass", "ForgedPistol" })
             craft.wPrefabs.Add(Resources.Load<GameObject>("Rin/Crafts/" + recipe).GetComponent<CraftInfo>());
         craft.thePlatform = Ui.Obj("Platform", c).transform;
-        // The recipe on the platform when the screen first opens; the first pick replaces it.
-        craft.currentPref = Object.Instantiate(craft.wPrefabs[0].gameObject, craft.thePlatform);
 
         craft.lockerObj = Ui.Text("Lock", c, "Locked: you have no blueprint of this weapon.").gameObject;
         craft.lockerResObj = Ui.Obj("lockerResObj", c);

@@ -140,12 +140,12 @@ public class AttackController : MonoBehaviour
 
     /// <summary>
     /// Shows each queued message for one second in turn, hiding the stat message after each.
-    /// showTextEffs must stay unchanged until this finishes, because List&lt;T&gt; enumeration
-    /// throws if the list is modified mid-loop.
+    /// It walks a copy of showTextEffs taken when it starts, so the list may be rebuilt for the
+    /// next target meanwhile.
     /// </summary>
     public virtual IEnumerator ShowThings(GameObject whereToShow)
     {
-        foreach (var t in showTextEffs)
+        foreach (var t in showTextEffs.ToArray())
         {
             var theHUD = whereToShow.GetComponent<HeroController>().hud;
             theHUD.statMessage.gameObject.SetActive(true);

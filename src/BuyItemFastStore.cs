@@ -100,8 +100,8 @@ public class BuyItemFastStore : MonoBehaviour
 
 	/// <summary>
 	/// Pools every action from the database groups whose type name is in SuitableTypes and picks
-	/// one at random. Returns null when `where` already holds an action of that name, or holds a
-	/// null entry.
+	/// one at random. Returns null when no group offers an action, when `where` already holds an
+	/// action of that name, or when it holds a null entry.
 	/// </summary>
 	public HeroDataModel.Action CreateRandomAction(List<string> SuitableTypes, List<HeroDataModel.Action> where)
 	{
@@ -122,6 +122,9 @@ public class BuyItemFastStore : MonoBehaviour
 			}
 		}
 		HeroDataModel.Action actionToReturn = null;
+		if (ToReturn.Count == 0) {
+			return null;
+		}
 		int randomId = UnityEngine.Random.Range (0, ToReturn.Count);
 		bool hasSame = true;
 		foreach (HeroDataModel.Action ac in where)

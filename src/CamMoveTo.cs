@@ -26,9 +26,11 @@ public class CamMoveTo : MonoBehaviour
 			target = null;
 			return;
 		}
-		// Arrival needs an exact match of position and rotation. Once reached, the target is
-		// cleared and InstallRender decides whether the camera keeps rendering.
-		if (transform.position == target.transform.position && transform.rotation == target.transform.rotation) {
+		// Arrival needs an exact match of position; the camera then takes the target's rotation.
+		// Once reached, the target is cleared and InstallRender decides whether the camera keeps
+		// rendering.
+		if (transform.position == target.transform.position) {
+			transform.rotation = target.transform.rotation;
 			target = null;
 			controlFrame.InstallRender ();
 		} else {

@@ -305,8 +305,6 @@ public class CraftWeapons : MonoBehaviour
 
         CheckUnlock(wPrefabs[cureentID]);
 
-        SetStars(1);
-
         MakeRandomName();
 
         if (currentPref != null)
@@ -315,6 +313,8 @@ public class CraftWeapons : MonoBehaviour
         currentPref = Instantiate(wPrefabs[cureentID].gameObject, thePlatform);
         currentPref.transform.localPosition = new Vector3(0, 0, 0);
         currentPref.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        // SetStars counts the costs of currentPref, so it follows Instantiate too.
+        SetStars(1);
         // ResetItems reads the baseAction of the new currentPref, so it must follow Instantiate.
         ResetItems();
 
@@ -327,7 +327,7 @@ public class CraftWeapons : MonoBehaviour
             Debug.LogError("No CraftInfo component on the object!");
         }
 
-        // SetStars ran before the new prefab existed, so slots and costs are recounted here for
+        // ResetItems emptied the slots after SetStars, so slots and costs are recounted here for
         // the new weapon.
         UpdateSlotPerStars();
         RefreshResData();

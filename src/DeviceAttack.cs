@@ -29,12 +29,8 @@ public class DeviceAttack : AttackController
         yield return new WaitForSeconds(0.2f);
         
         animator.SetInteger("AnimID", 2);
-        // ChargeDevice sets targetPosition and projSpeed only when a weapon is equipped. Otherwise
-        // both keep their earlier values.
-        if (weapon != null)
-        {
-            ChargeDevice();
-        }
+        // ChargeDevice sets targetPosition and projSpeed, with or without a weapon equipped.
+        ChargeDevice();
 
         CasterEffect();
         if (weapon != null && effectsCAST != null)

@@ -57,14 +57,11 @@ public class Grind_Icon : MonoBehaviour
     }
 
     /// <summary>
-    /// This only ever hides the icon. A later call never turns it back on.
+    /// Hides the icon, or shows it again once its conditions hold.
     /// </summary>
     public void IconUpdate()
     {
-        if (!CheckConditions())
-        {
-            gameObject.SetActive(false);
-        }
+        gameObject.SetActive(CheckConditions());
     }
 
     void Start()

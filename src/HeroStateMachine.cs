@@ -131,12 +131,13 @@ public class HeroStateMachine : MonoBehaviour {
 
 
 	/// <summary>
-	/// Once no enemies remain, player fighters switch to WON. The bar grows by SPD/2 per second, so
-	/// SPD 4 with max_cooldown 10 fills in 5 s. It is reset only in ZeroState.
+	/// Once no opponents remain, a fighter switches to WON and its bar stops. The bar grows by
+	/// SPD/2 per second, so SPD 4 with max_cooldown 10 fills in 5 s. It is reset only in ZeroState.
 	/// </summary>
 	void UpgradeProgressBar(){
-		if ((BSM.Enemies_InBattle.Count == 0)&&(isPlayer)) {
+		if ((isPlayer ? BSM.Enemies_InBattle : BSM.Players_InBattle).Count == 0) {
 			currentState = TurnState.WON;
+			return;
 		}
 		
 		if (BSM.CanProgress) {

@@ -182,8 +182,9 @@ public class InvCharSlot : MonoBehaviour, IDropHandler,IBeginDragHandler, IDragH
 
     public void OnDrag(PointerEventData data)
     {
-        // The weapon slot never creates a drag icon, so there is nothing to move.
-        if (slotType == InvCharSlotType.Weapon)
+        // The weapon slot never creates a drag icon, nor does an empty second slot, so there is
+        // nothing to move. Unity's == null is also true for the icon of an earlier drag.
+        if (slotType == InvCharSlotType.Weapon || rectDragIcon == null)
         {
             return;
         }

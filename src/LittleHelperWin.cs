@@ -27,13 +27,13 @@ public class LittleHelperWin : MonoBehaviour {
 
     public void ClearData()
     {
-        title.text = string.Empty;
-        desc_category.text = string.Empty;
-        subtitle.text = string.Empty;
-        desc_detail.text = string.Empty;
-        Req_text.text = string.Empty;
-        Add_text.text = string.Empty;
-        ReqHint.text = string.Empty;
+        if (title != null) title.text = string.Empty;
+        if (desc_category != null) desc_category.text = string.Empty;
+        if (subtitle != null) subtitle.text = string.Empty;
+        if (desc_detail != null) desc_detail.text = string.Empty;
+        if (Req_text != null) Req_text.text = string.Empty;
+        if (Add_text != null) Add_text.text = string.Empty;
+        if (ReqHint != null) ReqHint.text = string.Empty;
     }
 
     public void CloseThis()

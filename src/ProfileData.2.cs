@@ -283,7 +283,6 @@ public class ProfileData : MonoBehaviour {
 	public void UpdateSaveData(ref SaveItem saveItem) {
 		saveItem.regionName = Player.Instance.adventureData.currentRegion;
 		saveItem.date = DateTime.Now.ToString();
-		saveItem.corruption = 0;
 		saveItem.gameType = "";
 		saveItem.globalVars.SaveVars();
 		Transform player = Player.Instance.transform;

@@ -356,6 +356,7 @@ public class S_Trader
 
 	public void SellConsumable(S_Consumable consum)
 	{
+		RemoveConsumable(consum);
 		playerInventory.AddConsumable(consum, 1);
 	}
 }

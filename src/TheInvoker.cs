@@ -348,7 +348,7 @@ public class TheInvoker : MonoBehaviour
 
     public void CreateCertainActorNPC(Actor aChar, Sprite aNewFace, Flowchart aNewChart, string aZone, string aBlock, string aNewName)
     {
-        WorldManager.Instance.CreateActorPlus(aChar, aZone, aNewName, aNewChart, string.Empty, aNewFace, false);
+        WorldManager.Instance.CreateActorPlus(aChar, aZone, aNewName, aNewChart, aBlock, aNewFace, false);
     }
 
     public void CreateActorNPC(string aName, string aZone, string aBlock, string aNewName)

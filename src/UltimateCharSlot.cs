@@ -125,7 +125,8 @@ public class UltimateCharSlot : MonoBehaviour
 		SetHireDestoneButtons();
 		
 		// Cards without a Fire button show down and in-team state. Cards with one hide Fire for
-		// current team members, and FireCharacter reads that hidden state as "in team".
+		// current team members and show it for the others, and FireCharacter reads that hidden
+		// state as "in team".
 		if (Fire == null)
 		{
 			StatusUpdate();
@@ -137,6 +138,12 @@ public class UltimateCharSlot : MonoBehaviour
 				Fire.gameObject.SetActive(false);
 				if (inTheTeam != null)
 					inTheTeam.gameObject.SetActive(true);
+			}
+			else
+			{
+				Fire.gameObject.SetActive(true);
+				if (inTheTeam != null)
+					inTheTeam.gameObject.SetActive(false);
 			}
 		}
 	}

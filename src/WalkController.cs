@@ -55,8 +55,6 @@ public class WalkController : MonoBehaviour
 
     public IEnumerator MoveToTarget(MovementType movementType, float movementDelay, Vector3 target, float speed, float height)
     {
-        movementType = MovementType.WALK;
-
         yield return new WaitForSeconds(0.2f);
 
         int animationId = movementType == MovementType.LEAP ? jumpAnimationId : walkAnimationId;

@@ -115,7 +115,9 @@ public class BonusCardsManager
     private CardBonus GetRandomCard(CardBonus[] cards)
     {
         // The int overload of Random.Range excludes its max, so the index stays within
-        // 0..Length-1.
+        // 0..Length-1. A colour with no card to offer gives null.
+        if (cards.Length == 0)
+            return null;
         int rndIndex = Random.Range(0, cards.Length);
         return cards[rndIndex];
     }
