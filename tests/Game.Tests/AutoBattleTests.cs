@@ -26,6 +26,22 @@ public class AutoBattleTests
     }
 
     [Fact]
+    public void TheEnemiesWinOnceThePlayersAreDown()
+    {
+        using (new GameDir())
+        {
+            new Session("autobattle");
+            HeroStateMachine[] fighters = Object.FindObjectsOfType<HeroStateMachine>();
+            foreach (HeroStateMachine f in fighters)
+                if (f.isPlayer) f.TakeDamage(f.hero.curHP);
+            Engine.Run(20f);
+            foreach (HeroStateMachine f in fighters)
+                Assert.Equal(f.isPlayer ? HeroStateMachine.TurnState.DOWN : HeroStateMachine.TurnState.WON, f.currentState);
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+    }
+
+    [Fact]
     public void AFighterWhoseTargetFellWhileItWaitedChoosesAgain()
     {
         using (new GameDir())

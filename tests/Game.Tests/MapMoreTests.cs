@@ -12,6 +12,7 @@ public class MapMoreTests
         {
             Session s = MapTests.Map();
             s.Do("click OpenBag");
+            Assert.Equal("", s.Do("drag DevMagWorldSlayer BagList"));
             string shown = s.Do("drag DragIcon WeaponWorldSlayer");
             Assert.Contains("+             slotName: Hunting bow", shown);
             Assert.Contains("+             name: Iron sword", shown);

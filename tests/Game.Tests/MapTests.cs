@@ -92,11 +92,13 @@ public class MapTests
             Session s = Map();
             s.Do("click SpotEast");
             s.Do("wait 4");
+            ProfileData.Instance.UpdateCorruption(5);
             s.Do("click Files");
             s.Do("click Slot2");
             s.Do("click FileSave");
             s.Do("click Rewrite");
             Assert.Contains("textPlaceDate: east(", s.Screen());
+            Assert.Contains("textCorruption: Corruption - 5", s.Screen());
             s.Do("click AutoSave");
             Assert.Contains("<FileSave> (disabled)", s.Screen());
             s.Do("click FileClose");
