@@ -88,11 +88,11 @@ public class CraftWeapons : MonoBehaviour
     }
 
     /// <summary>
-    /// Destroys the whole screen, so entering again needs a new instance.
+    /// Hides the whole screen; entering again shows it with the recipe last picked.
     /// </summary>
     public void ExitCraftMode()
     {
-        Destroy(this.gameObject);
+        this.gameObject.SetActive(false);
         NewPrivateRoom.EnterTheRoom();
         MusicController.Instance.PlayTown();
     }

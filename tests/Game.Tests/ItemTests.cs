@@ -124,6 +124,8 @@ public class ItemTests
             s.Do("click NextRecipe");
             Assert.Contains("Lock: Locked: you have no blueprint of this weapon.", s.Screen());
             Assert.Equal("DoCraft is disabled", s.Do("click DoCraft"));
+            s.Do("click ExitCraft");
+            Assert.Contains("<DoCraft> (disabled)", s.Do("click Workshop"));
 
             new Session("main");
             Weapon made = (Weapon)eMachine.Instance.weaponSlots_Player[0];
