@@ -182,7 +182,7 @@ public class AdventureData {
 			}
 			else return;
 		}
-		else {
+		else if (hit.collider != null) {
 			m_TargetPosition = hit.point;
 			m_DirVelocity = m_TargetPosition - m_Transform.position;
 			m_DirVelocity.Normalize();
@@ -217,7 +217,7 @@ public class AdventureData {
 			}
 			else return;
 		}
-		else {
+		else if (hit.collider != null) {
 			m_AimPosition = hit.point;
 			if (!CheckLayer() || !CheckRegion()) {
 				return;
@@ -259,7 +259,7 @@ public class AdventureData {
 			}
 			else return;
 		}
-		else {
+		else if (hit.collider != null) {
 			m_TargetPosition = hit.point;
 			m_DirVelocity = m_TargetPosition - m_Transform.position;
 			m_DirVelocity.Normalize();

@@ -127,7 +127,7 @@ public class CameraDirector : MonoBehaviour {
   }
 
   public void ZoomTo(float zoomQ) {
-    Camera.current.fieldOfView = zoomQ;
+    Camera.main.fieldOfView = zoomQ;
   }
 
   public void BattleShooting(GameObject actor){

@@ -69,7 +69,7 @@ public class GrindSector : MonoBehaviour
 
     /// <summary>
     /// Every event whose conditions pass gets its own roll; a hit sets NextTo to BATTLE, and a later
-    /// hit replaces an earlier one of its kind (scene or battle).
+    /// hit replaces an earlier one, so a battle, listed after the scenes, wins over a scene.
     /// </summary>
     public void ChooseYourEnemy()
     {
@@ -109,6 +109,7 @@ public class GrindSector : MonoBehaviour
                 else
                 {
                     KOI.Instance.gZone.currentEvent = cEvent.GetComponent<HeroesContainer>();
+                    KOI.Instance.gZone.currentScene = null;
                     WorldManager.Instance.NextTo = GameMode.BATTLE;
                 }
             }

@@ -325,7 +325,7 @@ public class GrindZone : MonoBehaviour
         }
 
         // Leftovers from the previous attempt are removed before the new roll.
-        if (modEvent != null) Destroy(modEvent);
+        if (modEvent != null) Destroy(modEvent.gameObject);
         if (WorldManager.Instance.currentScene != null) Destroy(WorldManager.Instance.currentScene);
         currentEvent = null;
         currentScene = null;

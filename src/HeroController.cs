@@ -369,6 +369,9 @@ public class HeroController : MonoBehaviour {
             return;
         }
         HeroDataModel.Action action = hero.battleSkill.skill.actions[index];
+        if (!hero.IsActionAvailable(action)) {
+            return;
+        }
         attack = ActionManager.SelectAttack(this, null, action);
         attack.SetTargets(GetTarget());
     }
@@ -381,14 +384,16 @@ public class HeroController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Weapon actions are always considered. Mages add magic and everyone else adds device actions;
-    /// skill actions are added for all. Only actions the hero can currently afford are kept.
+    /// Weapon actions are considered when a weapon is equipped. Mages add magic and everyone else
+    /// adds device actions; skill actions are added for all. Only actions the hero can currently afford are kept.
     /// </summary>
     public void SelectHeroRandomAction() {
         var actions = new List<HeroDataModel.Action>();
-        foreach (var action in hero.Hero.weapon.actions) {
-            if (hero.IsActionAvailable(action)) {
-                actions.Add(action);
+        if (hero.Hero.weapon != null) {
+            foreach (var action in hero.Hero.weapon.actions) {
+                if (hero.IsActionAvailable(action)) {
+                    actions.Add(action);
+                }
             }
         }
         if (hero.Hero.isMage && hero.Hero.magic != null) {

@@ -589,7 +589,7 @@ public class HeroStateMachine : MonoBehaviour {
 
 	void MakeHitEffect(){
 		
-		if (BSM.PerformList[0].choosenAttack.damageEffect.gameObject != null){
+		if (BSM.PerformList[0].choosenAttack.damageEffect != null){
 			// Hit height is the hand's world y plus anim_attac_fix, added to the target's y. A
 			// hand at 1.8 with fix -1 spawns the effect 0.8 above the target.
 			heightAtt = mainHand.transform.position.y + weapon.anim_attac_fix;
@@ -601,7 +601,7 @@ public class HeroStateMachine : MonoBehaviour {
 
 	void MakeDeviceHitEffect(){
 
-		if (BSM.PerformList[0].choosenAttack.damageEffect.gameObject != null){
+		if (BSM.PerformList[0].choosenAttack.damageEffect != null){
 			effectsDMG = Instantiate (BSM.PerformList[0].choosenAttack.damageEffect.gameObject) as GameObject;
 			effectsDMG.transform.position = new Vector3 (TargetToAttack.transform.position.x, TargetToAttack.transform.position.y + 2.5f, TargetToAttack.transform.position.z);
 		}
@@ -609,7 +609,7 @@ public class HeroStateMachine : MonoBehaviour {
 
 	void MakeMagicHitEffect(){
 		
-		if (BSM.PerformList[0].choosenAttack.damageEffect.gameObject != null){
+		if (BSM.PerformList[0].choosenAttack.damageEffect != null){
 			effectsDMG = Instantiate (BSM.PerformList[0].choosenAttack.damageEffect.gameObject) as GameObject;
 			effectsDMG.transform.position = targetPosition;
 		}

@@ -205,6 +205,7 @@ public class RecieverWindow : MonoBehaviour
 
         coins_got.text = reward_coins.ToString();
         tokens_got.text = reward_tokens.ToString();
+        pop_got.text = reward_pop.ToString();
 
     }
 }

@@ -146,8 +146,9 @@ void Start () {
         float x_rand = 0.0f; //Only do from ahead
         float z_rand = UnityEngine.Random.Range(-1.0f, 1.0f);
         float y_rand = UnityEngine.Random.Range(0.0f, 1.0f);
-        RunnerUpdate(Char);
+        SetFocus(Char);
         RunnerSetX(x_rand, z_rand, y_rand, false, false);
+        RunnerUpdate(Char);
     }
     public void ShowSideRandom(bool hero_side) {
         float x_rand = UnityEngine.Random.Range(-1.0f, 1.0f);

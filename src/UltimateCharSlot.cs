@@ -96,7 +96,7 @@ public class UltimateCharSlot : MonoBehaviour
 		if (StarzController != null)
 			StarzController.SetStars(innerChar.starz);
 		
-		if (WeaponIcon != null) 
+		if (WeaponIcon != null && WeaponName != null) 
 			if (innerChar.weapon != null) {
 			WeaponIcon.sprite = innerChar.weapon.icon;
 			WeaponName.text = innerChar.weapon.name;

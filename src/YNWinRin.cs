@@ -117,7 +117,7 @@ public class YNWinRin : MonoBehaviour {
 	{
 		char_container = inChar;
 
-		destone_warning.SetActive(false);
+		if (destone_warning != null) destone_warning.SetActive(false);
 
 		gameObject.SetActive (true);
 		gameObject.GetComponent<Animator>().Play("show");

@@ -78,12 +78,12 @@ public class BonusCardsManager
         return GetCards(purpleCards, haveArmy, currentCards);
     }
     /// <summary>
-    /// Keeps unused cards with conditionMin &lt;= currentCards &lt; conditionMax. Example: min 2
-    /// and max 5 match counts 2, 3 and 4.
+    /// Keeps unused cards with conditionMin &lt;= currentCards &lt; conditionMax, and army-only cards
+    /// only when haveArmy. Example: min 2 and max 5 match counts 2, 3 and 4.
     /// </summary>
     public CardBonus[] GetCards(CardBonus[] cards, bool haveArmy, int currentCards)
     {
-        return cards.Where(x => !x.IsBeingUsed() && x.conditionMin <= currentCards && currentCards < x.conditionMax).ToArray();
+        return cards.Where(x => !x.IsBeingUsed() && (haveArmy || !x.needArmy) && x.conditionMin <= currentCards && currentCards < x.conditionMax).ToArray();
     }
 
     //Возращает сформированный Дек. Формирует 5 Deck: RGBYP

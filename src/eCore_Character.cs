@@ -87,7 +87,7 @@ public class Character : ScriptableObject {
     public List<CharacterParam> levelUpParams;
     /// <summary>
     /// Thresholds for GetLevel. Example: xp 150 gives level 2, because the first threshold above
-    /// 150 is 200 at index 1.
+    /// 150 is 200 at index 1; xp of 2000 or more gives the top level, 8.
     /// </summary>
     public static List<int> levelsXp = new List<int>() { 100, 200, 300, 400, 500, 1000, 2000 };
     private HeroExpirience heroXp;
@@ -526,16 +526,17 @@ public class Character : ScriptableObject {
     public int GetXpToNextLevel()
     {
         int currLvl = GetLevel();
-        if (currLvl < levelsXp.Count)
+        if (currLvl <= levelsXp.Count)
         {
-            return levelsXp[currLvl] - HeroXp.xp;
+            return levelsXp[currLvl - 1] - HeroXp.xp;
         }
         return 0;
     }
 
     public int GetLevel()
     {
-        return levelsXp.FindIndex(x => x > HeroXp.xp) + 1;
+        int next = levelsXp.FindIndex(x => x > HeroXp.xp);
+        return (next == -1 ? levelsXp.Count : next) + 1;
     }
 
     /// <summary>

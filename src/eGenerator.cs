@@ -86,6 +86,12 @@ public class eGenerator : MonoBehaviour
     {
         RefreshLastCreated();
         Character nRin = eMachine.Instance.FindFreeCharacter();
+        // A null result means the roster has no free slot.
+        if (nRin == null)
+        {
+            WorldManager.Instance.WorldMessageAny(LocModule.Lm.db.wmRosterIsFull, MessageTypeWin.ERROR);
+            return;
+        }
         nRin.eClone(theChar);
 
         if(theChar.weapon != null)

@@ -10,6 +10,8 @@ public class AutoBattleTests
         {
             Session s = new Session("autobattle");
             Assert.Contains("Raider: HP 40/40 PROCESS", s.Screen());
+            foreach (HeroStateMachine f in Object.FindObjectsOfType<HeroStateMachine>())
+                if (!f.isPlayer) f.hero.attackList.ForEach(attack => attack.damageEffect = null); // hits without an effect
             s.Do("wait 60");
             Assert.Contains("Raider: HP 0/40 DOWN", s.Screen());
             Assert.Contains("Brute: HP 0/55 DOWN", s.Screen());

@@ -267,8 +267,18 @@ public class BattleTests
                 Attack(s, "Weapon");
             Assert.Contains("completedThing: Sector cleared", s.Screen());
             Assert.True(WorldManager.Instance.CheckGlobalStrigger("learned_battle"));
+            s.Do("click CloseRewards");
+            s.Do("click GrindButton");
+            s.Do("wait 1");
+            Assert.DoesNotContain(Engine.Roots(), root => root.name == "Drill(Clone)");
             Assert.Equal(0, Engine.ExceptionCount);
         }
+    }
+
+    static void ReefOpen()
+    {
+        SaveLoad.Instance.Missions.Add(new sNumList
+            { sNumListName = "Coast", sNumItems = new List<sNum> { new sNum { sNumID = "Shore", sNumAmount = 1 } } });
     }
 
     [Fact]
@@ -276,8 +286,7 @@ public class BattleTests
     {
         using (new GameDir())
         {
-            Save(false, true, 10, () => SaveLoad.Instance.Missions.Add(new sNumList
-                { sNumListName = "Coast", sNumItems = new List<sNum> { new sNum { sNumID = "Shore", sNumAmount = 1 } } }));
+            Save(false, true, 10, ReefOpen);
             Session s = Zone();
             s.Do("click Reef");
             s.Do("click GrindButton");
@@ -285,6 +294,22 @@ public class BattleTests
             Assert.Equal(GameMode.SCENE, WorldManager.currentGameMode);
             Assert.NotNull(WorldManager.Instance.currentScene);
             Assert.Equal(9, SaveLoad.Energy);
+        }
+    }
+
+    [Fact]
+    public void ABattleRolledAfterASceneIsTheOneThatStarts()
+    {
+        using (new GameDir())
+        {
+            Save(false, false, 10, ReefOpen);
+            Session s = Zone();
+            GrindSector reef = GameObject.Find("Reef").GetComponent<GrindSector>();
+            reef.eCont.Add(GameObject.Find("Shore").GetComponent<GrindSector>().eCont[1]); // the drill, sure to come
+            s.Do("click Reef");
+            GrindToBattle(s);
+            Assert.True(BattleController.Instance.gameObject.activeSelf);
+            Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 }

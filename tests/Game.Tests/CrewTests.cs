@@ -124,7 +124,7 @@ public class CrewTests
     }
 
     [Fact]
-    public void AFullRosterRefusesTheDrawWithoutTakingTheCoins()
+    public void AFullRosterRefusesTheDrawWithoutTakingTheCoinsAndAJoiningCompanion()
     {
         using (new GameDir())
         {
@@ -134,6 +134,9 @@ public class CrewTests
                 if (c.name == "") c.name = "Filler";
             Assert.Contains("theText: Your roster is full.", s.Do("click DrawForCoins"));
             Assert.Equal(5000, SaveLoad.Coins);
+            eGenerator.Instance.CreateCompanion(Resources.Load<Character>("Rin/CharPrefs/Battle/kai"));
+            Assert.DoesNotContain(RinTeamManager.Instance.inTeam, c => c.name == "Kai");
+            Assert.Equal(0, Engine.ExceptionCount);
         }
     }
 

@@ -163,6 +163,7 @@ public class ItemTests
             string shown = s.Do("click Chest(Clone)");
             Assert.Contains("coins_got: 15000", shown);
             Assert.Contains("tokens_got: 20", shown);
+            Assert.Contains("pop_got: 0", shown);
             Assert.Equal(20000, SaveLoad.Coins);
             s.Do("click CloseRewards");
             Assert.Equal("", s.Do("click Chest(Clone)"));
