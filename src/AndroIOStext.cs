@@ -10,14 +10,16 @@ public class AndroIOStext : MonoBehaviour {
         {
             Text myText = GetComponent<Text>();
             string collector = string.Empty;
+            bool first = true;
             foreach (string item in iOStext)
             {
-                // Lines are joined with newlines. For example, ["A","B"] gives "A\nB". An empty
-                // list blanks the text.
-                if(collector !=string.Empty)
+                // Lines are joined with newlines. For example, ["A","B"] gives "A\nB" and ["","B"]
+                // gives "\nB". An empty list blanks the text.
+                if(!first)
                 {
                     collector += "\n";
                 }
+                first = false;
                 collector += item;
             }
             myText.text = collector;

@@ -312,7 +312,7 @@ public class CraftWeapons : MonoBehaviour
 
         currentPref = Instantiate(wPrefabs[cureentID].gameObject, thePlatform);
         currentPref.transform.localPosition = new Vector3(0, 0, 0);
-        currentPref.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        currentPref.transform.localRotation = Quaternion.identity;
         // SetStars counts the costs of currentPref, so it follows Instantiate too.
         SetStars(1);
         // ResetItems reads the baseAction of the new currentPref, so it must follow Instantiate.

@@ -133,8 +133,6 @@ public class DeckCards : MonoBehaviour {
             this.Chances.Add(sample.Chances[i]);
         }
 
-        this.CountStars();
-
         if(DeckName != null)
             DeckName.text = sample.DeckName.text;
 
@@ -148,6 +146,8 @@ public class DeckCards : MonoBehaviour {
 
         if (StarMaybe == null)
             StarMaybe = sample.StarMaybe;
+
+        this.CountStars();
 
         CloneBase.Clear();
         foreach (Character clonebase in sample.CloneBase)

@@ -108,8 +108,8 @@ public class Variable
     }
 
     /// <summary>
-    /// The boxed type must match exactly. An int 5 passed to a float variable (typeV 2) is logged
-    /// and rejected, not converted, and the old value stays.
+    /// The boxed type must match exactly. An int 5 passed to a float variable (typeV 2), or a null,
+    /// is logged and rejected, not converted, and the old value stays.
     /// </summary>
     public void SetValue(object value)
     {
@@ -121,7 +121,7 @@ public class Variable
             }
             else
             {
-                Debug.LogError("Value type[" + value.GetType().Name + "] != var type[" + GetVarType() + "][" + name + "]");
+                Debug.LogError("Value type[" + (value == null ? "null" : value.GetType().Name) + "] != var type[" + GetVarType() + "][" + name + "]");
             }
         }
 
@@ -133,7 +133,7 @@ public class Variable
             }
             else
             {
-                Debug.LogError("Value type[" + value.GetType().Name + "] != var type[" + GetVarType() + "][" + name + "]");
+                Debug.LogError("Value type[" + (value == null ? "null" : value.GetType().Name) + "] != var type[" + GetVarType() + "][" + name + "]");
             }
         }
 
@@ -145,7 +145,7 @@ public class Variable
             }
             else
             {
-                Debug.LogError("Value type[" + value.GetType().Name + "] != var type[" + GetVarType() + "][" + name + "]");
+                Debug.LogError("Value type[" + (value == null ? "null" : value.GetType().Name) + "] != var type[" + GetVarType() + "][" + name + "]");
             }
         }
 
@@ -157,7 +157,7 @@ public class Variable
             }
             else
             {
-                Debug.LogError("Value type[" + value.GetType().Name + "] != var type[" + GetVarType() + "][" + name + "]");
+                Debug.LogError("Value type[" + (value == null ? "null" : value.GetType().Name) + "] != var type[" + GetVarType() + "][" + name + "]");
             }
         }
     }

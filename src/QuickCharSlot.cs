@@ -84,6 +84,7 @@ public class QuickCharSlot : MonoBehaviour
         {
             isSelected = false;
             set_button.gameObject.SetActive(true);
+            isDownIcon.SetActive(false);
             foreach (InTeamSlot in_team_slot in RinTeamManager.Instance.in_team_slots)
             {
                 if (in_team_slot.linkedUCS.innerChar != null && in_team_slot.linkedUCS.innerChar.charTag == c_implanted.charTag)

@@ -336,7 +336,7 @@ public class TheInvoker : MonoBehaviour
 
     public void ActorSpeak(string ActorName)
     {
-        Animator xAnim = WorldManager.Instance.currentActor.GetComponent<Animator>();
+        Animator xAnim = WorldManager.Instance.FindStageActorByName(ActorName).GetComponent<Animator>();
         xAnim.SetBool("isSpeaking", true);
     }
 

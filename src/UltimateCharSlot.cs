@@ -104,6 +104,7 @@ public class UltimateCharSlot : MonoBehaviour
 
 		if (MagTechIcon != null && MagTechName != null)
 		{
+			MagTechIcon.gameObject.SetActive(true);
 			if (innerChar.isMage && innerChar.magic != null)
 			{
 				MagTechIcon.sprite = innerChar.magic.icon;
