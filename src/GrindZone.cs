@@ -92,6 +92,7 @@ public class GrindZone : MonoBehaviour
                 RinTeam.inTeam.Add(ini_char);
                 canFight++;
             }
+            else CurrentTeam[0].ClearSlot();
         }
         else
         {
@@ -106,6 +107,7 @@ public class GrindZone : MonoBehaviour
                 RinTeam.inTeam.Add(ini_char);
                 canFight++;
             }
+            else CurrentTeam[1].ClearSlot();
         }
         else
         {
@@ -120,6 +122,7 @@ public class GrindZone : MonoBehaviour
                 RinTeam.inTeam.Add(ini_char);
                 canFight++;
             }
+            else CurrentTeam[2].ClearSlot();
         }
         else
         {

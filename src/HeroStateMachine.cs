@@ -246,6 +246,10 @@ public class HeroStateMachine : MonoBehaviour {
 			if (hero.ATT_TYPE == BaseHero.BaseAttackType.PSY){
 				heightAtt = 2.5f;
 			}
+			else
+			{
+				heightAtt = 0f;
+			}
 			CasterEffect();
 			SelectTargetPart();
 			if (BSM.PerformList[0].choosenAttack.projectileEffect != null){

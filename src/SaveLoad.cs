@@ -249,14 +249,14 @@ public class SaveLoad : MonoBehaviour
             Debug.LogError("Error saving game! No save/load manager found.");
         }
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(Application.persistentDataPath + "/gameDataX.rin");
 
         AllCharData ACD = new AllCharData();
 
         ACD.SaveAllData();
 
-        bf.Serialize(file, ACD);
-        file.Close();
+        // The file is created only once the data is gathered, and closed even if writing fails.
+        using (FileStream file = File.Create(Application.persistentDataPath + "/gameDataX.rin"))
+            bf.Serialize(file, ACD);
 
         Debug.Log("Save successfull at " + Time.time);
     }

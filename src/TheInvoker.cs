@@ -189,7 +189,7 @@ public class TheInvoker : MonoBehaviour
         if (WorldManager.Instance.currentScene == null)
             return;
 
-        if (WorldManager.Instance.currentScene.TransitionPlaces[transitionZoneId] == null)
+        if (transitionZoneId >= WorldManager.Instance.currentScene.TransitionPlaces.Count || WorldManager.Instance.currentScene.TransitionPlaces[transitionZoneId] == null)
         {
             Debug.LogError("Transition #" + transitionZoneId + " not found!");
             return;

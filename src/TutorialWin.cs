@@ -49,6 +49,7 @@ public class TutorialWin : MonoBehaviour {
         if (blocksRaycast)
             WorldManager.Block3dRaycasts = false;
 
+        AllTutorWins.Remove(this);
         Destroy(this.gameObject);
     }
 }

@@ -55,7 +55,7 @@ public class WalkController : MonoBehaviour
 
     public IEnumerator MoveToTarget(MovementType movementType, float movementDelay, Vector3 target, float speed, float height)
     {
-        yield return new WaitForSeconds(0.2f);
+        yield return new WaitForSeconds(movementDelay);
 
         int animationId = movementType == MovementType.LEAP ? jumpAnimationId : walkAnimationId;
         animator.SetInteger("AnimID", 12);
@@ -191,7 +191,7 @@ public class WalkController : MonoBehaviour
     private void MakeDustAttached()
     {
         MakeDust();
-        if (!effectDust)
+        if (!dustPrefab || !effectDust)
             return;
         effectDust.transform.SetParent(gameObject.transform);
     }

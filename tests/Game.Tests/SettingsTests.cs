@@ -163,9 +163,9 @@ public class SettingsTests
             s.Do("click Continue");
             s.Do("click Menu");
             Assert.Contains("+       HintText: Settings are kept with your saved game.", s.Do("click Settings"));
+            Assert.Single(TutorialWin.AllTutorWins);
             s.Do("click GotIt");
             Assert.DoesNotContain("HintText", s.Do("click Settings"));
-            Assert.Single(TutorialWin.AllTutorWins);
             SleepAndWake(s);
 
             s = new Session("main");
