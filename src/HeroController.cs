@@ -385,7 +385,8 @@ public class HeroController : MonoBehaviour {
 
     /// <summary>
     /// Weapon actions are considered when a weapon is equipped. Mages add magic and everyone else
-    /// adds device actions; skill actions are added for all. Only actions the hero can currently afford are kept.
+    /// adds device actions; skill actions are added for all. Only actions the hero can currently
+    /// afford are kept.
     /// </summary>
     public void SelectHeroRandomAction() {
         var actions = new List<HeroDataModel.Action>();

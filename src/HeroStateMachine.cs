@@ -245,9 +245,7 @@ public class HeroStateMachine : MonoBehaviour {
 			// before that call.
 			if (hero.ATT_TYPE == BaseHero.BaseAttackType.PSY){
 				heightAtt = 2.5f;
-			}
-			else
-			{
+			} else {
 				heightAtt = 0f;
 			}
 			CasterEffect();
