@@ -390,11 +390,10 @@ public class HeroController : MonoBehaviour {
     /// </summary>
     public void SelectHeroRandomAction() {
         var actions = new List<HeroDataModel.Action>();
-        if (hero.Hero.weapon != null) {
-            foreach (var action in hero.Hero.weapon.actions) {
-                if (hero.IsActionAvailable(action)) {
-                    actions.Add(action);
-                }
+        if (hero.Hero.weapon != null)
+        foreach (var action in hero.Hero.weapon.actions) {
+            if (hero.IsActionAvailable(action)) {
+                actions.Add(action);
             }
         }
         if (hero.Hero.isMage && hero.Hero.magic != null) {

@@ -255,8 +255,9 @@ public class SaveLoad : MonoBehaviour
         ACD.SaveAllData();
 
         // The file is created only once the data is gathered, and closed even if writing fails.
-        using (FileStream file = File.Create(Application.persistentDataPath + "/gameDataX.rin"))
-            bf.Serialize(file, ACD);
+        using FileStream file = File.Create(Application.persistentDataPath + "/gameDataX.rin");
+        bf.Serialize(file, ACD);
+        file.Close();
 
         Debug.Log("Save successfull at " + Time.time);
     }
