@@ -329,7 +329,7 @@ public class GrindZone : MonoBehaviour
 
         // Leftovers from the previous attempt are removed before the new roll.
         if (modEvent != null) Destroy(modEvent.gameObject);
-        if (WorldManager.Instance.currentScene != null) Destroy(WorldManager.Instance.currentScene);
+        if (WorldManager.Instance.currentScene != null) Destroy(WorldManager.Instance.currentScene.gameObject);
         currentEvent = null;
         currentScene = null;
 
