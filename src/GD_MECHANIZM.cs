@@ -115,7 +115,7 @@ public class GD_MECHANIZM : MonoBehaviour {
 			}
 			string val2 = val0 + val1;
 
-			Weapon clone		= (Weapon)Instantiate(null_weapon);
+			Weapon clone		= Instantiate(null_weapon);
 			clone.tag		= val2;
 		}
 	}
@@ -131,7 +131,7 @@ public class GD_MECHANIZM : MonoBehaviour {
 			}
 			string val2 = val0 + val1;
 			
-			Weapon clone		= (Weapon)Instantiate(null_weapon);
+			Weapon clone		= Instantiate(null_weapon);
 			clone.tag		= val2;
 		}
 	}
@@ -150,7 +150,7 @@ public class GD_MECHANIZM : MonoBehaviour {
 			}
 			string val2 = val0 + val1;
 			
-			Device clone		= (Device)Instantiate(null_device);
+			Device clone		= Instantiate(null_device);
 			clone.tag		= val2;
 		}
 		
@@ -162,7 +162,7 @@ public class GD_MECHANIZM : MonoBehaviour {
 			}
 			string val2 = val0 + val1;
 			
-			Magic clone		= (Magic)Instantiate(null_magic);
+			Magic clone		= Instantiate(null_magic);
 			clone.tag		= val2;
 		}
 	}
@@ -179,8 +179,8 @@ public class GD_MECHANIZM : MonoBehaviour {
 			
 			// Each character gets its own PersonalData copy, so no two slots share one data
 			// object.
-			PersonalData cpd		= (PersonalData)Instantiate(newData);
-			Character chcl			= (Character)Instantiate(nullChar);
+			PersonalData cpd		= Instantiate(newData);
+			Character chcl			= Instantiate(nullChar);
 			chcl.pData				= cpd;
 			chcl.charTag			= val2;
 		}
@@ -196,7 +196,7 @@ public class GD_MECHANIZM : MonoBehaviour {
 			}
 			string val2 = pchr + val1;
 			
-			NPC_Data cpn			= (NPC_Data)Instantiate(nullNPC);
+			NPC_Data cpn			= Instantiate(nullNPC);
 			
 		}
 	}

@@ -404,30 +404,27 @@ public class HeroStateMachine : MonoBehaviour {
 	/// </summary>
 	bool DeviceAttacks(Vector3 target){
 
-		Vector3 target_loc = target;
 		Vector3 current_loc = Vector3.MoveTowards(devPartner.transform.position, target, projSpeed*Time.deltaTime);
 		devPartner.transform.position = current_loc;
-		return (target_loc != current_loc);
+		return (target != current_loc);
 	}
 
 	bool ProjectileAttacks(Vector3 target){
 
-		Vector3 target_loc = target;
 		// Projectiles fly at twice projSpeed. ChargeCan sets projSpeed to 20 times the attack
 		// value, so a thrown can moves at 40 times it. effectsPROJ must be set before this is
 		// called.
 		Vector3 current_loc = Vector3.MoveTowards(effectsPROJ.transform.position, target, projSpeed*2f*Time.deltaTime);
 		effectsPROJ.transform.position = current_loc;
-		return (target_loc != current_loc);
+		return (target != current_loc);
 	}
 
 
 	bool WalkTowardsTarget(Vector3 target, float speed){
 
-		Vector3 target_loc = target;
 		Vector3 current_loc = Vector3.MoveTowards(transform.position, target, speed* animSpeed * Time.deltaTime);
 		transform.position = current_loc;
-		return (target_loc != current_loc);
+		return (target != current_loc);
 	}
 
 	/// <summary>
@@ -448,10 +445,9 @@ public class HeroStateMachine : MonoBehaviour {
 		}
 
 		// go towards target
-		Vector3 target_loc = target;
 		Vector3 current_loc = Vector3.MoveTowards(transform.position, target, speed* animSpeed * Time.deltaTime);
 		transform.position = current_loc;
-		return (target_loc != current_loc);
+		return (target != current_loc);
 	}
 
 
@@ -472,7 +468,7 @@ public class HeroStateMachine : MonoBehaviour {
 	}
 
 	void MakeDust(){
-		effectsDUST = Instantiate (presetdust) as GameObject;
+		effectsDUST = Instantiate (presetdust);
 		effectsDUST.transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
 	}
 
@@ -483,14 +479,14 @@ public class HeroStateMachine : MonoBehaviour {
 
 	void CasterEffect(){
 		if (BSM.PerformList[0].choosenAttack.casterEffect != null){
-			effectsCAST = Instantiate (BSM.PerformList[0].choosenAttack.casterEffect.gameObject) as GameObject;
+			effectsCAST = Instantiate (BSM.PerformList[0].choosenAttack.casterEffect.gameObject);
 			effectsCAST.transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
 		}
 	}
 
 	void HandCasterEffect(){
 		if (BSM.PerformList[0].choosenAttack.casterHandEffect != null){
-			effectsDUST = Instantiate (BSM.PerformList[0].choosenAttack.casterHandEffect.gameObject) as GameObject;
+			effectsDUST = Instantiate (BSM.PerformList[0].choosenAttack.casterHandEffect.gameObject);
 			effectsDUST.transform.position = new Vector3 (mainHand.transform.position.x, mainHand.transform.position.y, mainHand.transform.position.z);
 			effectsDUST.transform.SetParent(mainHand.transform);
 		}
@@ -510,7 +506,7 @@ public class HeroStateMachine : MonoBehaviour {
 
 	void DeviceCasterEffect(){
 		if (BSM.PerformList[0].choosenAttack.casterEffect.gameObject != null){
-			effectsCAST = Instantiate (BSM.PerformList[0].choosenAttack.casterEffect.gameObject) as GameObject;
+			effectsCAST = Instantiate (BSM.PerformList[0].choosenAttack.casterEffect.gameObject);
 			effectsCAST.transform.position = new Vector3 (devPartner.transform.position.x, devPartner.transform.position.y, devPartner.transform.position.z);
 		}
 	}
@@ -547,14 +543,14 @@ public class HeroStateMachine : MonoBehaviour {
 
 	void ChargeSpell(){
 		projSpeed = 10f*BSM.PerformList[0].choosenAttack.projSpeed;
-		effectsPROJ = Instantiate (BSM.PerformList[0].choosenAttack.projectileEffect.gameObject) as GameObject;
+		effectsPROJ = Instantiate (BSM.PerformList[0].choosenAttack.projectileEffect.gameObject);
 		effectsPROJ.transform.position = new Vector3 (mainHand.transform.position.x, mainHand.transform.position.y, mainHand.transform.position.z);
 	}
 
 	void ChargeCan(){
 		
 		projSpeed = 20f*BSM.PerformList[0].choosenAttack.projSpeed;
-		effectsPROJ = Instantiate (theCan) as GameObject;
+		effectsPROJ = Instantiate (theCan);
 		effectsPROJ.transform.position = theCan.transform.position;
 		effectsPROJ.transform.rotation = theCan.transform.rotation;
 		effectsPROJ.transform.localScale = new Vector3(30f,30f,30f);
@@ -595,7 +591,7 @@ public class HeroStateMachine : MonoBehaviour {
 			// Hit height is the hand's world y plus anim_attac_fix, added to the target's y. A
 			// hand at 1.8 with fix -1 spawns the effect 0.8 above the target.
 			heightAtt = mainHand.transform.position.y + weapon.anim_attac_fix;
-			effectsDMG = Instantiate (BSM.PerformList[0].choosenAttack.damageEffect.gameObject) as GameObject;
+			effectsDMG = Instantiate (BSM.PerformList[0].choosenAttack.damageEffect.gameObject);
 			effectsDMG.transform.position = new Vector3 (TargetToAttack.transform.position.x, TargetToAttack.transform.position.y + heightAtt, TargetToAttack.transform.position.z);
 		}
 	}
@@ -604,7 +600,7 @@ public class HeroStateMachine : MonoBehaviour {
 	void MakeDeviceHitEffect(){
 
 		if (BSM.PerformList[0].choosenAttack.damageEffect != null){
-			effectsDMG = Instantiate (BSM.PerformList[0].choosenAttack.damageEffect.gameObject) as GameObject;
+			effectsDMG = Instantiate (BSM.PerformList[0].choosenAttack.damageEffect.gameObject);
 			effectsDMG.transform.position = new Vector3 (TargetToAttack.transform.position.x, TargetToAttack.transform.position.y + 2.5f, TargetToAttack.transform.position.z);
 		}
 	}
@@ -612,7 +608,7 @@ public class HeroStateMachine : MonoBehaviour {
 	void MakeMagicHitEffect(){
 		
 		if (BSM.PerformList[0].choosenAttack.damageEffect != null){
-			effectsDMG = Instantiate (BSM.PerformList[0].choosenAttack.damageEffect.gameObject) as GameObject;
+			effectsDMG = Instantiate (BSM.PerformList[0].choosenAttack.damageEffect.gameObject);
 			effectsDMG.transform.position = targetPosition;
 		}
 	}

@@ -42,7 +42,7 @@ public class MM3 : AttackController
         if (this.currentAction.Projectile != null)
         {
             this.ChargeSpell();
-            while (this.ProjectileAttacks(new Vector3?(this.targetPosition)))
+            while (this.ProjectileAttacks(this.targetPosition))
             {
                 yield return null;
             }

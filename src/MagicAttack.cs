@@ -21,7 +21,7 @@ public class MagicAttack : AttackController
         {
             this.ChargeSpell();
             // ProjectileAttacks is polled once per frame, and the loop ends when it returns false.
-            while (this.ProjectileAttacks(new Vector3?(this.targetPosition)))
+            while (this.ProjectileAttacks(this.targetPosition))
             {
                 yield return null;
             }

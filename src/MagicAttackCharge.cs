@@ -65,7 +65,7 @@ public class MagicAttackCharge : AttackController
         {
             this.ChargeSpell();
             this.CountMiss();
-            while (this.ProjectileAttacks(new Vector3?(this.targetPosition)))
+            while (this.ProjectileAttacks(this.targetPosition))
             {
                 yield return null;
             }

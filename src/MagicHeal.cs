@@ -49,7 +49,7 @@ public class MagicHeal : AttackController
         if (this.currentAction.Projectile != null)
         {
             this.ChargeSpell();
-            while (this.ProjectileAttacks(new Vector3?(this.targetPosition)))
+            while (this.ProjectileAttacks(this.targetPosition))
             {
                 yield return null;
             }

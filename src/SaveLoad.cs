@@ -431,7 +431,7 @@ class AllCharData
         Character TMP;
         foreach (Character temp in eMachine.Instance.charSlots_Player)
         {
-            TMP = (Character)temp;
+            TMP = temp;
             allData += TMP.name + ";";
         }
 
@@ -440,7 +440,7 @@ class AllCharData
         Weapon TMPW;
         foreach (Weapon tempW in eMachine.Instance.weaponSlots_Player)
         {
-            TMPW = (Weapon)tempW;
+            TMPW = tempW;
             allData += TMPW.name + TMPW.name + ";";
         }
 
@@ -449,7 +449,7 @@ class AllCharData
         Weapon TMPW2;
         foreach (Weapon tempW2 in eMachine.Instance.standartWaeponSlots_Player)
         {
-            TMPW2 = (Weapon)tempW2;
+            TMPW2 = tempW2;
             allData += TMPW2.name + ";";
         }
 
@@ -458,7 +458,7 @@ class AllCharData
         Device TMPD;
         foreach (Device tempD in eMachine.Instance.standartDeviceSlots_Player)
         {
-            TMPD = (Device)tempD;
+            TMPD = tempD;
             allData += TMPD.name + ";";
         }
 
@@ -467,7 +467,7 @@ class AllCharData
         Magic TMPM;
         foreach (Magic tempM in eMachine.Instance.standartMagicSlots_Player)
         {
-            TMPM = (Magic)tempM;
+            TMPM = tempM;
             allData += TMPM.name + string.Empty;
         }
 
@@ -531,7 +531,7 @@ class AllCharData
 		foreach (Character temp in eMachine.Instance.charSlots_Player)
 		{
 			TMP = new savedCharacter();
-			tmpChar = (Character)temp;
+			tmpChar = temp;
 			TMP.SaveChar(tmpChar, TMP);
 			allPlayerChars.Add(TMP);
 		}
@@ -543,7 +543,7 @@ class AllCharData
 		{
 			TMP4 = new savedItem();
 
-			tempSW = (Weapon)temp4;
+			tempSW = temp4;
 
 			TMP4.SaveItem(tempSW, ItemType.Weapon);
 
@@ -557,7 +557,7 @@ class AllCharData
 		{
 			TMP3 = new savedItem();
 
-			tempW = (Weapon)temp3;
+			tempW = temp3;
 
 			TMP3.SaveItem(tempW, ItemType.Weapon);
 
@@ -571,7 +571,7 @@ class AllCharData
 		{
 			Temp2 = new savedItem();
 
-			tempS = (Device)tempD;
+			tempS = tempD;
 
 			Temp2.SaveItem(tempS, ItemType.Device);
 
@@ -585,7 +585,7 @@ class AllCharData
 		{
 			Temp3 = new savedItem();
 
-			tempMo = (Magic)tempM;
+			tempMo = tempM;
 
 			Temp3.SaveItem(tempMo, ItemType.Magic);
 

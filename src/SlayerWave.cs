@@ -52,7 +52,7 @@ public class SlayerWave : AttackController
         if (this.currentAction.Projectile != null)
         {
             this.ChargeSpell();
-            while (this.ProjectileAttacks(new Vector3?(this.targetPosition)))
+            while (this.ProjectileAttacks(this.targetPosition))
             {
                 yield return null;
             }

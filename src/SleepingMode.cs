@@ -184,7 +184,7 @@ public class SleepingMode : MonoBehaviour
         if (timeCheck < NewDate && isSleeping)
         {
             // The fields are not zero-padded: 9 minutes 5 seconds shows as "0:9:5".
-            timeUntilAwake.text = (string)(LocModule.Lm.db.oAwakeIn + " " + comingUp.Hours + ":" + comingUp.Minutes + ":" + comingUp.Seconds) ;
+            timeUntilAwake.text = (LocModule.Lm.db.oAwakeIn + " " + comingUp.Hours + ":" + comingUp.Minutes + ":" + comingUp.Seconds) ;
             wakeUp.interactable = false;
         } else
         {

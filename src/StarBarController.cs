@@ -54,7 +54,7 @@ public class StarBarController : MonoBehaviour
 
     private void MakeStar(bool isFull)
     {
-        Image newStar = Object.Instantiate(starPrefab, transform) as Image;
+        Image newStar = Object.Instantiate(starPrefab, transform);
 
         activeStars.Add(newStar);
 

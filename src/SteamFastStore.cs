@@ -87,7 +87,7 @@ public class SteamFastStore : MonoBehaviour
         int randomGrande = Random.Range(MinWeapons, MaxWeapons + 1);
         for (int i = 0; i < randomGrande; i++)
         {
-            BuyItemFastStore ith = (BuyItemFastStore)Instantiate(StoreSlotPrefab, StoreRoot);
+            BuyItemFastStore ith = Instantiate(StoreSlotPrefab, StoreRoot);
             // Each slot rolls its own star rating.
             ith.Set(NewItemManager.Instance.GetRandomWeapon(), string.Empty, RandomStarsDrop());
             CreatedSlots.Add(ith);
@@ -97,7 +97,7 @@ public class SteamFastStore : MonoBehaviour
         randomGrande = Random.Range(MinDevices, MaxDevices + 1);
         for (int i = 0; i < randomGrande; i++)
         {
-            BuyItemFastStore ith = (BuyItemFastStore)Instantiate(StoreSlotPrefab, StoreRoot);
+            BuyItemFastStore ith = Instantiate(StoreSlotPrefab, StoreRoot);
             ith.Set(NewItemManager.Instance.GetRandomDevice(), string.Empty, RandomStarsDrop());
             CreatedSlots.Add(ith);
         }
@@ -106,7 +106,7 @@ public class SteamFastStore : MonoBehaviour
         randomGrande = Random.Range(MinMagic, MaxMagic + 1);
         for (int i = 0; i < randomGrande; i++)
         {
-            BuyItemFastStore ith = (BuyItemFastStore)Instantiate(StoreSlotPrefab, StoreRoot);
+            BuyItemFastStore ith = Instantiate(StoreSlotPrefab, StoreRoot);
             ith.Set(NewItemManager.Instance.GetRandomMagic(), string.Empty, RandomStarsDrop());
             CreatedSlots.Add(ith);
         }

@@ -169,11 +169,11 @@ public class UITradeItems : UIMapBase
 
             if (!playerIsTrader)
             {
-                cost_ = cost * (1 - (float)slayerChar.charizma * 0.005f);
+                cost_ = cost * (1 - slayerChar.charizma * 0.005f);
             }
             else
             {
-                cost_ = cost * (0.5f + (float)slayerChar.charizma * 0.005f);
+                cost_ = cost * (0.5f + slayerChar.charizma * 0.005f);
             }
 
 
