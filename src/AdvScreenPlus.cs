@@ -51,11 +51,11 @@ public class AdvScreenPlus : MonoBehaviour
 
     public string RandomMessage()
     {
-        int melt = UnityEngine.Random.Range(0, LocModule.Lm.db.adMessage.Count);
+        int index = UnityEngine.Random.Range(0, LocModule.Lm.db.adMessage.Count);
         
-        if (melt < LocModule.Lm.db.adMessage.Count)
+        if (index < LocModule.Lm.db.adMessage.Count)
         {
-            return LocModule.Lm.db.adMessage[melt];
+            return LocModule.Lm.db.adMessage[index];
         }
         else
         {

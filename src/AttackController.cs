@@ -421,10 +421,9 @@ public class AttackController : MonoBehaviour
         }
     }
 
-    protected GameObject Get_Eff_Q(GameObject Doer)
+    protected GameObject Get_Eff_Q(GameObject prefab)
     {
-        GameObject shot = ObjectPoolController.Instantiate(Doer);
-        return shot;
+        return ObjectPoolController.Instantiate(prefab);
     }
 
     public void MakeHitSimulation()
@@ -620,9 +619,9 @@ public class AttackController : MonoBehaviour
     protected bool ProjectileAttacks(Vector3? target)
     {
         Vector3 finish = target.Value;
-        Vector3 ns = Vector3.MoveTowards(effectsPROJ.transform.position, finish, 2 * projSpeed * Time.deltaTime);
-        effectsPROJ.transform.position = ns;
-        return finish != ns;
+        Vector3 newPosition = Vector3.MoveTowards(effectsPROJ.transform.position, finish, 2 * projSpeed * Time.deltaTime);
+        effectsPROJ.transform.position = newPosition;
+        return finish != newPosition;
     }
 
     /// <summary>

@@ -9,11 +9,10 @@ public static class AvaibleActionControllers
     {
         // Returns full paths of every file in this folder, not bare names. Directory.GetFiles
         // throws if the folder is missing.
-        string anlPath = Application.dataPath+ "/Scripts/Combat/AttackControllers/";
-        string[] dirContent = Directory.GetFiles(anlPath);
+        string folderPath = Application.dataPath+ "/Scripts/Combat/AttackControllers/";
 
 
-        return dirContent;
+        return Directory.GetFiles(folderPath);
 
     }
 

@@ -61,23 +61,23 @@ public class BattleStateMachine : MonoBehaviour
                 }
                 break;
             case (PerformAction.TAKE_ACTION):
-                GameObject hangold = PerformList[0].AttackerGO;
+                GameObject attacker = PerformList[0].AttackerGO;
                 //Exile down enemies
-                if (hangold.GetComponent<HeroStateMachine>().currentState!= HeroStateMachine.TurnState.DOWN && 
+                if (attacker.GetComponent<HeroStateMachine>().currentState!= HeroStateMachine.TurnState.DOWN && 
                     PerformList[0].Attack_TargetGO.GetComponent<HeroStateMachine>().currentState!= HeroStateMachine.TurnState.DOWN)
                 {
-                    HeroStateMachine heroin = hangold.GetComponent<HeroStateMachine>();
-                    heroin.TargetToAttack = PerformList[0].Attack_TargetGO;
-                    heroin.THSM = heroin.TargetToAttack.GetComponent<HeroStateMachine>();
-                    heroin.currentState = HeroStateMachine.TurnState.ACTION;
+                    HeroStateMachine attackerMachine = attacker.GetComponent<HeroStateMachine>();
+                    attackerMachine.TargetToAttack = PerformList[0].Attack_TargetGO;
+                    attackerMachine.THSM = attackerMachine.TargetToAttack.GetComponent<HeroStateMachine>();
+                    attackerMachine.currentState = HeroStateMachine.TurnState.ACTION;
                     // Nothing in this class leaves PERFORM_ACTION or removes the queue head after
                     // a performed action.
                     battle_States = PerformAction.PERFORM_ACTION;
                 }
                 else {
-                    hangold.GetComponent<HeroStateMachine>().cur_cooldown = hangold.GetComponent<HeroStateMachine>().max_cooldown - 1;
-                    if (hangold.GetComponent<HeroStateMachine>().currentState != HeroStateMachine.TurnState.DOWN)
-                        hangold.GetComponent<HeroStateMachine>().currentState = HeroStateMachine.TurnState.PROCESS;
+                    attacker.GetComponent<HeroStateMachine>().cur_cooldown = attacker.GetComponent<HeroStateMachine>().max_cooldown - 1;
+                    if (attacker.GetComponent<HeroStateMachine>().currentState != HeroStateMachine.TurnState.DOWN)
+                        attacker.GetComponent<HeroStateMachine>().currentState = HeroStateMachine.TurnState.PROCESS;
                     PerformList.RemoveAt(0);
                     battle_States = PerformAction.WAIT;
                 }

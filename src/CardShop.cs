@@ -78,10 +78,10 @@ public class CardShop : MonoBehaviour
 	/// </summary>
 	int CountStars1()
 	{
-		int hmm = Random.Range (0, 100);
-		if (hmm < 70) {
+		int roll = Random.Range (0, 100);
+		if (roll < 70) {
 			return 0;
-		} else if (hmm < 90) {
+		} else if (roll < 90) {
 			return 1;
 		} else {
 			return 2;
@@ -284,13 +284,13 @@ public class CardShop : MonoBehaviour
 		// 4. A total of 55 gives "WILL DO". splashColors is indexed by class, so it needs at least
 		// 5 entries.
 		int myClass = 0;
-		float col = LastMadeChar.strength + LastMadeChar.dexterity + LastMadeChar.perception + LastMadeChar.mind + LastMadeChar.charizma + LastMadeChar.luck +
+		float statTotal = LastMadeChar.strength + LastMadeChar.dexterity + LastMadeChar.perception + LastMadeChar.mind + LastMadeChar.charizma + LastMadeChar.luck +
 		            LastMadeChar.tech + LastMadeChar.will;
-	    if (col <= 40f) {
+	    if (statTotal <= 40f) {
 	        myClass = 1;
-	    } else if (col <= 60f) {
+	    } else if (statTotal <= 60f) {
 	        myClass = 2;
-	    } else if (col <= 80f) {
+	    } else if (statTotal <= 80f) {
 	        myClass = 3;
 	    } else {
 	        myClass = 4;

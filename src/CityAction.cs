@@ -72,9 +72,9 @@ public class CityAction{
 		/// </summary>
 		public void CallMethod(){
 			foreach (CityEventAction action in DO_SMTH) {
-				GameObject obj = GameObject.Find(action.gameObject);
-				if (obj != null){
-					obj.SendMessage(action.methodName);
+				GameObject target = GameObject.Find(action.gameObject);
+				if (target != null){
+					target.SendMessage(action.methodName);
 				} else {
 					Debug.Log ("GameObject not found " + action.gameObject);
 				}

@@ -19,14 +19,14 @@ public class CityActionCondition
     {
         if (conditionType == ConditionType.Bool)
         {
-            bool flag = WorldManager.Instance.CheckGlobalStrigger(name);
+            bool isSet = WorldManager.Instance.CheckGlobalStrigger(name);
             if (checkerOperator == CheckerOperator.Equality)
             {
-                return flag == targetBool;
+                return isSet == targetBool;
             }
             if (checkerOperator == CheckerOperator.NonEquality)
             {
-                return flag != targetBool;
+                return isSet != targetBool;
             }
         }
         else if (conditionType == ConditionType.Int)

@@ -461,9 +461,9 @@ public class CraftWeapons : MonoBehaviour
         // Resources and blueprints are deducted before the weapon is generated.
         TakeRequiredResources();
 
-        Weapon nA = eGenerator.Instance.MakeNewWeapon(this.currentPref.GetComponent<CraftInfo>().weaponSource);
-        eGenerator.Instance.MakeWeaponReal(nA);
-        DoneWeaponName.text = "And... done! You have crafted a [" + nA.name + "]!";
+        Weapon crafted = eGenerator.Instance.MakeNewWeapon(this.currentPref.GetComponent<CraftInfo>().weaponSource);
+        eGenerator.Instance.MakeWeaponReal(crafted);
+        DoneWeaponName.text = "And... done! You have crafted a [" + crafted.name + "]!";
 
         GetComponent<Animator>().Play("CraftDone");
 

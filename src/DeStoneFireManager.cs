@@ -85,16 +85,16 @@ public class DeStoneFireManager : MonoBehaviour {
     /// </summary>
     public int GetCharactersCount()
     {
-        int difence = 0;
+        int count = 0;
 
         foreach (Character pcSlot in eMachine.Instance.charSlots_Player)
         {
             if (pcSlot.name != string.Empty)
             {
-                difence++;
+                count++;
             }
         }
-        return difence;
+        return count;
     }
 
     public void ListAvailableChars()

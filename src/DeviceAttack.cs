@@ -57,11 +57,10 @@ public class DeviceAttack : AttackController
 
     private bool DeviceAttacks(Vector3 target)
     {
-        Vector3 finish = target;
         // The device moves at projSpeed, half the rate ProjectileAttacks uses.
-        Vector3 ns = Vector3.MoveTowards(device.transform.position, target, projSpeed * Time.deltaTime);
-        device.transform.position = ns;
-        return finish != ns;
+        Vector3 newPosition = Vector3.MoveTowards(device.transform.position, target, projSpeed * Time.deltaTime);
+        device.transform.position = newPosition;
+        return target != newPosition;
     }
 
     private void ChargeDevice()

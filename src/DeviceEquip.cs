@@ -21,7 +21,7 @@ public class DeviceEquip : MonoBehaviour
     private List<DeviceSlotEquip> existing_slots = new List<DeviceSlotEquip>();
     public List<Image> starz = new List<Image>();
 
-    private List<Device> currentDevice = new List<Device>();
+    private List<Device> shownDevices = new List<Device>();
 
     public List<WeaponSkillSlot> show_actions = new List<WeaponSkillSlot>();
 
@@ -142,13 +142,13 @@ public class DeviceEquip : MonoBehaviour
     /// </summary>
     public void MakeAList()
     {
-        currentDevice.Clear();
+        shownDevices.Clear();
 
         if (CharSingleInfo.currentChar.device != null)
         {
             if(CharSingleInfo.currentChar.device.name != null)
             {
-                currentDevice.Add(CharSingleInfo.currentChar.device);
+                shownDevices.Add(CharSingleInfo.currentChar.device);
             }
             
         }
@@ -159,7 +159,7 @@ public class DeviceEquip : MonoBehaviour
             {
                 if(CheckOwnership(dev) == true)
                 {
-                   currentDevice.Add(dev);
+                   shownDevices.Add(dev);
                 }
             }
         }
@@ -167,9 +167,9 @@ public class DeviceEquip : MonoBehaviour
 
     private void ListClearAll()
     {
-        foreach (DeviceSlotEquip id in existing_slots)
+        foreach (DeviceSlotEquip slot in existing_slots)
         {
-            Destroy(id.gameObject);
+            Destroy(slot.gameObject);
         }
 
         existing_slots.Clear();
@@ -185,12 +185,11 @@ public class DeviceEquip : MonoBehaviour
         // At most 60 slots are built; any devices beyond that are not listed.
         for (int i = 0; i < 60; i++)
         {
-            if (iD < currentDevice.Count)
+            if (iD < shownDevices.Count)
             {
-                DeviceSlotEquip wn = prefab_device_base;
-                DeviceSlotEquip newGUY = Instantiate(wn.gameObject.GetComponent<DeviceSlotEquip>(), actions_content);
-                newGUY.MakeADevice(currentDevice[iD]);
-                existing_slots.Add(newGUY);
+                DeviceSlotEquip newSlot = Instantiate(prefab_device_base.gameObject.GetComponent<DeviceSlotEquip>(), actions_content);
+                newSlot.MakeADevice(shownDevices[iD]);
+                existing_slots.Add(newSlot);
 
                 iD++;
             }

@@ -38,15 +38,15 @@ public class DeviceSlotEquip : MonoBehaviour
     /// <summary>
     /// Stars use the same rule as the preview: star i is lit when i + 1 &lt;= starz.
     /// </summary>
-    public void MakeADevice(Device DeviceIn)
+    public void MakeADevice(Device device)
     {
-        deviceIn = DeviceIn;
-        w_icon.sprite = DeviceIn.icon;
-        w_name.text = DeviceIn.name;
+        deviceIn = device;
+        w_icon.sprite = device.icon;
+        w_name.text = device.name;
 
         foreach (Image stx in starz)
         {
-            if (starz.IndexOf(stx) + 1 > DeviceIn.starz)
+            if (starz.IndexOf(stx) + 1 > device.starz)
             {
                 stx.sprite = starNO;
             }

@@ -29,7 +29,7 @@ public class DropdownPanel : MonoBehaviour {
 	/// run open to close.
 	/// </summary>
 	Hashtable hashOpen, hashClose;
-	Image button2;
+	Image buttonFrame;
 
 	public bool isOpen;
 
@@ -47,8 +47,8 @@ public class DropdownPanel : MonoBehaviour {
 		if(button != null)
 		{
 			// The button's first child Image shows the open or closed frame.
-			button2 = button.transform.GetChild(0).GetComponent<Image>();
-			button2.overrideSprite = frameClose;
+			buttonFrame = button.transform.GetChild(0).GetComponent<Image>();
+			buttonFrame.overrideSprite = frameClose;
 		}
 
 		hashOpen = Fungus.iTween.Hash(
@@ -81,9 +81,9 @@ public class DropdownPanel : MonoBehaviour {
 
 	void OnOpenComplete()
 	{
-		if(button2 != null)
+		if(buttonFrame != null)
 		{
-			button2.overrideSprite = frameOpen;
+			buttonFrame.overrideSprite = frameOpen;
 		}
 
 		if(button != null)
@@ -97,9 +97,9 @@ public class DropdownPanel : MonoBehaviour {
 
 	void OnCloseComplete()
 	{
-		if(button2 != null)
+		if(buttonFrame != null)
 		{
-			button2.overrideSprite = frameClose;
+			buttonFrame.overrideSprite = frameClose;
 		}
 
 		if(button != null)
@@ -167,9 +167,9 @@ public class DropdownPanel : MonoBehaviour {
 
 	public void Show()
 	{
-		if(button2 != null)
+		if(buttonFrame != null)
 		{
-			button2.overrideSprite = frameClose;
+			buttonFrame.overrideSprite = frameClose;
 		}
 
 		hashClose["from"] = hidePosition;

@@ -66,14 +66,14 @@ public class GenSettings : MonoBehaviour {
 		detailLevel = dtlLV;
 	}
 
-	public void SetLightLevel(int dtlLV){
+	public void SetLightLevel(int lightLV){
 		
 		foreach(Image b_image in v_lights_buttons){
 			b_image.color = new Color32(0,0,0,50);
 		}
-		v_lights_buttons[dtlLV].color = new Color32(0,0,0,255);
+		v_lights_buttons[lightLV].color = new Color32(0,0,0,255);
 		
-		lightLevel = dtlLV;
+		lightLevel = lightLV;
 	}
 
 	/// <summary>

@@ -165,7 +165,6 @@ public class GrindZone : MonoBehaviour
 
     public void GrindLoad(GrindZoneManager NewGrindZone)
     {
-        GrindZoneManager NewGZone = NewGrindZone;
         WorldManager.currentGameMode = GameMode.GRIND_ZONE;
         gameObject.SetActive(true);
         gZoneUi.gameObject.SetActive(true);
@@ -175,7 +174,7 @@ public class GrindZone : MonoBehaviour
         // An already created zone is reused, which keeps its sectors' runtime state.
         if (createdGZone == null)
         {
-            createdGZone = Instantiate(NewGZone.gameObject, gZoneRoot);
+            createdGZone = Instantiate(NewGrindZone.gameObject, gZoneRoot);
             gZoneUi.stageWin.SetActive(false);
         }
         gZoneManager = createdGZone.GetComponent<GrindZoneManager>();

@@ -21,12 +21,11 @@ public class HealthParticle : MonoBehaviour
 
     private bool MoveTowardsTarget(Vector3 target, float speed)
     {
-        var t = target;
-        var m_position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
-        transform.position = m_position;
+        var newPosition = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
+        transform.position = newPosition;
  
         // MoveTowards never overshoots, so the particle lands exactly on the target and the loop
         // ends.
-        return t != m_position;
+        return target != newPosition;
      }
 }

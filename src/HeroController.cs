@@ -94,7 +94,7 @@ public class HeroController : MonoBehaviour {
             weapon = eMachine.Instance.defaultWeapon;
         }
         Debug.Log("Creating " + weapon.name + " at " + Time.time + "object name:" + weapon.ToString());
-        GameObject playerWeapon = (GameObject) Instantiate(weapon.prefab.gameObject);
+        GameObject playerWeapon = Instantiate(weapon.prefab.gameObject);
         // Player and enemy equipment go on separate light layers so each side is lit by its own
         // lights.
         playerWeapon.layer = !player ? LayerMask.NameToLayer("EnemyLight") : LayerMask.NameToLayer("PlayerLight");
@@ -123,7 +123,7 @@ public class HeroController : MonoBehaviour {
     }
 
     private void CreateDevice(Device device) {
-        GameObject playerDevice = (GameObject)Instantiate(device.prefab);
+        GameObject playerDevice = Instantiate(device.prefab);
         playerDevice.layer = !player ? LayerMask.NameToLayer("EnemyLight") : LayerMask.NameToLayer("PlayerLight");
         BattleDevice battleDevice = playerDevice.GetComponent<BattleDevice>();
         if (battleDevice == null) {
@@ -139,7 +139,7 @@ public class HeroController : MonoBehaviour {
     private void CreateMagic(Magic magic) {
         BattleMagic battleMagic = hero.gameObject.GetComponent<BattleMagic>();
         if (magic.prefab != null) {
-            GameObject playerMagic = (GameObject) Instantiate(magic.prefab);
+            GameObject playerMagic = Instantiate(magic.prefab);
             playerMagic.layer = !player ? LayerMask.NameToLayer("EnemyLight") : LayerMask.NameToLayer("PlayerLight");
             playerMagic.transform.SetParent(hero.Hand_L.transform);
             playerMagic.transform.localPosition = magic.prefab.transform.position;
@@ -211,9 +211,9 @@ public class HeroController : MonoBehaviour {
     /// <summary>
     /// Parameters not listed here yield an empty string.
     /// </summary>
-    public string GetParamName(CharacterParams GetParam, float val) {
+    public string GetParamName(CharacterParams param, float val) {
         string name = string.Empty;
-        switch (GetParam) {
+        switch (param) {
             case CharacterParams.Strength:
                 name = "STR(" + val + ")";
                 break;
@@ -238,8 +238,7 @@ public class HeroController : MonoBehaviour {
 
     public string GetOneParamText(HeroDataModel.Action action) {
         string text = string.Empty;
-        bool acv = hero.IsActionAvailable(action);
-        if (!acv) {
+        if (!hero.IsActionAvailable(action)) {
             // Produces one line per blocked action, for example ">Slash is blocked. STR(12) DEX(8)
             // " followed by a newline.
             text = ">" + text + action.Name + " is blocked. ";

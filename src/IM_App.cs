@@ -192,10 +192,10 @@ public class IM_App : MonoBehaviour
                     max_allowed = eMachine.Instance.standartMagicSlots_Player.Length;
                     foreach (var temp in eMachine.Instance.standartMagicSlots_Player)
                     {
-                        Magic tempDev = (Magic)temp;
-                        if (tempDev.name != string.Empty)
+                        Magic tempMagic = (Magic)temp;
+                        if (tempMagic.name != string.Empty)
                         {
-                            AddToList(tempDev.name, tempDev, eMachine.Instance.CheckOwnership(tempDev), tempDev.starz, false, tempDev.icon, tempDev.starz);
+                            AddToList(tempMagic.name, tempMagic, eMachine.Instance.CheckOwnership(tempMagic), tempMagic.starz, false, tempMagic.icon, tempMagic.starz);
                         }
                     };
                 };

@@ -137,13 +137,13 @@ public class InvCharSlot : MonoBehaviour, IDropHandler,IBeginDragHandler, IDragH
             return;
         }
 
-        InvItemDragIcon icon = data.pointerDrag.GetComponent<InvItemDragIcon>();
-        if (icon == null)
+        InvItemDragIcon dragIcon = data.pointerDrag.GetComponent<InvItemDragIcon>();
+        if (dragIcon == null)
         {
             return;
         }
 
-        if (icon.item.item.itemType == ItemType.Consumable)
+        if (dragIcon.item.item.itemType == ItemType.Consumable)
         {
             return;
         }

@@ -59,41 +59,41 @@ public class LocModule : MonoBehaviour
     /// </summary>
     public static string GetAttr(HeroDataModel.Action xAct)
     {
-        string aa = string.Empty;
+        string attr = string.Empty;
 
         switch (xAct.dmgType)
         {
             case DMG_TYPE.DEX_BASED:
 
-                aa = Lm.db.lDex + Lm.db.lBased;
+                attr = Lm.db.lDex + Lm.db.lBased;
 
                 break;
                 
                 case DMG_TYPE.MAG_BASED:
-                aa = Lm.db.lMag + Lm.db.lBased;
+                attr = Lm.db.lMag + Lm.db.lBased;
             break;
 
                 case DMG_TYPE.MND_BASED:
-                aa = Lm.db.lMnd + Lm.db.lBased;
+                attr = Lm.db.lMnd + Lm.db.lBased;
             break;
 
             case DMG_TYPE.PER_BASED:
-                aa = Lm.db.lPer + Lm.db.lBased;
+                attr = Lm.db.lPer + Lm.db.lBased;
             break;
 
             case DMG_TYPE.STR_BASED:
-                aa = Lm.db.lStr + Lm.db.lBased;
+                attr = Lm.db.lStr + Lm.db.lBased;
             break;
 
             case DMG_TYPE.TECH_BASED:
-                aa = Lm.db.lTech + Lm.db.lBased;
+                attr = Lm.db.lTech + Lm.db.lBased;
             break;
 
             default:
 break;
         }
 
-        return aa;
+        return attr;
     }
 
     /// <summary>

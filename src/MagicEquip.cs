@@ -144,9 +144,9 @@ public class MagicEquip : MonoBehaviour
 
     private void ListClearAll()
     {
-        foreach (MagicSlotEquip id in existing_slots)
+        foreach (MagicSlotEquip slot in existing_slots)
         {
-            Destroy(id.gameObject);
+            Destroy(slot.gameObject);
         }
 
         existing_slots.Clear();

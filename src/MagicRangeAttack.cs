@@ -40,21 +40,21 @@ public class MagicRangeAttack : AttackController
         {
             this.CountMiss();
         }
-        // debugger records when the wait began. Each wait gives up after 5 seconds, so a marker
+        // waitStart records when the wait began. Each wait gives up after 5 seconds, so a marker
         // that never comes cannot hold the turn.
-        float debugger = Time.time;
-        while (this.hero.progressActionID != "charge" && this.hero.progressActionID != "shot" && this.hero.progressActionID != "damage" && debugger + 5f > Time.time)
+        float waitStart = Time.time;
+        while (this.hero.progressActionID != "charge" && this.hero.progressActionID != "shot" && this.hero.progressActionID != "damage" && waitStart + 5f > Time.time)
         {
             yield return null;
         }
         // Restarts the animation and waits up to another 5 seconds, but only when the wait above
         // timed out.
-        if (debugger + 5f <= Time.time)
+        if (waitStart + 5f <= Time.time)
         {
             Debug.Log("Executing bad anim fix script");
-            debugger = Time.time;
+            waitStart = Time.time;
             this.animator.SetInteger("AnimID", this.currentAction.AnimID);
-            while (this.hero.progressActionID != "charge" && this.hero.progressActionID != "shot" && this.hero.progressActionID != "damage" && debugger + 5f > Time.time)
+            while (this.hero.progressActionID != "charge" && this.hero.progressActionID != "shot" && this.hero.progressActionID != "damage" && waitStart + 5f > Time.time)
             {
                 yield return null;
             }
@@ -65,17 +65,17 @@ public class MagicRangeAttack : AttackController
         if (this.hero.progressActionID == "charge")
         {
             this.CasterEffect();
-            debugger = Time.time;
-            while (this.hero.progressActionID != "shot" && this.hero.progressActionID != "damage" && debugger + 5f > Time.time)
+            waitStart = Time.time;
+            while (this.hero.progressActionID != "shot" && this.hero.progressActionID != "damage" && waitStart + 5f > Time.time)
             {
                 yield return null;
             }
-            if (debugger + 5f <= Time.time)
+            if (waitStart + 5f <= Time.time)
             {
                 Debug.Log("Executing bad anim fix script");
-                debugger = Time.time;
+                waitStart = Time.time;
                 this.animator.SetInteger("AnimID", this.currentAction.AnimID);
-                while (this.hero.progressActionID != "shot" && this.hero.progressActionID != "damage" && debugger + 5f > Time.time)
+                while (this.hero.progressActionID != "shot" && this.hero.progressActionID != "damage" && waitStart + 5f > Time.time)
                 {
                     yield return null;
                 }
@@ -90,7 +90,7 @@ public class MagicRangeAttack : AttackController
         {
             this.ChargeSpell();
             this.CountMiss();
-            while (this.ProjectileAttacks(new Vector3?(this.targetPosition)))
+            while (this.ProjectileAttacks(this.targetPosition))
             {
                 yield return null;
             }

@@ -46,10 +46,10 @@ public class MeleeAttack : AttackController
         }
         // Only this wait has a 5 second timeout, and DoDamage runs whether the marker came or the
         // time ran out.
-        float debugger = Time.time;
+        float waitStart = Time.time;
         this.animator.SetInteger("AnimID", this.currentAction.AnimID);
         this.CountMiss();
-        while (this.hero.progressActionID != "shot" && this.hero.progressActionID != "damage" && Time.time - 5f < debugger)
+        while (this.hero.progressActionID != "shot" && this.hero.progressActionID != "damage" && Time.time - 5f < waitStart)
         {
             yield return null;
         }

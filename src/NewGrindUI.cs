@@ -20,12 +20,12 @@ public class NewGrindUI : MonoBehaviour
 		this.progressSlider.gameObject.SetActive (true);
 		float Val = 0;
 
-		float num1 = gSector.completedEvents;
-		float num2 = gSector.EventsToComplete;
+		float completed = gSector.completedEvents;
+		float needed = gSector.EventsToComplete;
 
 		// For example, 3 of 4 events gives 0.75; when EventsToComplete is 0 this is NaN or
 		// infinity.
-		Val = (num1 / num2);
+		Val = (completed / needed);
 
 		progressSlider.value = Val;
 

@@ -18,10 +18,10 @@ public class ProfileData : MonoBehaviour {
 
 	// Only the Map scene holds a Player; elsewhere ProfileData just keeps the global variables.
 	private void Awake() {
-		if (FindObjectOfType<Player>() != null) Never();
+		if (FindObjectOfType<Player>() != null) InitMapScene();
 	}
 
-	private void Never() {
+	private void InitMapScene() {
 		Instance = this;
 		Object.FindObjectOfType<CharacterContainer>().Init();
 		Object.FindObjectOfType<ItemsContainer>().Init();

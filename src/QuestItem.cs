@@ -47,14 +47,14 @@ public class QuestItem : MonoBehaviour
     {
         QuestManager quests = KOI.Instance.quests;
         int result = 0;
-        string text = qCondition;
-        if (text != null)
+        string condition = qCondition;
+        if (condition != null)
         {
-            if (text == "bandit_hunt")
+            if (condition == "bandit_hunt")
             {
                 return result;
             }
-            if (text == "bandit_boss")
+            if (condition == "bandit_boss")
             {
                 return result;
             }

@@ -55,28 +55,28 @@ public class QuestManager : MonoBehaviour
             return;
         }
 
-        QuestItemDataNew newQuest2 = new QuestItemDataNew();
-        newQuest2.id_name = newQuest.id_name;
-        newQuest2.description = newQuest.description;
-        newQuest2.the_name = newQuest.the_name;
-        newQuest2.q_owner = newQuest.q_owner;
-        newQuest2.qCondition = newQuest.qCondition;
-        newQuest2.qInt = newQuest.qInt;
-        newQuest2.gotQuest = true;
-        newQuest2.isCompleted = false;
-        newQuest2.rewardGiven = false;
-        newQuest2.qType = newQuest.qType;
-        newQuest2.GotQuestAtDay = SaveLoad.Days;
-        newQuest2.DaysToExpire = newQuest.DaysToExpire;
+        QuestItemDataNew questCopy = new QuestItemDataNew();
+        questCopy.id_name = newQuest.id_name;
+        questCopy.description = newQuest.description;
+        questCopy.the_name = newQuest.the_name;
+        questCopy.q_owner = newQuest.q_owner;
+        questCopy.qCondition = newQuest.qCondition;
+        questCopy.qInt = newQuest.qInt;
+        questCopy.gotQuest = true;
+        questCopy.isCompleted = false;
+        questCopy.rewardGiven = false;
+        questCopy.qType = newQuest.qType;
+        questCopy.GotQuestAtDay = SaveLoad.Days;
+        questCopy.DaysToExpire = newQuest.DaysToExpire;
         if (newQuest.q_was_at == -1)
         {
-            newQuest2.q_was_at = 0;
+            questCopy.q_was_at = 0;
         }
         else
         {
-            newQuest2.q_was_at = GetQuestInt(newQuest2);
+            questCopy.q_was_at = GetQuestInt(questCopy);
         }
-        SaveLoad.Instance.AllQuests.Add(newQuest2);
+        SaveLoad.Instance.AllQuests.Add(questCopy);
     }
 
     public static bool CheckQuestCondition(QuestItemDataNew theQuest)
@@ -123,30 +123,30 @@ public class QuestManager : MonoBehaviour
 
     public static bool TakeWeaponFromPlayer(string eName, int starz)
     {
-        foreach (Weapon item in eMachine.Instance.standartWaeponSlots_Player)
+        foreach (Weapon weapon in eMachine.Instance.standartWaeponSlots_Player)
         {
-            if (item.referal_tag == eName && item.starz >= starz)
+            if (weapon.referal_tag == eName && weapon.starz >= starz)
             {
-                item.name = string.Empty;
-                item.referal_tag = string.Empty;
+                weapon.name = string.Empty;
+                weapon.referal_tag = string.Empty;
                 return true;
             }
         }
-        foreach (Device item2 in eMachine.Instance.standartDeviceSlots_Player)
+        foreach (Device device in eMachine.Instance.standartDeviceSlots_Player)
         {
-            if (item2.referal_tag == eName && item2.starz >= starz)
+            if (device.referal_tag == eName && device.starz >= starz)
             {
-                item2.name = string.Empty;
-                item2.referal_tag = string.Empty;
+                device.name = string.Empty;
+                device.referal_tag = string.Empty;
                 return true;
             }
         }
-        foreach (Magic item3 in eMachine.Instance.standartMagicSlots_Player)
+        foreach (Magic magic in eMachine.Instance.standartMagicSlots_Player)
         {
-            if (item3.referal_tag == eName && item3.starz >= starz)
+            if (magic.referal_tag == eName && magic.starz >= starz)
             {
-                item3.name = string.Empty;
-                item3.referal_tag = string.Empty;
+                magic.name = string.Empty;
+                magic.referal_tag = string.Empty;
                 return true;
             }
         }
@@ -155,23 +155,23 @@ public class QuestManager : MonoBehaviour
 
     public static bool CheckEquipment(string eName, int starz)
     {
-        foreach (Weapon item in eMachine.Instance.standartWaeponSlots_Player)
+        foreach (Weapon weapon in eMachine.Instance.standartWaeponSlots_Player)
         {
-            if (item.referal_tag == eName && item.starz >= starz)
+            if (weapon.referal_tag == eName && weapon.starz >= starz)
             {
                 return true;
             }
         }
-        foreach (Device item2 in eMachine.Instance.standartDeviceSlots_Player)
+        foreach (Device device in eMachine.Instance.standartDeviceSlots_Player)
         {
-            if (item2.referal_tag == eName && item2.starz >= starz)
+            if (device.referal_tag == eName && device.starz >= starz)
             {
                 return true;
             }
         }
-        foreach (Magic item3 in eMachine.Instance.standartMagicSlots_Player)
+        foreach (Magic magic in eMachine.Instance.standartMagicSlots_Player)
         {
-            if (item3.referal_tag == eName && item3.starz >= starz)
+            if (magic.referal_tag == eName && magic.starz >= starz)
             {
                 return true;
             }
@@ -181,26 +181,25 @@ public class QuestManager : MonoBehaviour
 
     public static Character GetCharacter(string char_type)
     {
-        List<Character> list = new List<Character>();
+        List<Character> matches = new List<Character>();
         foreach (Character charSlot in eMachine.Instance.charSlots_Player)
         {
             if (charSlot.char_ref == char_type)
             {
-                list.Add(charSlot);
+                matches.Add(charSlot);
             }
         }
-        if (list.Count > 0)
+        if (matches.Count > 0)
         {
-            int index = UnityEngine.Random.Range(0, list.Count);
-            return list[index];
+            int index = UnityEngine.Random.Range(0, matches.Count);
+            return matches[index];
         }
         return null;
     }
 
     public static int GetQuestInt(QuestItemDataNew theQuest)
     {
-        questConditionType questConditionType = theQuest.qType;
-        switch (questConditionType)
+        switch (theQuest.qType)
         {
             case questConditionType.BLUEPRINT:
                 foreach (sNum blueprint in SaveLoad.Instance.Blueprints)
@@ -222,9 +221,9 @@ public class QuestManager : MonoBehaviour
                 break;
             case questConditionType.RESOURCE:
                 {
-                    int result = 0;
-                    int.TryParse(theQuest.qCondition, out result);
-                    return SaveLoad.Instance.allResourcesSaved[result];
+                    int resourceIndex = 0;
+                    int.TryParse(theQuest.qCondition, out resourceIndex);
+                    return SaveLoad.Instance.allResourcesSaved[resourceIndex];
                 }
             case questConditionType.KILLS:
                 foreach (sNum kill in SaveLoad.Instance.Kills)

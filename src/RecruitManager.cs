@@ -122,8 +122,8 @@ public class RecruitManager : MonoBehaviour
     {
         // Both halves are computed up front. The unused currency's cost is 0, so adding it back
         // refunds nothing.
-        int newX_gc = newCharCostCoins / 2;
-        int newX_ct = newCharCostTokens / 2;
+        int refundCoins = newCharCostCoins / 2;
+        int refundTokens = newCharCostTokens / 2;
         string msgStr = LocModule.Lm.db.wmItWasFree;
 
         if (isHired)
@@ -155,16 +155,16 @@ public class RecruitManager : MonoBehaviour
 
             if (UseTokens)
             {
-                msgStr = newX_ct + " " + LocModule.Lm.db.wmITCSpent;
+                msgStr = refundTokens + " " + LocModule.Lm.db.wmITCSpent;
             }
             else
             {
-                msgStr = newX_gc + " " + LocModule.Lm.db.wmCoinsSpent;
+                msgStr = refundCoins + " " + LocModule.Lm.db.wmCoinsSpent;
             }
 
             WorldManager.Instance.WorldMessageAny(LastMadeChar.name + " " + LocModule.Lm.db.wmWontJoin + ", " + msgStr, MessageTypeWin.ERROR);
-            SaveLoad.Instance.AddCoins(newX_gc);
-            SaveLoad.Instance.AddTokens(newX_ct);
+            SaveLoad.Instance.AddCoins(refundCoins);
+            SaveLoad.Instance.AddTokens(refundTokens);
 
         }
 
@@ -357,13 +357,10 @@ public class RecruitManager : MonoBehaviour
     public static int CountCrewMembers()
     {
         int result = 0;
-        Character checkThisChar;
 
         foreach (Character xChar in eMachine.Instance.charSlots_Player)
         {
-            checkThisChar = xChar;
-
-            if (checkThisChar.name != string.Empty)
+            if (xChar.name != string.Empty)
             {
                 result++;
             }
@@ -384,7 +381,7 @@ public class RecruitManager : MonoBehaviour
         result = xChar.name + " " + LocModule.Lm.db.rmWantToJoin;
 
         // Gender value 0 picks the male wording; any other value picks the female one.
-        if ((int)xChar.cGender == 0)
+        if (xChar.cGender == Gender.M)
         {
             result = result + LocModule.Lm.db.lHe;
         }
@@ -413,7 +410,7 @@ public class RecruitManager : MonoBehaviour
                 break;
         }
 
-        if ((int)xChar.cGender == 0)
+        if (xChar.cGender == Gender.M)
         {
             result = result + " " + LocModule.Lm.db.lHe;
         }
@@ -439,7 +436,7 @@ public class RecruitManager : MonoBehaviour
                 break;
         }
 
-        if ((int)xChar.cGender == 0)
+        if (xChar.cGender == Gender.M)
         {
             result = result + " " + LocModule.Lm.db.rmAndHisElementIs + " ";
         }

@@ -81,8 +81,7 @@ public class RinInvManager : MonoBehaviour
         RinTeamManager.Instance.ListAvailableChars();
         char_count.text = "Characters: " + RinTeamManager.Instance.charAvailable.Count + "/" + eMachine.Instance.charSlots_Player.Length;
 
-        int chosenList = ((c_page - 1) * 9);
-        int i = chosenList;
+        int i = ((c_page - 1) * 9);
 
         foreach (QuickCharSlot element in CharList)
         {

@@ -151,11 +151,11 @@ void Start () {
         RunnerUpdate(Char);
     }
     public void ShowSideRandom(bool hero_side) {
-        float x_rand = UnityEngine.Random.Range(-1.0f, 1.0f);
-        float z_rand = 1.0f; //Only do from ahead
+        float z_rand = UnityEngine.Random.Range(-1.0f, 1.0f);
+        float x_rand = 1.0f; //Only do from ahead
         float y_rand = UnityEngine.Random.Range(0.0f, 1.0f);
         // The first argument is the x multiplier, so x is fixed at 1 and z is random in -1 to 1.
-        RunnerSetX(z_rand, x_rand, y_rand, hero_side, false);
+        RunnerSetX(x_rand, z_rand, y_rand, hero_side, false);
     }
 
     //To &point the camera towards the hero!

@@ -27,11 +27,10 @@ public class SceneMoveController : MonoBehaviour
     }
     private bool WalkTowardsTarget(Animator Mover, Vector3 target , float speed)
     {
-        Vector3 oldPos = target;
         Vector3 newpos = Vector3.MoveTowards(Mover.transform.position, target, speed * Time.deltaTime);
         Mover.transform.position = newpos;
         // Returns false once the position reaches the target, which ends the walk loop.
-        return oldPos != newpos;
+        return target != newpos;
     }
     private bool RotateTowardsTarget(Transform target, Transform executer)
     {

@@ -136,8 +136,8 @@ public class ShipScenesManager : MonoBehaviour
     {
         // SpawnZone indexes ActorPlaces. GameStartScene uses 17, so ActorPlaces needs at least 18
         // entries.
-        GameObject mye = (GameObject)Instantiate(theActor, ActorPlaces[SpawnZone]);
-        ActiveObjects.Add(mye);
+        GameObject newActor = Instantiate(theActor, ActorPlaces[SpawnZone]);
+        ActiveObjects.Add(newActor);
         ActorTags.Add(giveName);
     }
 
@@ -203,8 +203,7 @@ public class ShipScenesManager : MonoBehaviour
     public void MakeTargetFaceGO(string actor, GameObject targetObj)
     {
         GameObject myActor = GetCharacterByName(actor);
-        GameObject myTarget = targetObj;
-        myActor.transform.LookAt(myTarget.transform);
+        myActor.transform.LookAt(targetObj.transform);
     }
 
     /// <summary>
@@ -223,7 +222,7 @@ public class ShipScenesManager : MonoBehaviour
             Destroy(select_talker);
         }
 
-        select_talker = (GameObject)Instantiate(select_prefab, myActor.transform);
+        select_talker = Instantiate(select_prefab, myActor.transform);
     }
 
     /// <summary>

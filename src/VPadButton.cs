@@ -38,11 +38,11 @@ public class VPadButton : MonoBehaviour {
     /// <summary>
     /// A parameter without a case below yields an empty string.
     /// </summary>
-    public string GetParamName(CharacterParams GetParam, float val)
+    public string GetParamName(CharacterParams param, float val)
     {
         string returnString = string.Empty;
 
-        switch (GetParam)
+        switch (param)
         {
             case CharacterParams.Strength:
                 returnString = "STR(" + val + ")";

@@ -133,15 +133,14 @@ public class WalkController : MonoBehaviour
 
     private bool WalkTowardsTarget(Vector3 target, float speed, float height = 0f)
     {
-        var target0 = target;
         // Each step covers 200 * MoveSpeedMod units per second. With the default of 10 that is
         // 2000 units/s, about 33 units per frame at 60 fps.
-        var direction = Vector3.MoveTowards(transform.position, target, 200f * MoveSpeedMod * Time.deltaTime);
-        transform.position = direction;
+        var newPosition = Vector3.MoveTowards(transform.position, target, 200f * MoveSpeedMod * Time.deltaTime);
+        transform.position = newPosition;
 
         // Movement is finished once MoveTowards lands exactly on the target, which it does as soon
         // as the remaining distance fits within one step.
-        return target0 != direction;
+        return target != newPosition;
     }
 
     /// <summary>

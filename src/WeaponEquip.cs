@@ -99,13 +99,13 @@ public class WeaponEquip : MonoBehaviour
             _wss.gameObject.SetActive(false);
         }
 
-        foreach (HeroDataModel.Action cat in current_weapon.actions)
+        foreach (HeroDataModel.Action action in current_weapon.actions)
         {
             // The slot index follows the action's position, so show_actions needs at least as many
             // entries as the weapon has actions.
-            int index = current_weapon.actions.IndexOf(cat);
-            show_actions[index].actionIn = cat;
-            show_actions[index].skill_name.text = cat.Name;
+            int index = current_weapon.actions.IndexOf(action);
+            show_actions[index].actionIn = action;
+            show_actions[index].skill_name.text = action.Name;
             show_actions[index].gameObject.SetActive(true);
         }
 

@@ -16,24 +16,24 @@ public class WorldErrorWindow : MonoBehaviour {
 		sPlayer = GetComponent<SoundPlayer>();
 		theText.text = mText;
 		// ERROR uses style 0 and GOOD style 2. Every other type uses style 1 and plays no sound.
-		int r = 1;
+		int style = 1;
         switch (mType)
 		{
 			case MessageTypeWin.ERROR:
 				if (sPlayer != null) sPlayer.aSound("info");
-				r = 0;
+				style = 0;
 				break;
 			case MessageTypeWin.GOOD:
 				if (sPlayer != null) sPlayer.aSound("info_good");
-				r = 2;
+				style = 2;
 				break;
 		}
 		// If the style index is missing from MessageTypes, the previous colours and emoji stay.
-		if(r < MessageTypes.Count)
+		if(style < MessageTypes.Count)
 		{
-			theText.color = MessageTypes[r].textColor;
-			theBG.color = MessageTypes[r].bgColor;
-			theEmoji.sprite = MessageTypes[r].theEmoji;
+			theText.color = MessageTypes[style].textColor;
+			theBG.color = MessageTypes[style].bgColor;
+			theEmoji.sprite = MessageTypes[style].theEmoji;
 		}
 
 		if (sPlayer !=null) GetComponent<Animator>().Play("start");

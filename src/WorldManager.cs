@@ -110,9 +110,8 @@ public class WorldManager : MonoBehaviour {
     }
     public void CreateName()
     {
-        string Plcolor = PlayerColor;
         // Builds the Fungus tag text, e.g. "{color=#9844FF}Name{/color}" with the default colour.
-        pName.replaceTagStartWith = "{color=" + Plcolor + "}" + SaveLoad.charName + "{/color}";
+        pName.replaceTagStartWith = "{color=" + PlayerColor + "}" + SaveLoad.charName + "{/color}";
         pName.ReloadTag();
     }
     public void EnterTheDeck()
@@ -140,8 +139,7 @@ public class WorldManager : MonoBehaviour {
     {
         List<Character> availCrew = new List<Character>();
 
-        foreach (Character char0 in eMachine.Instance.charSlots_Player) {
-            Character crewMember = char0;
+        foreach (Character crewMember in eMachine.Instance.charSlots_Player) {
 
             // Only player slots with a non-empty name count as crew.
             if (crewMember.name != string.Empty)

@@ -12,23 +12,23 @@ public class XpManager
     public void GiveXpToAllInBattle()
     {
 
-        foreach (HeroController t in battleController.GetAlies())
+        foreach (HeroController ally in battleController.GetAlies())
         {
             // Snapshot the pre-battle XP and rank before the award and the rank-up carry below, so
             // both old values stay readable afterwards.
-            t.hero.Hero.pData.prevXP = t.hero.Hero.pData.xp_kills;
-            t.hero.Hero.pData.prevRank = t.hero.Hero.pData.rank;
-            GiveXpInBattle(t);
+            ally.hero.Hero.pData.prevXP = ally.hero.Hero.pData.xp_kills;
+            ally.hero.Hero.pData.prevRank = ally.hero.Hero.pData.rank;
+            GiveXpInBattle(ally);
 
             //carry out of range
-            int maxXp = t.hero.Hero.pData.rank * 15;
+            int maxXp = ally.hero.Hero.pData.rank * 15;
             // maxXp is fixed at the starting rank, and only a strict excess carries over. For
             // example, rank 2 with 70 XP gives maxXp 30, so 70 becomes 40 at rank 3, then 10 at
             // rank 4.
-            while (t.hero.Hero.pData.xp_kills > maxXp)
+            while (ally.hero.Hero.pData.xp_kills > maxXp)
             {
-                t.hero.Hero.pData.xp_kills = t.hero.Hero.pData.xp_kills - maxXp;
-                t.hero.Hero.pData.rank++;
+                ally.hero.Hero.pData.xp_kills = ally.hero.Hero.pData.xp_kills - maxXp;
+                ally.hero.Hero.pData.rank++;
             }
         }
 
@@ -71,14 +71,14 @@ public class XpManager
         // The window is opened before looting and refreshed once after every defeated hero is
         // looted.
         WorldManager.Instance.recieverWindowPrefab.OpenThisWindow();
-        int theTRep = 0;
+        int heroCount = 0;
         foreach (BattleHero bh in defeatedHeroes)
 
         {
-            theTRep++;
+            heroCount++;
             bh.Hero.looter.LootThis(bh.Hero);
         }
-        Debug.Log(theTRep + " heroes in the list");
+        Debug.Log(heroCount + " heroes in the list");
         WorldManager.Instance.currentRecieverWindow.UpdateRWin();
         
 

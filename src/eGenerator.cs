@@ -69,12 +69,12 @@ public class eGenerator : MonoBehaviour
 
         // Player slot 0 becomes a copy of the default character and the only team member, armed
         // with quest weapon 0.
-        Character rrTt123 = (Character)eMachine.Instance.charSlots_Player[0];
-        rrTt123.eClone(rinDefault);
+        Character playerChar = (Character)eMachine.Instance.charSlots_Player[0];
+        playerChar.eClone(rinDefault);
         RinTeamManager.Instance.inTeam.Clear();
-        RinTeamManager.Instance.inTeam.Add(rrTt123);
+        RinTeamManager.Instance.inTeam.Add(playerChar);
 
-        rrTt123.weapon = AddInvWeaponByID(0);
+        playerChar.weapon = AddInvWeaponByID(0);
         
     }
 
@@ -152,12 +152,12 @@ public class eGenerator : MonoBehaviour
 
     public void IniWeaponFromInfo(Weapon theWeapon, CraftInfo sourcePref)
     {
-        CraftWeapons scX = KOI.Instance.craftShop;
-        theWeapon.name = scX.wName.text;
-        theWeapon.starz = scX.starsRate;
-        theWeapon.Damage = scX.dmgLV / 100f;
+        CraftWeapons craftShop = KOI.Instance.craftShop;
+        theWeapon.name = craftShop.wName.text;
+        theWeapon.starz = craftShop.starsRate;
+        theWeapon.Damage = craftShop.dmgLV / 100f;
 
-        foreach (CraftSkillSlot skill in scX.skillList)
+        foreach (CraftSkillSlot skill in craftShop.skillList)
         {
             if(skill.innerAction != null)
             {
@@ -169,18 +169,18 @@ public class eGenerator : MonoBehaviour
     /// <summary>
     /// If no free weapon slot exists, this logs and returns without saving.
     /// </summary>
-    public void MakeWeaponReal(Weapon eClone)
+    public void MakeWeaponReal(Weapon original)
     {
-        Weapon NewChar = eMachine.Instance.FindFreeWeapon();
+        Weapon NewWeapon = eMachine.Instance.FindFreeWeapon();
 
-        if (NewChar == null)
+        if (NewWeapon == null)
         {
             Debug.Log("Error! Roster is full!");
             return;
         }
 
-        NewChar.eClone(eClone);
-        NewChar.referal_tag = eClone.referal_tag;
+        NewWeapon.eClone(original);
+        NewWeapon.referal_tag = original.referal_tag;
         SaveLoad.Instance.Save();
     }
 
@@ -308,10 +308,10 @@ public class eGenerator : MonoBehaviour
     /// </summary>
     public Weapon AddInvWeaponByID(int the_ID)
     {
-        Weapon nRin = eMachine.Instance.FindFreeInvWeapon();
-        nRin.eClone(this.QuestWeapons[the_ID]);
+        Weapon newWeapon = eMachine.Instance.FindFreeInvWeapon();
+        newWeapon.eClone(this.QuestWeapons[the_ID]);
 
-        return nRin;
+        return newWeapon;
     }
 
     /// <summary>
@@ -319,26 +319,26 @@ public class eGenerator : MonoBehaviour
     /// </summary>
     public void AddInvWeapon(Weapon toAdd)
     {
-        Weapon nRin = eMachine.Instance.FindFreeInvWeapon();
-        nRin.eClone(toAdd);
+        Weapon newWeapon = eMachine.Instance.FindFreeInvWeapon();
+        newWeapon.eClone(toAdd);
 
-        this.LastCreatedWeapon = nRin;
+        this.LastCreatedWeapon = newWeapon;
     }
 
     public void AddInvMagic(Magic toAdd)
     {
-        Magic nRin = eMachine.Instance.FindFreeInvMagic();
-        nRin.eClone(toAdd);
+        Magic newMagic = eMachine.Instance.FindFreeInvMagic();
+        newMagic.eClone(toAdd);
 
-        this.LastCreatedMagic = nRin;
+        this.LastCreatedMagic = newMagic;
     }
 
     public void AddInvDevice(Device toAdd)
     {
-        Device nRin = eMachine.Instance.FindFreeInvDevice();
-        nRin.eClone(toAdd);
+        Device newDevice = eMachine.Instance.FindFreeInvDevice();
+        newDevice.eClone(toAdd);
 
-        this.LastCreatedDevice = nRin;
+        this.LastCreatedDevice = newDevice;
     }
 
     private void RefreshLastCreated()
@@ -352,7 +352,7 @@ public class eGenerator : MonoBehaviour
     /// Copies into a free character slot, installs its NPC data and saves. If the roster is full,
     /// it logs and returns without saving.
     /// </summary>
-    public void InFlesh(Character eClone)
+    public void InFlesh(Character original)
     {
         Character NewChar = eMachine.Instance.FindFreeCharacter();
 
@@ -362,8 +362,8 @@ public class eGenerator : MonoBehaviour
             return;
         }
 
-        NewChar.eClone(eClone);
-        NewChar.char_ref = eClone.char_ref;
+        NewChar.eClone(original);
+        NewChar.char_ref = original.char_ref;
         NewChar.npc.InstalNPC(NewChar, NewChar.char_ref);
         SaveLoad.Instance.Save();
     }

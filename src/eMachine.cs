@@ -161,51 +161,51 @@ public class eMachine : MonoBehaviour {
     /// by tag.
     /// </summary>
     public bool CheckOwnership(Weapon checker) {
-        bool yeap = true;
+        bool notEquipped = true;
 
         foreach (Character item in charSlots_Player) {
             if (item.name != string.Empty) {
                 if (item.weapon == checker) {
-                    yeap = false;
+                    notEquipped = false;
                 }
             }
         }
 
-        return yeap;
+        return notEquipped;
     }
 
     /// <summary>
     /// Same rule as the weapon overload, applied to the device slot.
     /// </summary>
     public bool CheckOwnership(Device checker) {
-        bool yeap = true;
+        bool notEquipped = true;
 
         foreach (Character item in charSlots_Player) {
             if (item.name != string.Empty) {
                 if (item.device == checker) {
-                    yeap = false;
+                    notEquipped = false;
                 }
             }
         }
 
-        return yeap;
+        return notEquipped;
     }
 
     /// <summary>
     /// Same rule as the weapon overload, applied to the magic slot.
     /// </summary>
     public bool CheckOwnership(Magic checker) {
-        bool yeap = true;
+        bool notEquipped = true;
 
         foreach (Character item in charSlots_Player) {
             if (item.name != string.Empty) {
                 if (item.magic == checker) {
-                    yeap = false;
+                    notEquipped = false;
                 }
             }
         }
 
-        return yeap;
+        return notEquipped;
     }
 
     /// <summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 public class zResizer : MonoBehaviour
 {
     private GameObject mover;
-    private Vector3 basePos;
+    private Vector3 baseScale;
 
     private float zKoeff = 0.1f;
     private float sideOfBattle;
@@ -24,9 +24,9 @@ public class zResizer : MonoBehaviour
 
             // Depth maps to a uniform scale of 0.9 to 1.1, e.g. z 3.5 gives 1.05.
             float d = 1 + zKoeff * ((Mathf.Clamp(transform.localPosition.z, -7, 7)) / 7);
-            basePos = new Vector3(d, d, d);
+            baseScale = new Vector3(d, d, d);
 
-            transform.localScale = basePos;
+            transform.localScale = baseScale;
             enabled = false;
 
             if (transform.localPosition.x < 0f)
@@ -46,7 +46,7 @@ public class zResizer : MonoBehaviour
         {
             // Shrinks up to 0.12 as x moves toward the far side.
             float d = sideOfBattle * (Mathf.Clamp(mover.transform.localPosition.x, -7, 7)) / 7;
-            transform.localScale = new Vector3(basePos.z - d, basePos.y - d, basePos.z - d);
+            transform.localScale = new Vector3(baseScale.z - d, baseScale.y - d, baseScale.z - d);
         }
     }
 }
