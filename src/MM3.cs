@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class MM3 : AttackController
 {
-    public MM3()
-    {
-    }
-
     public override IEnumerator Attack()
     {
         GameObject target = this.GetFirstTarget();
@@ -55,6 +51,5 @@ public class MM3 : AttackController
         }
         // Buff runs only after the animation is back at "idle".
         yield return StartCoroutine(this.CastBuff());
-        yield break;
     }
 }

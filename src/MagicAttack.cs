@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class MagicAttack : AttackController
 {
-    public MagicAttack()
-    {
-    }
-
     /// <summary>
     /// Casts with fixed animation 2 rather than the action's AnimID. The projectile flies only if
     /// the action has one, then the hit effect and damage land at targetPosition.
@@ -39,7 +35,6 @@ public class MagicAttack : AttackController
             this.effectsPROJ = null;
         }
         this.animator.SetInteger("AnimID", 0);
-        yield break;
     }
 
     private void ChargeSpell()

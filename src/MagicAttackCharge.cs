@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class MagicAttackCharge : AttackController
 {
-    public MagicAttackCharge()
-    {
-    }
-
     /// <summary>
     /// Ends before any trail or animation if there is no first target.
     /// </summary>
@@ -76,6 +72,5 @@ public class MagicAttackCharge : AttackController
         this.DoDamage();
         this.RemTrail();
         yield return new WaitForSeconds(0.5f);
-        yield break;
     }
 }

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class MagicHeal : AttackController
 {
-    public MagicHeal()
-    {
-    }
-
     /// <summary>
     /// Same approach as the ranged attacks, but it heals, and the second wait accepts only "shot",
     /// not "damage".
@@ -63,6 +59,5 @@ public class MagicHeal : AttackController
         }
         this.RemoveProjectile();
         yield return StartCoroutine(this.CastBuff());
-        yield break;
     }
 }

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class MagicRangeAttack : AttackController
 {
-    public MagicRangeAttack()
-    {
-    }
-
     public override IEnumerator Attack()
     {
         // The stance taken here is given back by ReturnStance at the end of the sequence.
@@ -107,6 +103,5 @@ public class MagicRangeAttack : AttackController
         }
         this.ChangeTargetsParams();
         this.ReturnStance();
-        yield break;
     }
 }

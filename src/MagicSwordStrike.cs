@@ -4,10 +4,6 @@ using UnityEngine;
 
 public class MagicSwordStrike : AttackController
 {
-    public MagicSwordStrike()
-    {
-    }
-
     public override IEnumerator Attack()
     {
         GameObject target = this.GetFirstTarget();
@@ -74,6 +70,5 @@ public class MagicSwordStrike : AttackController
             yield return null;
         }
         yield return StartCoroutine(this.CastBuff());
-        yield break;
     }
 }

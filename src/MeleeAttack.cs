@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class MeleeAttack : AttackController
 {
-    public MeleeAttack()
-    {
-    }
-
     public override IEnumerator Attack()
     {
         this.MakeTrail();
@@ -67,6 +63,5 @@ public class MeleeAttack : AttackController
         // The buff finishes before the stance is returned.
         yield return StartCoroutine(this.CastBuff());
         this.ReturnStance();
-        yield break;
     }
 }

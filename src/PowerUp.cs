@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class PowerUp : AttackController
 {
-    public PowerUp()
-    {
-    }
-
     public override IEnumerator Attack()
     {
         // No null check on target. targetPosition is always the battle centre, whatever the target
@@ -30,6 +26,5 @@ public class PowerUp : AttackController
         {
             yield return null;
         }
-        yield break;
     }
 }

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class RangeAttack : AttackController
 {
-    public RangeAttack()
-    {
-    }
-
     public override IEnumerator Attack()
     {
         GameObject target = this.GetFirstTarget();
@@ -52,6 +48,5 @@ public class RangeAttack : AttackController
         // A fixed 1 second pause follows the damage. This sequence never waits for "idle".
         yield return new WaitForSeconds(1f);
         yield return StartCoroutine(this.CastBuff());
-        yield break;
     }
 }

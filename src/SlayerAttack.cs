@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class SlayerAttack : AttackController
 {
-    public SlayerAttack()
-    {
-    }
-
     public override IEnumerator Attack()
     {
         GameObject target = this.GetFirstTarget();
@@ -48,6 +44,5 @@ public class SlayerAttack : AttackController
         // Always returns to startPosition, whatever the MovementType.
         yield return StartCoroutine(this.walkController.ReturnToStartPosition(this.startPosition, this.hero.WalkSpeed, this.hero.JumpHeight));
         this.RemTrail();
-        yield break;
     }
 }

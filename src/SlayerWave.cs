@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class SlayerWave : AttackController
 {
-    public SlayerWave()
-    {
-    }
-
     public override IEnumerator Attack()
     {
         GameObject target = this.GetFirstTarget();
@@ -68,6 +64,5 @@ public class SlayerWave : AttackController
         yield return new WaitForSeconds(2f);
         this.RemTrail();
         yield return StartCoroutine(this.CastBuff());
-        yield break;
     }
 }
