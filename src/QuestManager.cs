@@ -36,10 +36,8 @@ public class QuestManager : MonoBehaviour
 
     public void AddQuickQuest(string nameX)
     {
-        List<QuestItemDataNew>.Enumerator enumerator = QuickQuests.GetEnumerator();
-        while (enumerator.MoveNext())
+        foreach (QuestItemDataNew current in QuickQuests)
         {
-            QuestItemDataNew current = enumerator.Current;
             if (current.id_name == nameX)
             {
                 CreateQuest(current);
@@ -286,10 +284,8 @@ public class QuestManager : MonoBehaviour
 
     private void ClearData()
     {
-        List<NewQuestItem>.Enumerator enumerator = createdQuests.GetEnumerator();
-        while (enumerator.MoveNext())
+        foreach (NewQuestItem current in createdQuests)
         {
-            NewQuestItem current = enumerator.Current;
             UnityEngine.Object.Destroy(current.gameObject);
         }
         createdQuests.Clear();
