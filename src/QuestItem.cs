@@ -47,14 +47,13 @@ public class QuestItem : MonoBehaviour
     {
         QuestManager quests = KOI.Instance.quests;
         int result = 0;
-        string condition = qCondition;
-        if (condition != null)
+        if (qCondition != null)
         {
-            if (condition == "bandit_hunt")
+            if (qCondition == "bandit_hunt")
             {
                 return result;
             }
-            if (condition == "bandit_boss")
+            if (qCondition == "bandit_boss")
             {
                 return result;
             }
